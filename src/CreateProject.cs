@@ -57,7 +57,7 @@ namespace EMPU
 
         private void CreateProject_Load(object sender, EventArgs e)
         {
-            string appPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\" + "EMPU" + @"\" + "Projects";
+            string appPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EMPU", "Projects");
             // An empty setting is replaced by the default path. Only the default folder is created
             // in this block; any other saved path is created below.
             if (Properties.Settings.Default.ProjectPath == "")
@@ -87,12 +87,12 @@ namespace EMPU
 
             // Takes the first free numbered suffix, e.g. if Project and Project(2) both exist as
             // folders, the name becomes Project(3).
-            if (Directory.Exists(location + "\\" + name))
+            if (Directory.Exists(Path.Combine(location, name)))
             {
                 int i;
                 for (i = 2; i < 10000000; i++)
                 {
-                    if (!Directory.Exists(location + "\\" + name + "(" + i + ")"))
+                    if (!Directory.Exists(Path.Combine(location, name + "(" + i + ")")))
                     {
                         break;
                     }
@@ -135,7 +135,7 @@ namespace EMPU
         private void btnOK_Click(object sender, EventArgs e)
         {
             // The check uses the location plus the directory box text.
-            if (Directory.Exists(txtLocation.Text + "\\" + txtDir.Text))
+            if (Directory.Exists(Path.Combine(txtLocation.Text, txtDir.Text)))
             {
                 MessageBox.Show("The project cannot be created because another project already exists in location " + txtLocation.Text,
                 "EMPU", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -147,11 +147,11 @@ namespace EMPU
                 ProMan.ResetProject();
                 if (chkDir.Checked == true)
                 {
-                    ProMan.Location = txtLocation.Text + "\\" + txtDir.Text + "\\" + txtName.Text + ".empu";
+                    ProMan.Location = Path.Combine(txtLocation.Text, txtDir.Text, txtName.Text + ".empu");
                 }
                 else
                 {
-                    ProMan.Location = txtLocation.Text + "\\" + txtName.Text + ".empu";
+                    ProMan.Location = Path.Combine(txtLocation.Text, txtName.Text + ".empu");
                 }
                 ProMan.Name = txtName.Text;
                 ProMan.Author = Properties.Settings.Default.Developer;

@@ -13,7 +13,7 @@ namespace EMPU
 {
     public partial class FindCompiler : Form
     {
-        private string empuRoamDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EMPU\database";
+        private string empuRoamDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EMPU", "database");
         private string nl = System.Environment.NewLine;
 
         XmlDocument doc = new XmlDocument();
@@ -38,7 +38,7 @@ namespace EMPU
                 WebClient client = new WebClient();
                 client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(client_DownloadFileCompleted);
                 client.Headers.Add("user-agent", "examplestudio");
-                client.DownloadFileAsync(new System.Uri("http://examplestudio.example/empu/Languages_Database.xml"), empuRoamDir + @"\Languages_Database.xml");
+                client.DownloadFileAsync(new System.Uri("http://examplestudio.example/empu/Languages_Database.xml"), Path.Combine(empuRoamDir, "Languages_Database.xml"));
 
             }
             catch (Exception ex)
@@ -48,7 +48,7 @@ namespace EMPU
                 string caption = "Error Accessing Database";
                 if (MessageBox.Show(message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    if (File.Exists(empuRoamDir + @"\Languages_Database.xml"))
+                    if (File.Exists(Path.Combine(empuRoamDir, "Languages_Database.xml")))
                     {
                         LoadLanguages();
                     }
@@ -71,7 +71,7 @@ namespace EMPU
 
         private void LoadLanguages()
         {
-            doc.Load(empuRoamDir + @"\Languages_Database.xml");
+            doc.Load(Path.Combine(empuRoamDir, "Languages_Database.xml"));
 
             foreach (XmlElement lang in doc.SelectNodes("//Languages//Language"))
             {

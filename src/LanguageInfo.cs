@@ -36,7 +36,7 @@ namespace EMPU
             try
             {
                 XmlDocument doc = new XmlDocument();
-                doc.Load(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EMPU\config\languages.xml");
+                doc.Load(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EMPU", "config", "languages.xml"));
 
                 XmlNode l = doc.SelectSingleNode("//Language[@Name=" + XPathLiteral(name) + "]");
                 this.Name = l.Attributes["Name"].Value;

@@ -6,7 +6,7 @@ namespace EMPU
 {
     static class Log
     {
-        private static string empuRoamLog = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EMPU\error_log.txt";
+        private static string empuRoamLog = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EMPU", "error_log.txt");
         
         public static bool Write(string msg)
         {

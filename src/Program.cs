@@ -9,7 +9,7 @@ namespace EMPU
         #region "Variables"
 
         private static Mutex mutex = new Mutex(true, "{08aeefe1-b74b-4acc-af01-a243bc69fd81}");
-        private static string roamLoc = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EMPU\\config\\paths.session";
+        private static string roamLoc = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EMPU", "config", "paths.session");
         #endregion
 
         #region "Methods"
@@ -17,6 +17,7 @@ namespace EMPU
         [STAThread]
         static void Main(string[] args)
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(roamLoc));
             if (args.Length > 0)
                 File.AppendAllLines(roamLoc, args);
             if (mutex.WaitOne(TimeSpan.Zero, true))

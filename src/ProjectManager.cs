@@ -125,7 +125,7 @@ namespace EMPU
         {
             XmlDocument data = new XmlDocument();
 
-            data.Load("config\\languages.xml");
+            data.Load(Path.Combine("config", "languages.xml"));
 
             XmlNodeList fileTypes = data.SelectNodes("//Language");
 

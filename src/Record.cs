@@ -184,6 +184,13 @@ namespace EMPU
             set { encoding = value; }
         }
 
+        /*<summary>Gets the end of line string used by the attached editor</summary>
+         */
+        public string LineEnding
+        {
+            get { return editor.EndOfLine.EolString; }
+        }
+
         /*<summary>Returns status of having the file saved or not</summary>
          */
         public bool Saved
@@ -693,7 +700,7 @@ namespace EMPU
         {
             try
             {
-                string custLoc = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\config\\" + language.Config + ".xml";
+                string custLoc = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "config", language.Config + ".xml");
                 if (System.IO.File.Exists(custLoc))
                 {
                     editor.ConfigurationManager.CustomLocation = custLoc;
@@ -713,7 +720,7 @@ namespace EMPU
         public void setLangFromExt()
         {
             string ext = Path.GetExtension(fileLocation);
-            string xmlLoc = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EMPU\config\languages.xml";
+            string xmlLoc = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EMPU", "config", "languages.xml");
             if (!string.IsNullOrWhiteSpace(ext))
             {
                 XmlDocument x = new XmlDocument();
@@ -761,7 +768,7 @@ namespace EMPU
             {
                 if (System.IO.File.Exists(fileLocation))
                 {
-                    string newLoc = Path.GetDirectoryName(fileLocation) + "\\" + file;
+                    string newLoc = Path.Combine(Path.GetDirectoryName(fileLocation), file);
                     if (!System.IO.File.Exists(newLoc))
                     {
                         System.IO.File.Move(fileLocation, newLoc);
@@ -810,7 +817,7 @@ namespace EMPU
             string type = "";
             /*Find extension in languages.xml and return the up to date version*/
 
-            string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\config\languages.xml";
+            string filePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "config", "languages.xml");
 
             XmlDocument x = new XmlDocument();
             x.Load(filePath);

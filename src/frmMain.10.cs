@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using ScintillaNET;
-using ScintillaNET.WinFormsDemo;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using System.Net.NetworkInformation;

@@ -638,7 +638,7 @@ namespace EMPU {
                         // The project's entry for the old path is replaced by the same directory
                         // plus the new file name. ProMan is marked unsaved so the change is
                         // written later.
-                        ProMan.Files[ProMan.Files.IndexOf(oldName)] = Path.GetDirectoryName(oldName) + "\\" + Path.GetFileName(r.File);
+                        ProMan.Files[ProMan.Files.IndexOf(oldName)] = Path.Combine(Path.GetDirectoryName(oldName), Path.GetFileName(r.File));
                         ProMan.Saved = false;
                     }
                     e.Node.Text = Path.GetFileName(r.File);

@@ -267,7 +267,7 @@ namespace EMPU
                 // items added by an earlier call are not removed here.
                 FileTypes.Clear();
                 XmlDocument doc = new XmlDocument();
-                doc.Load(empuRoamDir + "\\languages.xml");
+                doc.Load(Path.Combine(empuRoamDir, "languages.xml"));
                 XmlNodeList nodelist = doc.SelectNodes(@"//Language");
                 foreach (XmlNode node in nodelist)
                 {
@@ -373,7 +373,7 @@ namespace EMPU
         /// </summary>
         private void BuildImages()
         {
-            string[] files = Directory.GetFiles("config\\images", "*.bmp");
+            string[] files = Directory.GetFiles(Path.Combine("config", "images"), "*.bmp");
             foreach (string file in files)
             {
                 Bitmap bmp = new Bitmap(file);
@@ -909,7 +909,7 @@ namespace EMPU
                     try
                     {
                         string contents = "@echo off\n";
-                        string bat_file = Path.GetDirectoryName(currentRecord.File) + @"\empu_run.bat";
+                        string bat_file = Path.Combine(Path.GetDirectoryName(currentRecord.File), "empu_run.bat");
                         // Without %f, the command gets %e replaced by the file name without
                         // extension. Pause keeps the window open, and del "%~f0" deletes the batch
                         // file itself before it exits. For example, "java %e" on Main.java gives
@@ -924,7 +924,7 @@ namespace EMPU
                             // from settings, using the full path.
                             if ((currentRecord.Language.Name.ToLower() == "html") && (currentRecord.Language.Execute == "%f"))
                             {
-                                contents = "\"" + Settings.Default.Browser + "\" \"" + currentRecord.File + "\"";
+                                contents = "\"" + Properties.Settings.Default.Browser + "\" \"" + currentRecord.File + "\"";
                             }
                             else
                             {

@@ -363,7 +363,7 @@ namespace EMPU
 				{
 					foreach (string cand in files)
 					{
-						combinedPath = projectPath + @"\" + Path.GetFileName(cand);
+						combinedPath = Path.Combine(projectPath, Path.GetFileName(cand));
 
 						if (File.Exists(combinedPath))
 						{
@@ -396,7 +396,7 @@ namespace EMPU
 				{
 					foreach (string cand in files)
 					{
-						combinedPath = projectPath + @"\" + Path.GetFileName(cand);
+						combinedPath = Path.Combine(projectPath, Path.GetFileName(cand));
 
 						Record cur = new Record();
 						cur.File = combinedPath;
@@ -531,7 +531,7 @@ namespace EMPU
 					}
 					else
 					{
-						foreach (string dir in Environment.GetEnvironmentVariable("Path").Split(';'))
+						foreach (string dir in Environment.GetEnvironmentVariable("PATH").Split(Path.PathSeparator))
 						{
 							if (foundProcess)
 							{
@@ -555,7 +555,7 @@ namespace EMPU
 				{
 					process = command.Split(' ')[0];
 
-					foreach (string dir in Environment.GetEnvironmentVariable("Path").Split(';'))
+					foreach (string dir in Environment.GetEnvironmentVariable("PATH").Split(Path.PathSeparator))
 					{
 						if (foundProcess)
 						{
@@ -759,7 +759,7 @@ namespace EMPU
 					}
 					else
 					{
-						foreach (string dir in Environment.GetEnvironmentVariable("Path").Split(';'))
+						foreach (string dir in Environment.GetEnvironmentVariable("PATH").Split(Path.PathSeparator))
 						{
 							if (foundProcess)
 							{
@@ -783,7 +783,7 @@ namespace EMPU
 				{
 					process = command.Split(' ')[0];
 
-					foreach (string dir in Environment.GetEnvironmentVariable("Path").Split(';'))
+					foreach (string dir in Environment.GetEnvironmentVariable("PATH").Split(Path.PathSeparator))
 					{
 						if (foundProcess)
 						{
@@ -990,7 +990,7 @@ namespace EMPU
 							try
 							{
 								string batch = "@echo off\n";
-								string path = Path.GetDirectoryName(fakeRec.File) + "\\empu_run.bat";
+								string path = Path.Combine(Path.GetDirectoryName(fakeRec.File), "empu_run.bat");
 								if (!fakeRec.Language.Execute.Contains("%f"))
 								{
 									batch += fakeRec.Language.Execute.Replace("%e", Path.GetFileNameWithoutExtension(fakeRec.File)) + "\npause\ndel \"%~f0\"&exit";

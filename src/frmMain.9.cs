@@ -18,7 +18,6 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Threading;
 using ScintillaNET;
-using EMPU.Languages;
 
 namespace EMPU
 {
@@ -2274,7 +2273,6 @@ namespace EMPU
         /// </summary>
         internal System.Windows.Forms.TextBox txtNotes;
         internal System.Windows.Forms.TextBox TextBoxMinimizer;
-        internal System.Windows.Forms.Timer searchTimer;
         internal System.Windows.Forms.Label lblProjectTitle;
         /// <summary>
         /// Editor right-click menu whose Opening handler runs before it shows. It is not attached

@@ -112,10 +112,10 @@ namespace EMPU
         /// live inside config, so the single CreateDirectory call in Load covers them and also
         /// creates the parent that holds error_log.txt.
         /// </summary>
-        private string empuRoamDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EMPU\\config";
-        private string errorLogFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EMPU\\error_log.txt";
-        private string wordsLoc = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EMPU\\config\\words.txt";
-        private string roamSession = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EMPU\\config\\paths.session";
+        private string empuRoamDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EMPU", "config");
+        private string errorLogFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EMPU", "error_log.txt");
+        private string wordsLoc = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EMPU", "config", "words.txt");
+        private string roamSession = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EMPU", "config", "paths.session");
         /// <summary>
         /// FrmMain Load event handler.
         /// </summary>
@@ -158,9 +158,9 @@ namespace EMPU
             }
             // The bundled default is copied only when no roaming copy exists, so user edits
             // survive restarts; File.Copy throws if the bundled file is absent.
-            if (!File.Exists(empuRoamDir + @"\languages.xml"))
+            if (!File.Exists(Path.Combine(empuRoamDir, "languages.xml")))
             {
-                File.Copy(@"config\languages.xml", empuRoamDir + @"\languages.xml");
+                File.Copy(Path.Combine("config", "languages.xml"), Path.Combine(empuRoamDir, "languages.xml"));
             }
             if (!File.Exists(errorLogFile)) 
             {
@@ -173,7 +173,7 @@ namespace EMPU
             // An empty project path falls back to Documents\EMPU\Projects; the setting is only
             // changed in memory here, not saved.
             if (Properties.Settings.Default.ProjectPath == "") {
-                Properties.Settings.Default.ProjectPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\EMPU\Projects";
+                Properties.Settings.Default.ProjectPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EMPU", "Projects");
             }
 
             // BuildLanguages runs in parallel with the rest of this handler, and nothing below
@@ -260,7 +260,7 @@ namespace EMPU
             // The bundled word list next to the assembly is copied to the roaming config only
             // once. The roaming copy is always the one read, and if the bundled file is missing,
             // wordsList is left unassigned.
-            string wordsErEx = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\config\words.txt";
+            string wordsErEx = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "config", "words.txt");
             if (File.Exists(wordsErEx)) {
                 if (!File.Exists(wordsLoc)) {
                     File.Copy(wordsErEx, wordsLoc);
@@ -371,230 +371,5 @@ namespace EMPU
         /// exist once the constructor has called InitializeComponent.
         /// </summary>
         private System.ComponentModel.IContainer components;
-        private SplitContainer splitContainerMain;
-        private SplitContainer splitContainerVert;
-        private TabControl tabControlStat;
-        private TabPage tabPageStatus;
-        private TabPage tabPageCompiler;
-        private MenuStrip menuStrip;
-        private ToolStrip toolStrip;
-        private TabPage tabPageNotes;
-        private ToolStripMenuItem fileToolStripMenuItem;
-        private ToolStripMenuItem editToolStripMenuItem;
-        private ToolStripMenuItem viewToolStripMenuItem;
-        private ToolStripMenuItem projectToolStripMenuItem;
-        private ToolStripMenuItem documentToolStripMenuItem;
-        private ToolStripMenuItem buildToolStripMenuItem;
-        private ToolStripMenuItem helpToolStripMenuItem;
-        private ToolStripButton toolSave;
-        private ToolStripButton toolSaveAll;
-        private ToolStripButton toolNewProj;
-        private ToolStripButton toolNewDoc;
-        private ToolStripButton toolOpenFile;
-        private ToolStripButton toolUndo;
-        private ToolStripButton toolRedo;
-        private SplitContainer splitContainerProject;
-        private System.Windows.Forms.Label lblProjectTitle;
-        private ToolStripSeparator toolStripSeparator1;
-        private ToolStripButton toolCompile;
-        private ToolStripButton toolBuildSol;
-        private TreeView treeProject;
-        private ToolStripMenuItem switchLayoutToolStripMenuItem;
-        private ContextMenuStrip menuNodes;
-        private ToolStripMenuItem openToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem1;
-        private ToolStripMenuItem openLocationToolStripMenuItem;
-        private ToolStripMenuItem copyToolStripMenuItem;
-        private ToolStripMenuItem removeToolStripMenuItem;
-        private ToolStripMenuItem deleteToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem2;
-        private ToolStripMenuItem propertiesToolStripMenuItem;
-        /// <summary>
-        /// Status output goes into a RichTextBox, which can show text runs in different colours
-        /// such as ErrorColor and SuccessColor.
-        /// </summary>
-        private RichTextBox txtStatus;
-        private TextBox txtNotes;
-        private ToolStripSeparator toolStripSeparator2;
-        private ToolStrip toolStripStats;
-        private ToolStripLabel lblEncode;
-        private ToolStripLabel lblFType;
-        private ToolStripLabel lblMode;
-        private ToolStripLabel lblSel;
-        private ToolStripLabel lblColumn;
-        private ToolStripLabel lblLine;
-        private ToolStripMenuItem newToolStripMenuItem;
-        private ToolStripMenuItem documentToolStripMenuItem1;
-        private ToolStripMenuItem projectToolStripMenuItem1;
-        private ToolStripMenuItem openToolStripMenuItem1;
-        private ToolStripMenuItem documentToolStripMenuItem2;
-        private ToolStripMenuItem projectToolStripMenuItem2;
-        private ToolStripSeparator toolStripMenuItem3;
-        private ToolStripMenuItem saveToolStripMenuItem;
-        private ToolStripMenuItem saveAsToolStripMenuItem;
-        private ToolStripMenuItem saveAllToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem4;
-        private ToolStripMenuItem pageSetupToolStripMenuItem;
-        private ToolStripMenuItem printToolStripMenuItem;
-        private ToolStripMenuItem printPreviewToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem5;
-        private ToolStripMenuItem exitToolStripMenuItem;
-        private ToolStripMenuItem undoToolStripMenuItem;
-        private ToolStripMenuItem redoToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem6;
-        private ToolStripMenuItem cutToolStripMenuItem1;
-        private ToolStripMenuItem copyToolStripMenuItem1;
-        private ToolStripMenuItem pasteToolStripMenuItem;
-        private ToolStripMenuItem deleteToolStripMenuItem1;
-        private ToolStripSeparator toolStripMenuItem7;
-        private ToolStripMenuItem findToolStripMenuItem;
-        private ToolStripMenuItem replaceToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem8;
-        private ToolStripMenuItem projectWindowToolStripMenuItem;
-        private ToolStripMenuItem encodingToolStripMenuItem;
-        private ToolStripMenuItem lineEndingsToolStripMenuItem;
-        private ToolStripMenuItem compileToolStripMenuItem;
-        private ToolStripMenuItem buildToolStripMenuItem1;
-        private ToolStripMenuItem executeToolStripMenuItem;
-        private ToolStripMenuItem setCommandsToolStripMenuItem;
-        private ToolStripMenuItem aboutToolStripMenuItem;
-        private ToolStripMenuItem updateToolStripMenuItem;
-        private ToolStripMenuItem messageWindowToolStripMenuItem;
-        private ToolStripButton toolExecute;
-        private ToolStripButton toolSearch;
-        private ToolStripTextBox toolSearchTxt;
-        private ToolStripSeparator toolStripSeparator3;
-        private ToolStripTextBox toolJumpTxt;
-        private ToolStripButton toolJump;
-        private ToolStripMenuItem exportToolStripMenuItem;
-        private ToolStripMenuItem languageToolStripMenuItem;
-        private ToolStripMenuItem exportToHTMLToolStripMenuItem;
-        private ToolStripMenuItem copyHTMLToClipboardToolStripMenuItem;
-        private ToolStripMenuItem programmingToolStripMenuItem;
-        private ToolStripMenuItem scriptingToolStripMenuItem;
-        private ToolStripMenuItem markupToolStripMenuItem;
-        private ToolStripMenuItem miscellaneousToolStripMenuItem;
-        private ToolStripMenuItem aSCIIToolStripMenuItem;
-        private ToolStripMenuItem uTF8ToolStripMenuItem;
-        private ToolStripMenuItem uTF16BigEndianToolStripMenuItem;
-        private ToolStripMenuItem uTF7ToolStripMenuItem;
-        private ToolStripMenuItem uTF16LittleEndianToolStripMenuItem;
-        private ToolStripMenuItem carriageReturnOnlyMacStyleToolStripMenuItem;
-        private ToolStripMenuItem carriageReturnLineFeedWinToolStripMenuItem;
-        private ToolStripMenuItem lineFeedOnlyUnixToolStripMenuItem;
-        private ToolStripMenuItem zoomToolStripMenuItem;
-        private ToolStripMenuItem zoomInCtrlMouseWheelUpToolStripMenuItem;
-        private ToolStripMenuItem zoomOutCtrlMouseWheelDownToolStripMenuItem;
-        private ToolStripMenuItem restoreDefaultZoomToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem9;
-        private ToolStripMenuItem lineWrappingToolStripMenuItem;
-        private ToolStripMenuItem aNSIToolStripMenuItem;
-        private ToolStripMenuItem uTF32LittleEndianToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem10;
-        private ToolStripMenuItem wordCountToolStripMenuItem1;
-        private ToolStripSeparator toolStripMenuItem11;
-        private ToolStripMenuItem preferencesToolStripMenuItem;
-        private ToolStripMenuItem addToProjectToolStripMenuItem;
-        private ToolStripMenuItem propertiesToolStripMenuItem1;
-        private ToolStripMenuItem recentToolStripMenuItem;
-        private ToolStripMenuItem saveProjectToolStripMenuItem;
-        private ToolStripSeparator RecentSepTSMI;
-        private ToolStripMenuItem ClearRecentTSMI;
-        private ToolStripMenuItem mergeProjectToolStripMenuItem;
-        private ToolStripMenuItem buildProjectToolStripMenuItem;
-        private ToolStripMenuItem executeProjectToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem13;
-        private ToolStripMenuItem buildSettingsToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem12;
-        private ToolStripSeparator toolStripMenuItem14;
-        private ToolStripMenuItem compileProjectToolStripMenuItem;
-        private ToolStripMenuItem closeProjectToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem15;
-        private ToolStripMenuItem supportToolStripMenuItem;
-        private ToolStripMenuItem clearErrorIndicatorsToolStripMenuItem;
-        /// <summary>
-        /// A ListView with a single column header, paired with the menuCompile context menu
-        /// declared below.
-        /// </summary>
-        private ListView listCompile;
-        private ColumnHeader columnHeader1;
-        private ContextMenuStrip menuCompile;
-        private ToolStripMenuItem copyToolStripMenuItem2;
-        private ToolStripMenuItem copyAllToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem16;
-        private ToolStripMenuItem clearToolStripMenuItem;
-        private ToolStripMenuItem foldAllToolStripMenuItem;
-        private ToolStripMenuItem unfoldAllToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem17;
-        private ToolStripSeparator toolStripMenuItem18;
-        private ToolStripMenuItem stripTrailingSpacesToolStripMenuItem;
-        private ToolStripMenuItem replaceTabsBySpacesToolStripMenuItem;
-        private ToolStripMenuItem replaceSpacesByTabsToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem19;
-        private ToolStripMenuItem fullScreenToolStripMenuItem;
-        private ToolStripMenuItem commentUncommentToolStripMenuItem;
-        private ToolStripMenuItem toggleCommentToolStripMenuItem;
-        private ToolStripMenuItem blockCommentToolStripMenuItem;
-        private ToolStripMenuItem blockUncommentToolStripMenuItem;
-        private ToolStripMenuItem streamCommentToolStripMenuItem;
-        private ToolStripMenuItem streamUncommentToolStripMenuItem;
-        private ToolStripMenuItem convertCaseToolStripMenuItem;
-        private ToolStripMenuItem toUpperToolStripMenuItem;
-        private ToolStripMenuItem toLowerToolStripMenuItem;
-        private ToolStripMenuItem linesToolStripMenuItem;
-        private ToolStripMenuItem duplicateLineToolStripMenuItem;
-        private ToolStripMenuItem moveLineUpToolStripMenuItem;
-        private ToolStripMenuItem moveLineDownToolStripMenuItem;
-        private ToolStripMenuItem removeEmptyLinesToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem20;
-        private ToolStripMenuItem openCurrentDirTerminalToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem21;
-        private ToolStripMenuItem convertToASCIIToolStripMenuItem;
-        private ToolStripMenuItem convertToANSIToolStripMenuItem;
-        private ToolStripMenuItem convertToUTF7ToolStripMenuItem;
-        private ToolStripMenuItem convertToUTF8ToolStripMenuItem;
-        private ToolStripMenuItem convertToUTF16BigEndianToolStripMenuItem;
-        private ToolStripMenuItem convertToUTF16LittleEndianToolStripMenuItem;
-        private ToolStripMenuItem convertToUTF32LittleEndianToolStripMenuItem;
-        private ToolStripMenuItem showWhitespaceToolStripMenuItem;
-        private ToolStripMenuItem readOnlyToolStripMenuItem;
-        private ToolStripMenuItem findCompilersToolStripMenuItem;
-        private ToolStripMenuItem exportToRTFToolStripMenuItem;
-        private ToolStripMenuItem copyRTFToClipboardToolStripMenuItem;
-        /// <summary>
-        /// Separate context menus are kept for tab buttons and for the editor surface, each with
-        /// its own items listed after it.
-        /// </summary>
-        private ContextMenuStrip buttonContextMenu;
-        private ToolStripMenuItem saveToolStripMenuItem1;
-        private ToolStripMenuItem closeToolStripMenuItem;
-        private ToolStripMenuItem closeAllDocumentsToolStripMenuItem;
-        private ToolStripMenuItem closeAllButThisToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem22;
-        private ToolStripMenuItem copyFullPathToolStripMenuItem;
-        private ToolStripMenuItem openLocationToolStripMenuItem1;
-        private ToolStripMenuItem insertToolStripMenuItem;
-        private ToolStripMenuItem colorCodeToolStripMenuItem;
-        private ToolStripMenuItem dateToolStripMenuItem;
-        private ToolStripButton toolRestore;
-        private ToolStripMenuItem restoreFileToolStripMenuItem;
-        private ToolStripMenuItem showIndentationGuidesToolStripMenuItem;
-        private ToolStripButton toolColor;
-        private ToolStripMenuItem backspaceUnindentToolStripMenuItem;
-        private ToolStripButton toolTerminal;
-        private ToolStripButton toolCommands;
-        private ToolStripMenuItem uTF8WithoutBOMToolStripMenuItem;
-        private ToolStripMenuItem convertToUTF8WithoutBOMToolStripMenuItem;
-        private ContextMenuStrip contextMenuEditor;
-        private ToolStripMenuItem cutToolStripMenuItem;
-        private ToolStripMenuItem copyToolStripMenuItem3;
-        private ToolStripMenuItem pasteToolStripMenuItem1;
-        private ToolStripMenuItem deleteToolStripMenuItem2;
-        private ToolStripMenuItem selectAllToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem24;
-        private ToolStripMenuItem copySpecialToolStripMenuItem;
-        private ToolStripMenuItem copyHTMLToolStripMenuItem;
-        private ToolStripMenuItem copyRTFToClipboardToolStripMenuItem1;
-        private ToolStripMenuItem spellCheckToolStripMenuItem;
     }
 }

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EMPU.Tests
+{
+    public class StartupTests
+    {
+        [Fact]
+        public void MainWindowOpensWithTitleTreeUntitledTabAndLanguages()
+        {
+            Ui.Run(() =>
+            {
+                frmMain form = Ui.Start();
+                try
+                {
+                    Assert.Equal("E.M.P.U. - " + Application.ProductVersion, form.Text);
+                    TreeView tree = Ui.Field<TreeView>(form, "treeProject");
+                    Assert.Equal("Documents", tree.Nodes[0].Text);
+                    TabPanel tabs = Ui.Field<TabPanel>(form, "Tabs");
+                    Assert.Equal(1, tabs.TabCount);
+                    Assert.StartsWith("untitled", tabs.TabButtons[0].Text);
+                    List<string> languages = form.languageToolStripMenuItem.DropDownItems.OfType<ToolStripMenuItem>()
+                        .SelectMany(c => c.DropDownItems.OfType<ToolStripMenuItem>()).Select(i => i.Text).ToList();
+                    Assert.Contains("C#", languages);
+                    Assert.Contains("Python", languages);
+                }
+                finally
+                {
+                    form.Dispose();
+                }
+            });
+        }
+    }
+}
