@@ -188,7 +188,7 @@ namespace EMPU {
                 this.Invoke(new Action(() => matches = reg.Matches(Records[rec].Editor.Text)));
                 int index = 0;
                 // clearStart and clearEnd bound the stretch between the last flagged word and the
-                // next one. Before each match that stretch is cleared of indicator 2, so marks
+                // next one. Before each match that stretch is cleared of indicator 1, so marks
                 // left by earlier runs disappear. For example, a word marked at 10–15 sets
                 // clearStart to 16, and a next word at 30 sets clearEnd to 29.
                 int clearStart = 0;
@@ -201,7 +201,7 @@ namespace EMPU {
                         return;
                     }
                     this.Invoke(new Action(() => {
-                        Records[rec].Editor.GetRange(clearStart, clearEnd).ClearIndicator(2);
+                        Records[rec].Editor.GetRange(clearStart, clearEnd).ClearIndicator(1);
                     }));
                     if (m.Value.Length > 1) {
                         // The split treats every run of characters other than ASCII letters,
@@ -213,7 +213,7 @@ namespace EMPU {
                             // the record's IgnoreList, both compared case-insensitively with a
                             // linear scan.
                             if (s.Length > 1 && !wordsList.Contains(s, StringComparer.OrdinalIgnoreCase) && !Records[rec].IgnoreList.Contains(s, StringComparer.OrdinalIgnoreCase)) {
-                                int start = index + m.Value.IndexOf(s);
+                                int start = m.Index + m.Value.IndexOf(s);
                                 int end = start + s.Length;
                                 if (s[0] == '"' || s[0] == '\'')
                                     start++;
@@ -224,9 +224,9 @@ namespace EMPU {
                                 if (start != -1 && end <= length) {
                                     clearEnd = start - 1;
                                     this.Invoke(new Action(() => {
-                                        // Indicator 2 underlines the unknown word. The clear
+                                        // Indicator 1 underlines the unknown word. The clear
                                         // stretch then restarts just past its end.
-                                        Records[rec].Editor.GetRange(start, end).SetIndicator(2);
+                                        Records[rec].Editor.GetRange(start, end).SetIndicator(1);
                                     }));
                                     clearStart = end + 1;
                                 }
@@ -238,7 +238,7 @@ namespace EMPU {
                 // After the last match, the stretch left over is cleared, unless either bound
                 // equals the text length.
                 if (clearEnd != length && clearStart != length)
-                    this.Invoke(new Action(() => Records[rec].Editor.GetRange(clearStart, clearEnd).ClearIndicator(2)));
+                    this.Invoke(new Action(() => Records[rec].Editor.GetRange(clearStart, clearEnd).ClearIndicator(1)));
                 alreadySeach = false;
             }
             catch {

@@ -234,8 +234,8 @@ namespace EMPU
             {               
                 range += "Whole Document" + nl;
                 lines += currentRecord.Editor.Lines.Count + nl;
-                // Counts runs of non-word characters. For "a, b" the one run ", " gives 1.
-                words += Regex.Matches(this.currentRecord.Editor.Text, @"[\W]+").Count + nl;
+                // Counts runs of word characters. For "a, b" the runs "a" and "b" give 2.
+                words += Regex.Matches(this.currentRecord.Editor.Text, @"[\w]+").Count + nl;
                 characters += this.currentRecord.Editor.Text.Length + nl;
             }
             else
@@ -243,7 +243,7 @@ namespace EMPU
                 range += "Selection(" + currentRecord.Editor.Selection.Start + 
                     ", " + currentRecord.Editor.Selection.End + ")" + nl;
                 lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + nl;
-                words += Regex.Matches(currentRecord.Editor.Selection.Text, @"[\W]+").Count + nl;
+                words += Regex.Matches(currentRecord.Editor.Selection.Text, @"[\w]+").Count + nl;
                 characters += currentRecord.Editor.Selection.Text.Length + nl;
             }
             MessageBox.Show(range + lines + words + characters, "Word Count", MessageBoxButtons.OK);
@@ -975,7 +975,7 @@ namespace EMPU
             {
                 range += "Whole Document" + nl;
                 lines += currentRecord.Editor.Lines.Count + nl;
-                words += Regex.Matches(currentRecord.Editor.Text, @"[\W]+").Count + nl;
+                words += Regex.Matches(currentRecord.Editor.Text, @"[\w]+").Count + nl;
                 characters += currentRecord.Editor.Text.Length + nl;
             }
             else
@@ -984,7 +984,7 @@ namespace EMPU
                     ", " + currentRecord.Editor.Selection.End + ")" + nl;
                 lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - 
                     currentRecord.Editor.Selection.Range.StartingLine.Number)) + nl;
-                words += Regex.Matches(currentRecord.Editor.Selection.Text, @"[\W]+").Count + nl;
+                words += Regex.Matches(currentRecord.Editor.Selection.Text, @"[\w]+").Count + nl;
                 characters += currentRecord.Editor.Selection.Text.Length + nl;
             }
             MessageBox.Show(range + lines + words + characters, "Word Count", MessageBoxButtons.OK);

@@ -384,11 +384,8 @@ namespace EMPU
 						}
 						else
 						{
-							Record cur = new Record();
-							cur.File = combinedPath;
-							ProMan.AddFile(ref cur);
-							cur = OpenDragDoc(combinedPath, this.treeProject.Nodes["project"]);
-							Records.Add(cur.ID, cur);
+							Record cur = OpenDragDoc(cand, this.treeProject.Nodes["project"]);
+							cur.File = ProMan.AddFile(ref cur);
 						}
 					}
 				}
@@ -398,11 +395,8 @@ namespace EMPU
 					{
 						combinedPath = Path.Combine(projectPath, Path.GetFileName(cand));
 
-						Record cur = new Record();
-						cur.File = combinedPath;
-						ProMan.AddFile(ref cur);
-						cur = OpenDragDoc(combinedPath, this.treeProject.Nodes["project"]);
-						Records.Add(cur.ID, cur);
+						Record cur = OpenDragDoc(cand, this.treeProject.Nodes["project"]);
+						cur.File = ProMan.AddFile(ref cur);
 					}
 				}
 			}

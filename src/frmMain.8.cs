@@ -165,13 +165,13 @@ namespace EMPU {
             // without flushing anything.
             int prevStyle = -1;
             int prevStart = 0;
-            for (int i = 0; i < length; i++) {
+            for (int i = 0; i <= length; i++) {
                 // Style changed?
                 int style = editor.Styles.GetStyleAt(i);
-                // A run is flushed when the style changes or the loop reaches the last index. For
+                // A run is flushed when the style changes or the loop reaches the end of the text. For
                 // example, if "int" has style 5 and " x" style 0, then at i = 3 the text [0, 3),
                 // "int", is appended in style 5's colours.
-                if (style != prevStyle || i == (length - 1)) {
+                if (style != prevStyle || i == length) {
                     if (prevStyle != -1) {
                         Style oldStyle = editor.Styles[prevStyle];
                         string StyleText = editor.Text.Substring(prevStart, i - prevStart);
