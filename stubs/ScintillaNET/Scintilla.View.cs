@@ -228,7 +228,7 @@ namespace ScintillaNET
             {
                 anchor = caret = start;
             }
-            else if (anchor == end && caret != end)
+            else if (oldAnchor == end)
             {
                 caret = start;
             }
