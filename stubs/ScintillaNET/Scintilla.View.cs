@@ -3,6 +3,7 @@
 // between the document and that view line by line.
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace ScintillaNET
@@ -46,6 +47,7 @@ namespace ScintillaNET
             view.DragLeave += (s, e) => OnDragLeave(e);
             view.DragDrop += (s, e) => OnDragDrop(e);
             view.LostFocus += (s, e) => AutoComplete.LostFocus();
+            CreateGutter();
             ApplyViewFont();
         }
 
@@ -136,7 +138,14 @@ namespace ScintillaNET
                 int e = DocToDisplay(SelEnd);
                 if (view.SelectionStart != s || view.SelectionLength != e - s)
                 {
+                    // Selecting scrolls the view to the caret; only an explicit scroll may move it.
+                    ScrollBar bar = VerticalBar;
+                    int top = bar != null ? bar.Value : 0;
                     view.Select(s, e - s);
+                    if (bar != null && !scroll && bar.Value != top)
+                    {
+                        bar.Value = Math.Min(top, bar.Maximum);
+                    }
                 }
                 viewSelStart = view.SelectionStart;
                 viewSelLength = view.SelectionLength;
@@ -159,6 +168,7 @@ namespace ScintillaNET
             }
             Font f = Font;
             view.Font = new Font(f.FontFamily, Math.Max(2f, f.SizeInPoints + zoom), f.Style, GraphicsUnit.Point);
+            gutter?.Invalidate();
         }
 
         protected override void OnFontChanged(EventArgs e)
@@ -288,31 +298,24 @@ namespace ScintillaNET
         /// <summary>Scrolls the view so that the line so many lines below the first visible one is at the top.</summary>
         internal void ScrollLines(int lines)
         {
-            if (lines == 0)
+            int first = LineFromPosition(FirstVisiblePosition());
+            int target = Math.Max(0, Math.Min(LineCount - 1, first + lines));
+            int dy = view.GetPositionFromCharIndex(DisplayTable[target]).Y - view.GetPositionFromCharIndex(DisplayTable[first]).Y;
+            ScrollBar bar = VerticalBar;
+            if (bar != null && dy != 0)
             {
-                return;
-            }
-            int target = Math.Max(0, Math.Min(LineCount - 1, LineFromPosition(FirstVisiblePosition()) + lines));
-            updatingView = true;
-            try
-            {
-                int keepStart = view.SelectionStart;
-                int keepLength = view.SelectionLength;
-                view.Select(view.TextLength, 0);
-                view.ScrollToCaret();
-                view.Select(DisplayTable[target], 0);
-                view.ScrollToCaret();
-                view.Select(keepStart, keepLength);
-            }
-            finally
-            {
-                updatingView = false;
+                bar.Value = Math.Max(bar.Minimum, Math.Min(bar.Maximum - bar.LargeChange + 1, bar.Value + dy));
             }
         }
 
-        internal void MarginsChanged()
+        /// <summary>Mono's RichTextBox keeps its vertical scroll bar in a field; selecting text scrolls to it.</summary>
+        private ScrollBar VerticalBar
         {
+            get { return VerticalBarField?.GetValue(view) as ScrollBar; }
         }
+
+        private static readonly FieldInfo VerticalBarField =
+            typeof(TextBoxBase).GetField("vscroll", BindingFlags.NonPublic | BindingFlags.Instance);
 
         internal void IndicatorsChanged()
         {

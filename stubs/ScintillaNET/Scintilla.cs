@@ -41,6 +41,7 @@ namespace ScintillaNET
             Styles = new StyleCollection(this);
             Printing = new Printing(this);
             FindReplace = new FindReplace(this);
+            MarginsChanged();
         }
 
         #region Helper objects
@@ -157,7 +158,11 @@ namespace ScintillaNET
         /// <summary>The caret position; setting it moves the caret there and scrolls it into view.</summary>
         public int CurrentPos
         {
-            get { return caret; }
+            get
+            {
+                PullSelectionFromView();
+                return caret;
+            }
             set { SetSelection(value, value, true); }
         }
 
