@@ -255,13 +255,19 @@ namespace ScintillaNET
     {
         private readonly Dictionary<int, Indicator> items = new Dictionary<int, Indicator>();
 
+        /// <summary>Indicator 0 starts as a green squiggle, 1 as a blue line, the others as red lines.</summary>
         public Indicator this[int index]
         {
             get
             {
                 if (!items.TryGetValue(index, out Indicator i))
                 {
-                    items[index] = i = new Indicator();
+                    i = new Indicator
+                    {
+                        Color = index == 0 ? Color.Green : index == 1 ? Color.Blue : Color.Red,
+                        Style = index == 0 ? IndicatorStyle.Squiggle : index == 1 ? IndicatorStyle.TT : IndicatorStyle.Plain
+                    };
+                    items[index] = i;
                 }
                 return i;
             }

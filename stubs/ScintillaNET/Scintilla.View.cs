@@ -26,6 +26,7 @@ namespace ScintillaNET
         {
             view = new EditorView
             {
+                Owner = this,
                 Dock = DockStyle.Fill,
                 AcceptsTab = true,
                 HideSelection = false,
@@ -317,15 +318,23 @@ namespace ScintillaNET
         private static readonly FieldInfo VerticalBarField =
             typeof(TextBoxBase).GetField("vscroll", BindingFlags.NonPublic | BindingFlags.Instance);
 
-        internal void IndicatorsChanged()
-        {
-        }
-
         #endregion
 
         /// <summary>The RichTextBox inside the editor.</summary>
         private class EditorView : RichTextBox
         {
+            private const int WmPaint = 0x000F;
+
+            public Scintilla Owner { get; set; }
+
+            protected override void WndProc(ref Message m)
+            {
+                base.WndProc(ref m);
+                if (m.Msg == WmPaint && Owner != null)
+                {
+                    Owner.PaintIndicators();
+                }
+            }
         }
     }
 }
