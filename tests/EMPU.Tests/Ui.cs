@@ -15,6 +15,7 @@ namespace EMPU.Tests
     {
         public static readonly string Home = Path.Combine(Path.GetTempPath(), "empu-tests-" + Guid.NewGuid().ToString("N"));
         private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        private static Exception uiError;
 
         static Ui()
         {
@@ -23,6 +24,7 @@ namespace EMPU.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, ".local", "share"));
             Environment.SetEnvironmentVariable("APPDATA", Path.Combine(Home, ".config"));
+            Application.ThreadException += (s, e) => uiError = e.Exception;
             Thread t = new Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); });
             t.IsBackground = true;
             t.SetApartmentState(ApartmentState.STA);
@@ -38,16 +40,31 @@ namespace EMPU.Tests
             Exception error = null;
             using (ManualResetEventSlim done = new ManualResetEventSlim())
             {
-                work.Add(() => { try { action(); } catch (Exception e) { error = e; } finally { done.Set(); } });
-                if (!done.Wait(TimeSpan.FromMinutes(2))) throw new TimeoutException("UI action did not finish");
+                work.Add(() => { try { uiError = null; action(); if (uiError != null) error = uiError; } catch (Exception e) { error = e; } finally { done.Set(); } });
+                if (!done.Wait(TimeSpan.FromMinutes(2)))
+                {
+                    string open = "";
+                    foreach (Form f in Application.OpenForms) open += " [" + f.Text + ": " + Describe(f) + "]";
+                    throw new TimeoutException("UI action did not finish; open forms:" + open);
+                }
             }
             if (error != null) throw new Exception("UI action failed: " + error.Message, error);
+        }
+
+        private static string Describe(Control c)
+        {
+            string text = c is TextBoxBase || c is Label ? c.Text + " " : "";
+            foreach (Control child in c.Controls) text += Describe(child);
+            return text;
         }
 
         /// <summary>Creates and shows the main window as Program.Main does, and lets its Load finish.</summary>
         public static frmMain Start()
         {
             frmMain form = new frmMain();
+            // The program pins the working folder to its exe's folder; under the test host that
+            // is the host's folder, so point it at EMPU.exe's, where config/ lies.
+            Environment.CurrentDirectory = Path.GetDirectoryName(typeof(frmMain).Assembly.Location);
             form.Show();
             Pump(1500);
             return form;
