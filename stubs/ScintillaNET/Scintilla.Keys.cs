@@ -35,6 +35,7 @@ namespace ScintillaNET
                     OverType = !OverType;
                     return true;
                 case Keys.Enter:
+                case Keys.Shift | Keys.Enter:
                     NewLine();
                     return true;
                 case Keys.Tab:
@@ -77,8 +78,8 @@ namespace ScintillaNET
                     Zoom--;
                     return true;
             }
-            // Other keys with Ctrl or Alt would let the view edit on its own: only movement passes.
-            return (keys & (Keys.Control | Keys.Alt)) != 0 && IsEditingKey(keys & Keys.KeyCode);
+            // Other editing keys with Ctrl would let the view edit on its own: only movement passes.
+            return (keys & Keys.Control) != 0 && (keys & Keys.Alt) == 0 && IsEditingKey(keys & Keys.KeyCode);
         }
 
         private static bool IsEditingKey(Keys code)
