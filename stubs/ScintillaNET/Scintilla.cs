@@ -36,6 +36,7 @@ namespace ScintillaNET
             Whitespace = new Whitespace();
             Encoding = Encoding.UTF8;
             CreateView();
+            BackColor = SystemColors.Window;
             Lexing = new Lexing(this);
             ConfigurationManager = new ConfigurationManager(this);
             Styles = new StyleCollection(this);
