@@ -188,7 +188,7 @@ namespace EMPU {
                 this.Invoke(new Action(() => matches = reg.Matches(Records[rec].Editor.Text)));
                 int index = 0;
                 // clearStart and clearEnd bound the stretch between the last flagged word and the
-                // next one. Before each match that stretch is cleared of indicator 1, so marks
+                // next one. Before each word is flagged that stretch is cleared of indicator 1, so marks
                 // left by earlier runs disappear. For example, a word marked at 10–15 sets
                 // clearStart to 16, and a next word at 30 sets clearEnd to 29.
                 int clearStart = 0;
@@ -200,9 +200,6 @@ namespace EMPU {
                         alreadySeach = false;
                         return;
                     }
-                    this.Invoke(new Action(() => {
-                        Records[rec].Editor.GetRange(clearStart, clearEnd).ClearIndicator(1);
-                    }));
                     if (m.Value.Length > 1) {
                         // The split treats every run of characters other than ASCII letters,
                         // digits and '-' as a separator. So "\"helo wrld\"" becomes "", "helo",
@@ -226,6 +223,7 @@ namespace EMPU {
                                     this.Invoke(new Action(() => {
                                         // Indicator 1 underlines the unknown word. The clear
                                         // stretch then restarts just past its end.
+                                        Records[rec].Editor.GetRange(clearStart, clearEnd).ClearIndicator(1);
                                         Records[rec].Editor.GetRange(start, end).SetIndicator(1);
                                     }));
                                     clearStart = end + 1;
@@ -238,7 +236,7 @@ namespace EMPU {
                 // After the last match, the stretch left over is cleared, unless either bound
                 // equals the text length.
                 if (clearEnd != length && clearStart != length)
-                    this.Invoke(new Action(() => Records[rec].Editor.GetRange(clearStart, clearEnd).ClearIndicator(1)));
+                    this.Invoke(new Action(() => Records[rec].Editor.GetRange(clearStart, length).ClearIndicator(1)));
                 alreadySeach = false;
             }
             catch {
