@@ -1,0 +1,299 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EMPU.Tests
+{
+    /// <summary>
+    /// Layout, languages, spell check, and the jobs that reach the host: file properties, Open
+    /// Location, Find a Compiler and the update check (through the stand-ins in stubs/).
+    /// </summary>
+    public class HostAndMiscTests
+    {
+        private static readonly string Dir = Path.Combine(Ui.Home, "HostAndMiscTests");
+
+        /// <summary>The repository root: the first folder above the test assembly that holds stubs/.</summary>
+        private static string Repo
+        {
+            get
+            {
+                string dir = Path.GetDirectoryName(typeof(HostAndMiscTests).Assembly.Location);
+                while (!Directory.Exists(Path.Combine(dir, "stubs", "bin")))
+                    dir = Path.GetDirectoryName(dir);
+                return dir;
+            }
+        }
+
+        private static string Write(string name, string text)
+        {
+            string path = Path.Combine(Dir, name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        /// <summary>Starts the main window, runs the body on the UI thread and disposes the window.</summary>
+        private static void WithForm(Action<frmMain> body)
+        {
+            Ui.Run(() =>
+            {
+                frmMain form = Ui.Start();
+                try { body(form); }
+                finally { form.Dispose(); }
+            });
+        }
+
+        private static Record Current(frmMain form) => Ui.Field<Record>(form, "currentRecord");
+
+        /// <summary>Pumps messages until the condition holds or the time is up; returns the condition.</summary>
+        private static bool PumpUntil(Func<bool> done, int ms = 8000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!done() && DateTime.Now < end) Ui.Pump(50);
+            return done();
+        }
+
+        /// <summary>All texts of a form and its controls (a MessageBox keeps its text in a field).</summary>
+        private static string Texts(Control c)
+        {
+            string text = c.Text + "|";
+            FieldInfo f = c.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (f != null) text += f.GetValue(c) + "|";
+            foreach (Control child in c.Controls) text += Texts(child);
+            return text;
+        }
+
+        private static bool ClickButton(Form f, string text)
+        {
+            Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == text);
+            b?.PerformClick();
+            return b != null;
+        }
+
+        [Fact]
+        public void LayoutSwitchFullscreenAndPanelToggles()
+        {
+            var set = Properties.Settings.Default;
+            bool swap = set.SwapMainLayout, msg = set.ShowMsgWin, doc = set.ShowDocMan;
+            WithForm(form =>
+            {
+                try
+                {
+                    Control tabs = Ui.Field<TabPanel>(form, "Tabs");
+                    Control tabsSide = tabs.Parent, projectSide = form.splitContainerProject.Parent;
+                    form.switchLayoutToolStripMenuItem.PerformClick();
+                    Assert.Same(projectSide, tabs.Parent);
+                    Assert.Same(tabsSide, form.splitContainerProject.Parent);
+                    Assert.NotEqual(swap, set.SwapMainLayout);
+
+                    Message f11 = Message.Create(form.Handle, 0x100, (IntPtr)Keys.F11, IntPtr.Zero);
+                    Ui.Call(form, "ProcessCmdKey", f11, Keys.F11);
+                    Assert.Equal(FormBorderStyle.None, form.FormBorderStyle);
+                    // Xvfb has no window manager to maximize the window: WindowState stays Normal.
+                    Assert.True(form.fullScreenToolStripMenuItem.Checked);
+                    Ui.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                    Assert.Equal(FormBorderStyle.Sizable, form.FormBorderStyle);
+                    Assert.False(form.fullScreenToolStripMenuItem.Checked);
+
+                    form.messageWindowToolStripMenuItem.PerformClick();
+                    form.projectWindowToolStripMenuItem.PerformClick();
+                    Ui.Pump(100);
+                    Assert.True(form.splitContainerMain.Panel2Collapsed);
+                    Assert.False(form.splitContainerProject.Visible);
+                    Assert.True(tabs.Visible);
+                    form.messageWindowToolStripMenuItem.PerformClick();
+                    form.projectWindowToolStripMenuItem.PerformClick();
+                    Ui.Pump(100);
+                    Assert.False(form.splitContainerMain.Panel2Collapsed);
+                    Assert.True(form.splitContainerProject.Visible);
+                }
+                finally
+                {
+                    set.SwapMainLayout = swap;
+                    set.ShowMsgWin = msg;
+                    set.ShowDocMan = doc;
+                }
+            });
+        }
+
+        [Fact]
+        public void LanguageMenuAndFileExtensionSetTheLanguage()
+        {
+            string py = Write("lang/script.py", "print('hi')\n");
+            WithForm(form =>
+            {
+                form.languageToolStripMenuItem.DropDownItems.OfType<ToolStripMenuItem>()
+                    .SelectMany(c => c.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Name == "Java").PerformClick();
+                Assert.Equal("Java", Current(form).Language.Name);
+                Assert.Equal("Filetype: Java", form.lblFType.Text);
+                Assert.Equal("//", Current(form).Editor.Lexing.LineCommentPrefix);
+
+                Ui.Call(form, "OpenDoc", py);
+                Assert.Equal(py, Current(form).File);
+                Assert.Equal("Python", Current(form).Language.Name);
+                Assert.Equal("Filetype: Python", form.lblFType.Text);
+                Assert.Equal("#", Current(form).Editor.Lexing.LineCommentPrefix);
+            });
+        }
+
+        [Fact]
+        public void SpellCheckMarksTheMisspeltWordOffersSuggestionsAndClearsWhenOff()
+        {
+            WithForm(form =>
+            {
+                ScintillaNET.Scintilla editor = Current(form).Editor;
+                string text = "x = 'name';\ny = \"hello wurld\";\n";
+                int at = text.IndexOf("wurld");
+                editor.Text = text;
+                Assert.True(PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 1), "no mark on the misspelt word");
+                for (int i = 0; i < text.Length; i++)
+                    Assert.True((i >= at && i < at + 5) == (editor.NativeInterface.IndicatorValueAt(1, i) == 1), "mark at " + i);
+
+                editor.Caret.Position = at + 2;
+                form.contextMenuEditor.Show(editor, 10, 10);
+                Ui.Pump(100);
+                string[] items = form.contextMenuEditor.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+                form.contextMenuEditor.Close();
+                Assert.Contains("world", items);
+                Assert.Contains("Ignore \"wurld\"", items);
+                Assert.Contains("Add \"wurld\" to Dictionary", items);
+
+                form.spellCheckToolStripMenuItem.PerformClick();
+                Assert.Equal(0, editor.NativeInterface.IndicatorValueAt(1, at));
+            });
+        }
+
+        [Fact]
+        public void FilePropertiesOfExistingMissingAndUnsavedFiles()
+        {
+            string file = Write("props/a.txt", "abc");
+            Assert.True(frmMain.ShowFileProperties(file));
+            Assert.False(frmMain.ShowFileProperties(file + ".missing"));
+            WithForm(form =>
+            {
+                Ui.Field<TreeView>(form, "treeProject").SelectedNode = Current(form).Node;
+                form.propertiesToolStripMenuItem.PerformClick();
+                Assert.Contains("The specified file does not exist.", form.txtStatus.Text);
+            });
+        }
+
+        [DllImport("libc")]
+        private static extern int dup(int fd);
+
+        [DllImport("libc")]
+        private static extern int dup2(int from, int to);
+
+        [Fact]
+        public void OpenLocationListsTheFolderThroughExplorer()
+        {
+            string file = Write("location/shown.txt", "abc");
+            Write("location/other.txt", "");
+            string listing = Path.Combine(Dir, "listing.txt");
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Repo, "stubs", "bin") + Path.PathSeparator + path);
+            try
+            {
+                WithForm(form =>
+                {
+                    Ui.Call(form, "OpenDoc", file);
+                    // explorer.exe prints the listing to the standard output it inherits: point it at a file.
+                    using (FileStream output = new FileStream(listing, FileMode.Create))
+                    {
+                        int saved = dup(1);
+                        dup2((int)output.SafeFileHandle.DangerousGetHandle(), 1);
+                        try { form.openLocationToolStripMenuItem1.PerformClick(); }
+                        finally { dup2(saved, 1); }
+                    }
+                    Assert.True(PumpUntil(() => File.ReadAllText(listing).Contains("other.txt")), "no listing: " + File.ReadAllText(listing));
+                    Assert.Contains("> shown.txt", File.ReadAllText(listing));
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        /// <summary>Runs the body with stubs/webhost.py serving the root as the web proxy.</summary>
+        private static void WithWebHost(string root, Action body)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("python3", "\"" + Path.Combine(Repo, "stubs", "webhost.py") + "\" 0 \"" + root + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            using (Process host = Process.Start(start))
+            {
+                try
+                {
+                    // Mono reads http_proxy once, so the proxy is set for the requests directly.
+                    WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + host.StandardOutput.ReadLine().Trim());
+                    body();
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                    host.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void FindACompilerListsTheServedLanguagesAndShowsACompiler()
+        {
+            string seen = null;
+            bool closed = false;
+            WithWebHost(Path.Combine(Repo, "stubs", "www"), () => WithForm(form =>
+            {
+                Ui.OnDialog(f =>
+                {
+                    ListBox langs = Ui.Field<ListBox>(f, "listLangs");
+                    if (langs.Items.Count == 0) return false;
+                    langs.SelectedItem = "C#";
+                    Ui.Pump(100);
+                    seen = string.Join("|", langs.Items.Cast<string>()) + "#" + Texts(f);
+                    Ui.Field<Button>(f, "btnClose").PerformClick();
+                    closed = true;
+                    return true;
+                }, () => form.findCompilersToolStripMenuItem.PerformClick());
+            }));
+            Assert.True(closed);
+            Assert.Contains("C|C#|C++|", seen);
+            Assert.Contains("Python", seen);
+            Assert.Contains("Mono C# compiler (mcs)", seen);
+            Assert.Contains("https://www.mono-project.com/", seen);
+            Assert.Contains("2020-01-14", seen);
+            Assert.Contains("The C# compiler of the Mono runtime", seen);
+            Assert.Contains("mcs -target:library \"%f\"", seen);
+            Assert.Contains("mcs \"%f\" -out:\"%e\"", seen);
+        }
+
+        /// <summary>Clicks Help›Updates and answers the MessageBox with the button; returns its texts.</summary>
+        private static string CheckUpdates(frmMain form, string button)
+        {
+            string seen = null;
+            Ui.OnDialog(f => ClickButton(f, button) && (seen = Texts(f)) != null, () =>
+            {
+                form.updateToolStripMenuItem.PerformClick();
+                PumpUntil(() => seen != null || form.txtStatus.Text.Contains("error"));
+            });
+            return seen ?? form.txtStatus.Text;
+        }
+
+        [Fact]
+        public void UpdatesOffersANewerVersionAndSaysTheSameIsTheLatest()
+        {
+            string root = Path.Combine(Dir, "www");
+            Write("www/updates.example/applications/empu/version_information", Application.ProductVersion);
+            WithWebHost(Path.Combine(Repo, "stubs", "www"), () => WithForm(form =>
+                Assert.Contains("A new version of EMPU (1.1.0.0) is available.", CheckUpdates(form, "No"))));
+            WithWebHost(root, () => WithForm(form =>
+                Assert.Contains("You are using the latest version of EMPU", CheckUpdates(form, "OK"))));
+        }
+    }
+}
