@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -15,7 +16,8 @@ namespace EMPU.Tests
                 frmMain form = Ui.Start();
                 try
                 {
-                    Assert.Equal("E.M.P.U. - " + Application.ProductVersion, form.Text);
+                    string version = typeof(frmMain).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+                    Assert.Equal("E.M.P.U. - " + version, form.Text);
                     TreeView tree = Ui.Field<TreeView>(form, "treeProject");
                     Assert.Equal("Documents", tree.Nodes[0].Text);
                     TabPanel tabs = Ui.Field<TabPanel>(form, "Tabs");
