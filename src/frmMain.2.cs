@@ -339,10 +339,13 @@ namespace EMPU
             if (Properties.Settings.Default.RecentFiles != null)
             {
                 // Each stored path goes through AddToRecent, and then the field takes the settings
-                // collection itself, which FormClosing saves back.
-                for (int i = 0; i < Properties.Settings.Default.RecentFiles.Count; i++)
+                // collection itself, which FormClosing saves back. A copy is walked, because on a
+                // later call the field is that same collection and AddToRecent reorders it.
+                string[] stored = new string[Properties.Settings.Default.RecentFiles.Count];
+                Properties.Settings.Default.RecentFiles.CopyTo(stored, 0);
+                for (int i = 0; i < stored.Length; i++)
                 {
-                    AddToRecent(Properties.Settings.Default.RecentFiles[i]);
+                    AddToRecent(stored[i]);
                 }
                 recentFiles = Properties.Settings.Default.RecentFiles;
             }
