@@ -340,7 +340,8 @@ namespace EMPU
         private void UpdateInfo()
         {
             string f = Path.GetFileName(fileLocation);
-            if (btn.Text != f)
+            // A record loaded into the tree but never shown has no tab button.
+            if (btn != null && btn.Text != f)
             {
                 btn.Text = f;
             }
