@@ -63,7 +63,7 @@ namespace EMPU.Tests
         private static Record Open(frmMain form, string file)
         {
             Ui.Call(form, "OpenDoc", file);
-            return Ui.Field<System.Collections.Generic.Dictionary<int, Record>>(form, "Records").Values.Single(r => r.File == file);
+            return Records(form).Values.Single(r => r.File == file);
         }
 
         /// <summary>Document Manager right-click › Add to Project on the record's node.</summary>
@@ -78,6 +78,11 @@ namespace EMPU.Tests
         private static TreeNode ProjectNode(frmMain form)
         {
             return form.treeProject.Nodes["project"];
+        }
+
+        private static System.Collections.Generic.Dictionary<int, Record> Records(frmMain form)
+        {
+            return Ui.Field<System.Collections.Generic.Dictionary<int, Record>>(form, "Records");
         }
 
         private static ProjectManager ProMan(frmMain form)
@@ -143,7 +148,7 @@ namespace EMPU.Tests
                 form.closeProjectToolStripMenuItem.PerformClick();
                 Assert.Null(ProjectNode(form));
                 Assert.Null(ProMan(form));
-                Assert.DoesNotContain(rec, Ui.Field<System.Collections.Generic.Dictionary<int, Record>>(form, "Records").Values);
+                Assert.DoesNotContain(rec, Records(form).Values);
 
                 // File › Open › Project: type the path into the (Mono) file dialog and press Open.
                 Ui.OnDialog(f =>
@@ -160,6 +165,153 @@ namespace EMPU.Tests
                 Assert.Equal("Project Files (Demo)", ProjectNode(form).Text);
                 Assert.Equal("main.c", ProjectNode(form).Nodes.Cast<TreeNode>().Single().Text);
                 Assert.Equal(new[] { copy }, ProMan(form).Files);
+            });
+        }
+
+        [Fact]
+        public void DocumentManagerAddsRenamesAndRemovesAProjectFile()
+        {
+            WithForm(form =>
+            {
+                string dir = NewDir("docman");
+                string empu = CreateProject(form, dir, "Docs");
+                string source = Path.Combine(NewDir("docman-src"), "notes.txt");
+                File.WriteAllText(source, "some notes");
+                Record rec = Open(form, source);
+
+                AddToProject(form, rec);
+                string copy = Path.Combine(dir, "Docs", "notes.txt");
+                Assert.Same(ProjectNode(form), rec.Node.Parent);
+                Assert.Equal("some notes", File.ReadAllText(copy));
+                Assert.True(File.Exists(source));
+                Assert.Contains(copy, File.ReadAllText(empu));
+
+                // Rename: the menu item starts the label edit; ending it renames the file.
+                form.treeProject.SelectedNode = rec.Node;
+                form.removeToolStripMenuItem.PerformClick();
+                form.treeProject.Controls.OfType<TextBox>().Single().Text = "renamed.txt";
+                rec.Node.EndEdit(false);
+                string renamed = Path.Combine(dir, "Docs", "renamed.txt");
+                Assert.Equal("renamed.txt", rec.Node.Text);
+                Assert.False(File.Exists(copy));
+                Assert.Equal("some notes", File.ReadAllText(renamed));
+                Assert.Equal(new[] { renamed }, ProMan(form).Files);
+
+                // Remove: a project file is deleted after the Yes answer.
+                form.treeProject.Focus(); // see ProjectIsCreatedSavedClosedAndOpened
+                form.treeProject.SelectedNode = rec.Node;
+                Ui.OnDialog(f => Answer(f, DialogResult.Yes), () => form.deleteToolStripMenuItem.PerformClick());
+                Assert.False(File.Exists(renamed));
+                // (Mono's TreeNodeCollection.Remove leaves a child node in place, so the node stays.)
+                Assert.DoesNotContain(rec, Records(form).Values);
+                Assert.Empty(ProMan(form).Files);
+                Assert.DoesNotContain("renamed.txt", File.ReadAllText(empu));
+            });
+        }
+
+        [Fact]
+        public void MergeProjectCopiesTheOtherProjectsFilesAndReplacesOlderOnes()
+        {
+            WithForm(form =>
+            {
+                string empu = CreateProject(form, NewDir("merge"), "Main");
+                string other = NewDir("merge-other");
+                string source = Path.Combine(other, "other.c");
+                File.WriteAllText(source, "int other = 1;\n");
+                string otherEmpu = Path.Combine(other, "Other.empu");
+                File.WriteAllText(otherEmpu, "<EMPU Version=\"1.0\"><Details Name=\"Other\" Version=\"1.0\" Company=\"\" Copyright=\"\" Author=\"\" />"
+                    + "<Updates CreationDate=\"\" LastUpdated=\"\" /><Description /><Files><File Location=\"" + source
+                    + "\" Compile=\"\" Build=\"\" Execute=\"\" /></Files></EMPU>");
+                Action<bool> merge = replace => Ui.OnDialog(f =>
+                {
+                    if (!(f is MergeProject))
+                    {
+                        return false;
+                    }
+                    Ui.Field<TextBox>(f, "txtProject").Text = otherEmpu;
+                    Ui.Field<CheckBox>(f, "chkReplace").Checked = replace;
+                    Ui.Field<Button>(f, "btnOK").PerformClick();
+                    return true;
+                }, () => form.mergeProjectToolStripMenuItem.PerformClick());
+
+                merge(false);
+                string copy = Path.Combine(Path.GetDirectoryName(empu), "other.c");
+                Assert.Equal("int other = 1;\n", File.ReadAllText(copy));
+                Assert.Equal(new[] { copy }, ProMan(form).Files);
+                Assert.Contains(copy, File.ReadAllText(empu));
+                Assert.Equal("other.c", ProjectNode(form).Nodes.Cast<TreeNode>().Single().Text);
+
+                // Replace mode: a newer file of the other project replaces the project's copy.
+                File.WriteAllText(source, "int other = 2;\n");
+                File.SetLastWriteTime(source, DateTime.Now.AddMinutes(1));
+                merge(true);
+                Assert.Contains("int other = 2;", File.ReadAllText(copy));
+                Assert.Single(ProjectNode(form).Nodes);
+            });
+        }
+
+        private static ListViewItem CompileCurrent(frmMain form)
+        {
+            form.compileToolStripMenuItem.PerformClick();
+            Func<ListViewItem> last = () => form.listCompile.Items.Cast<ListViewItem>()
+                .LastOrDefault(i => i.Tag != null || i.Text == "Compilation finished successfully");
+            PumpUntil(() => last() != null);
+            return last();
+        }
+
+        [Fact]
+        public void CompileListsGccErrorsWithTheirLineAndSucceedsOnGoodCode()
+        {
+            WithForm(form =>
+            {
+                string dir = NewDir("compile");
+                string bad = Path.Combine(dir, "bad.c");
+                File.WriteAllText(bad, "int main(void)\n{\n    return missing;\n}\n");
+                Record rec = Open(form, bad);
+
+                ListViewItem error = CompileCurrent(form);
+                Assert.Contains("bad.c:3:", error.Text);
+                Assert.Contains(form.listCompile.Items.Cast<ListViewItem>(), i => i.Text.Contains("undeclared"));
+                int code = rec.Editor.Lines[2].StartPosition + 4;
+                Assert.Equal(1, rec.Editor.NativeInterface.IndicatorValueAt(0, code));
+
+                // Double-clicking the message puts the caret on the error's line.
+                rec.Editor.CurrentPos = 0;
+                error.Selected = true;
+                Ui.Call(form.listCompile, "OnDoubleClick", EventArgs.Empty);
+                Assert.Equal(rec.Editor.Lines[2].StartPosition, rec.Editor.CurrentPos);
+
+                form.clearErrorIndicatorsToolStripMenuItem.PerformClick();
+                Assert.Equal(0, rec.Editor.NativeInterface.IndicatorValueAt(0, code));
+
+                string good = Path.Combine(dir, "good.c");
+                File.WriteAllText(good, "int main(void)\n{\n    return 0;\n}\n");
+                Open(form, good);
+                Assert.Equal("Compilation finished successfully", CompileCurrent(form).Text);
+                Assert.True(File.Exists(Path.Combine(dir, "good.o")));
+            });
+        }
+
+        [Fact]
+        public void MessageWindowCopiesAllAndClearsTheSelectedTab()
+        {
+            WithForm(form =>
+            {
+                form.UpdateStatusWindow("first status line" + Environment.NewLine);
+                form.tabControlStat.SelectedIndex = 0;
+                form.copyAllToolStripMenuItem.PerformClick();
+                Assert.Equal(form.txtStatus.Text, Clipboard.GetText());
+                Assert.Contains("first status line", Clipboard.GetText());
+                form.clearToolStripMenuItem.PerformClick();
+                Assert.Equal("", form.txtStatus.Text);
+
+                form.UpdateCompileWindow("one");
+                form.UpdateCompileWindow("two");
+                form.tabControlStat.SelectedIndex = 1;
+                form.copyAllToolStripMenuItem.PerformClick();
+                Assert.Equal("one" + Environment.NewLine + "two" + Environment.NewLine, Clipboard.GetText());
+                form.clearToolStripMenuItem.PerformClick();
+                Assert.Empty(form.listCompile.Items);
             });
         }
     }
