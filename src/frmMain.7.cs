@@ -733,8 +733,8 @@ namespace EMPU
         }
 
         /// <summary>
-        /// With no selection, the current line's text, line ending included, is appended to itself,
-        /// so the copy appears on the next line. With a selection, the selected text is doubled in
+        /// With no selection, the current line's text is written twice, an end-of-line apart (the line
+        /// keeps its own ending), so the copy appears on the next line. With a selection, the selected text is doubled in
         /// place and the first copy is selected again.
         /// </summary>
         private void duplicateLineToolStripMenuItem_Click(object sender, EventArgs e)
@@ -743,11 +743,11 @@ namespace EMPU
             {
                 if (currentRecord.Editor.Selection.Length == 0)
                 {
-                    string line = currentRecord.Editor.Lines.Current.Text;
+                    string line = currentRecord.Editor.Lines.Current.Text.TrimEnd('\r', '\n');
                     int selection = currentRecord.Editor.Caret.Position;
                     // The caret offset is unchanged by the insert because the copy goes after the
                     // original.
-                    currentRecord.Editor.Lines.Current.Text += line;
+                    currentRecord.Editor.Lines.Current.Text = line + currentRecord.Editor.EndOfLine.EolString + line;
                     currentRecord.Editor.Selection.Start = selection;
                     currentRecord.Editor.Selection.Length = 0;
                 }
