@@ -165,6 +165,9 @@ namespace EMPU.Tests
                 Assert.Equal("Project Files (Demo)", ProjectNode(form).Text);
                 Assert.Equal("main.c", ProjectNode(form).Nodes.Cast<TreeNode>().Single().Text);
                 Assert.Equal(new[] { copy }, ProMan(form).Files);
+
+                // Project › Compile Project compiles the project's files.
+                Assert.Equal("Compilation finished successfully", RunCompiler(form, form.compileProjectToolStripMenuItem).Text);
             });
         }
 
@@ -231,6 +234,10 @@ namespace EMPU.Tests
                     Ui.Field<TextBox>(f, "txtProject").Text = otherEmpu;
                     Ui.Field<CheckBox>(f, "chkReplace").Checked = replace;
                     Ui.Field<Button>(f, "btnOK").PerformClick();
+                    if (f.Visible)
+                    {
+                        Ui.Field<Button>(f, "btnCancel").PerformClick(); // the merge threw: fail now, not on timeout
+                    }
                     return true;
                 }, () => form.mergeProjectToolStripMenuItem.PerformClick());
 
@@ -250,11 +257,12 @@ namespace EMPU.Tests
             });
         }
 
-        private static ListViewItem CompileCurrent(frmMain form)
+        /// <summary>Clicks Build › Compile or Build and pumps until the run's last message arrives.</summary>
+        private static ListViewItem RunCompiler(frmMain form, ToolStripMenuItem item)
         {
-            form.compileToolStripMenuItem.PerformClick();
+            item.PerformClick();
             Func<ListViewItem> last = () => form.listCompile.Items.Cast<ListViewItem>()
-                .LastOrDefault(i => i.Tag != null || i.Text == "Compilation finished successfully");
+                .LastOrDefault(i => i.Tag != null || i.Text.EndsWith("finished successfully") || i.Text.StartsWith("You may need"));
             PumpUntil(() => last() != null);
             return last();
         }
@@ -269,7 +277,7 @@ namespace EMPU.Tests
                 File.WriteAllText(bad, "int main(void)\n{\n    return missing;\n}\n");
                 Record rec = Open(form, bad);
 
-                ListViewItem error = CompileCurrent(form);
+                ListViewItem error = RunCompiler(form, form.compileToolStripMenuItem);
                 Assert.Contains("bad.c:3:", error.Text);
                 Assert.Contains(form.listCompile.Items.Cast<ListViewItem>(), i => i.Text.Contains("undeclared"));
                 int code = rec.Editor.Lines[2].StartPosition + 4;
@@ -286,9 +294,14 @@ namespace EMPU.Tests
 
                 string good = Path.Combine(dir, "good.c");
                 File.WriteAllText(good, "int main(void)\n{\n    return 0;\n}\n");
-                Open(form, good);
-                Assert.Equal("Compilation finished successfully", CompileCurrent(form).Text);
+                Record goodRec = Open(form, good);
+                Assert.Equal("Compilation finished successfully", RunCompiler(form, form.compileToolStripMenuItem).Text);
                 Assert.True(File.Exists(Path.Combine(dir, "good.o")));
+                Assert.Equal("Build finished successfully", RunCompiler(form, form.buildToolStripMenuItem1).Text);
+                Assert.True(File.Exists(Path.Combine(dir, "good.exe")));
+
+                goodRec.Language.Compile = "no-such-compiler \"%f\"";
+                Assert.Equal("You may need to add its location to the PATH environment variable.", RunCompiler(form, form.compileToolStripMenuItem).Text);
             });
         }
 
