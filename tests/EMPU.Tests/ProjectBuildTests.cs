@@ -75,6 +75,15 @@ namespace EMPU.Tests
             form.menuNodes.Close();
         }
 
+        /// <summary>Document Manager right-click › Rename, typing the new name.</summary>
+        private static void Rename(frmMain form, TreeNode node, string name)
+        {
+            form.treeProject.SelectedNode = node;
+            form.removeToolStripMenuItem.PerformClick();
+            form.treeProject.Controls.OfType<TextBox>().Single().Text = name;
+            node.EndEdit(false);
+        }
+
         private static TreeNode ProjectNode(frmMain form)
         {
             return form.treeProject.Nodes["project"];
@@ -172,6 +181,68 @@ namespace EMPU.Tests
         }
 
         [Fact]
+        public void CreateProjectSuggestsAFreeNameAndRefusesAnExistingFolder()
+        {
+            WithForm(form =>
+            {
+                string dir = NewDir("create");
+                Directory.CreateDirectory(Path.Combine(dir, "New Project"));
+                Properties.Settings.Default.ProjectPath = dir;
+                string suggested = null;
+                string refused = null;
+                Ui.OnDialog(f =>
+                {
+                    suggested = Ui.Field<TextBox>(f, "txtName").Text;
+                    Ui.Field<TextBox>(f, "txtDir").Text = "New Project";
+                    Ui.OnDialog(box => { refused = box.Text; return Answer(box, DialogResult.OK); }, () => Ui.Field<Button>(f, "btnOK").PerformClick());
+                    Ui.Field<Button>(f, "btnCancel").PerformClick();
+                    return true;
+                }, () => form.projectToolStripMenuItem1.PerformClick());
+                Assert.Equal("New Project(2)", suggested);
+                Assert.Equal("EMPU", refused);
+                Assert.Null(ProjectNode(form));
+                Assert.Single(Directory.GetDirectories(dir));
+            });
+        }
+
+        [Fact]
+        public void NewProjectOverAnUnsavedOneAsksAndSavesItFirst()
+        {
+            WithForm(form =>
+            {
+                string dir = NewDir("unsaved");
+                string first = CreateProject(form, dir, "First");
+                string source = Path.Combine(NewDir("unsaved-src"), "x.c");
+                File.WriteAllText(source, "int x;\n");
+                Record rec = Open(form, source);
+                AddToProject(form, rec);
+                Rename(form, rec.Node, "y.c");
+                Assert.False(ProMan(form).Saved);
+
+                Ui.OnDialog(f => Answer(f, DialogResult.Cancel), () => form.projectToolStripMenuItem1.PerformClick());
+                Assert.Equal("Project Files (First)", ProjectNode(form).Text);
+
+                Ui.OnDialog(f =>
+                {
+                    if (!(f is CreateProject))
+                    {
+                        Answer(f, DialogResult.Yes); // "Would you like to save your current project?"
+                        return false;
+                    }
+                    Ui.Field<TextBox>(f, "txtName").Text = "Second";
+                    Ui.Field<TextBox>(f, "txtDir").Text = "Second";
+                    Ui.Field<TextBox>(f, "txtLocation").Text = dir;
+                    Ui.Field<Button>(f, "btnOK").PerformClick();
+                    return true;
+                }, () => form.projectToolStripMenuItem1.PerformClick());
+                Assert.Contains(Path.Combine(dir, "First", "y.c"), File.ReadAllText(first));
+                Assert.Equal("Project Files (Second)", ProjectNode(form).Text);
+                Assert.Empty(ProjectNode(form).Nodes);
+                Assert.True(File.Exists(Path.Combine(dir, "Second", "Second.empu")));
+            });
+        }
+
+        [Fact]
         public void DocumentManagerAddsRenamesAndRemovesAProjectFile()
         {
             WithForm(form =>
@@ -190,10 +261,7 @@ namespace EMPU.Tests
                 Assert.Contains(copy, File.ReadAllText(empu));
 
                 // Rename: the menu item starts the label edit; ending it renames the file.
-                form.treeProject.SelectedNode = rec.Node;
-                form.removeToolStripMenuItem.PerformClick();
-                form.treeProject.Controls.OfType<TextBox>().Single().Text = "renamed.txt";
-                rec.Node.EndEdit(false);
+                Rename(form, rec.Node, "renamed.txt");
                 string renamed = Path.Combine(dir, "Docs", "renamed.txt");
                 Assert.Equal("renamed.txt", rec.Node.Text);
                 Assert.False(File.Exists(copy));
@@ -209,6 +277,46 @@ namespace EMPU.Tests
                 Assert.DoesNotContain(rec, Records(form).Values);
                 Assert.Empty(ProMan(form).Files);
                 Assert.DoesNotContain("renamed.txt", File.ReadAllText(empu));
+            });
+        }
+
+        /// <summary>Drops a Document Manager node on another, as a drag inside the tree does.</summary>
+        private static void Drop(frmMain form, TreeNode dragged, TreeNode target)
+        {
+            System.Drawing.Point p = form.treeProject.PointToScreen(new System.Drawing.Point(target.Bounds.X + 2, target.Bounds.Y + 2));
+            DataObject data = new DataObject("System.Windows.Forms.TreeNode", dragged);
+            Ui.Call(form, "treeProject_DragDrop", form.treeProject, new DragEventArgs(data, 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
+        }
+
+        [Fact]
+        public void DraggingANodeMovesItsFileIntoAndOutOfTheProject()
+        {
+            WithForm(form =>
+            {
+                string dir = NewDir("drag");
+                string empu = CreateProject(form, dir, "Drag");
+                string folder = NewDir("drag-src");
+                File.WriteAllText(Path.Combine(dir, "Drag", "a.txt"), "taken");
+                string source = Path.Combine(folder, "a.txt");
+                File.WriteAllText(source, "dragged text");
+                Record rec = Open(form, source);
+
+                Drop(form, rec.Node, ProjectNode(form));
+                string copy = Path.Combine(dir, "Drag", "a(2).txt");
+                Assert.Same(ProjectNode(form), rec.Node.Parent);
+                Assert.Equal(copy, rec.File);
+                Assert.Equal("a(2).txt", rec.Node.Text);
+                Assert.Equal("dragged text", File.ReadAllText(copy));
+                Assert.Contains("renamed to a(2).txt to prevent conflict", form.txtStatus.Text);
+
+                // Back to Documents: No keeps it in the project, Yes deletes the project copy.
+                Ui.OnDialog(f => Answer(f, DialogResult.No), () => Drop(form, rec.Node, form.treeProject.Nodes["docs"]));
+                Assert.Same(ProjectNode(form), rec.Node.Parent);
+                Ui.OnDialog(f => Answer(f, DialogResult.Yes), () => Drop(form, rec.Node, form.treeProject.Nodes["docs"]));
+                Assert.Same(form.treeProject.Nodes["docs"], rec.Node.Parent);
+                Assert.False(File.Exists(copy));
+                Assert.Empty(ProMan(form).Files);
+                Assert.DoesNotContain("a(2).txt", File.ReadAllText(empu));
             });
         }
 
