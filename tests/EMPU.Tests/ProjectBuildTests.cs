@@ -44,19 +44,17 @@ namespace EMPU.Tests
         /// <summary>File › New › Project, filling the CreateProject dialog; returns the .empu path.</summary>
         private static string CreateProject(frmMain form, string location, string name)
         {
-            Ui.OnDialog(f =>
-            {
-                if (!(f is CreateProject))
-                {
-                    return false;
-                }
-                Ui.Field<TextBox>(f, "txtName").Text = name;
-                Ui.Field<TextBox>(f, "txtDir").Text = name;
-                Ui.Field<TextBox>(f, "txtLocation").Text = location;
-                Ui.Field<Button>(f, "btnOK").PerformClick();
-                return true;
-            }, () => form.projectToolStripMenuItem1.PerformClick());
+            Ui.OnDialog(f => f is CreateProject && Fill(f, location, name), () => form.projectToolStripMenuItem1.PerformClick());
             return Path.Combine(location, name, name + ".empu");
+        }
+
+        private static bool Fill(Form create, string location, string name)
+        {
+            Ui.Field<TextBox>(create, "txtName").Text = name;
+            Ui.Field<TextBox>(create, "txtDir").Text = name;
+            Ui.Field<TextBox>(create, "txtLocation").Text = location;
+            Ui.Field<Button>(create, "btnOK").PerformClick();
+            return true;
         }
 
         /// <summary>Opens a file as a document and returns its record.</summary>
@@ -64,6 +62,16 @@ namespace EMPU.Tests
         {
             Ui.Call(form, "OpenDoc", file);
             return Records(form).Values.Single(r => r.File == file);
+        }
+
+        /// <summary>Writes a file outside the project, opens it and adds it to the project.</summary>
+        private static Record AddNewFile(frmMain form, string name, string text)
+        {
+            string source = Path.Combine(NewDir("outside"), name);
+            File.WriteAllText(source, text);
+            Record rec = Open(form, source);
+            AddToProject(form, rec);
+            return rec;
         }
 
         /// <summary>Document Manager right-click › Add to Project on the record's node.</summary>
@@ -137,10 +145,7 @@ namespace EMPU.Tests
                 Assert.Equal("Project Files (Demo)", ProjectNode(form).Text);
                 Assert.Contains("Name=\"Demo\"", File.ReadAllText(empu));
 
-                string source = Path.Combine(NewDir("lifecycle-src"), "main.c");
-                File.WriteAllText(source, "int main(void) { return 0; }\n");
-                Record rec = Open(form, source);
-                AddToProject(form, rec);
+                Record rec = AddNewFile(form, "main.c", "int main(void) { return 0; }\n");
                 string copy = Path.Combine(dir, "Demo", "main.c");
                 Assert.Equal(copy, rec.File);
 
@@ -212,10 +217,7 @@ namespace EMPU.Tests
             {
                 string dir = NewDir("unsaved");
                 string first = CreateProject(form, dir, "First");
-                string source = Path.Combine(NewDir("unsaved-src"), "x.c");
-                File.WriteAllText(source, "int x;\n");
-                Record rec = Open(form, source);
-                AddToProject(form, rec);
+                Record rec = AddNewFile(form, "x.c", "int x;\n");
                 Rename(form, rec.Node, "y.c");
                 Assert.False(ProMan(form).Saved);
 
@@ -229,11 +231,7 @@ namespace EMPU.Tests
                         Answer(f, DialogResult.Yes); // "Would you like to save your current project?"
                         return false;
                     }
-                    Ui.Field<TextBox>(f, "txtName").Text = "Second";
-                    Ui.Field<TextBox>(f, "txtDir").Text = "Second";
-                    Ui.Field<TextBox>(f, "txtLocation").Text = dir;
-                    Ui.Field<Button>(f, "btnOK").PerformClick();
-                    return true;
+                    return Fill(f, dir, "Second");
                 }, () => form.projectToolStripMenuItem1.PerformClick());
                 Assert.Contains(Path.Combine(dir, "First", "y.c"), File.ReadAllText(first));
                 Assert.Equal("Project Files (Second)", ProjectNode(form).Text);
@@ -249,15 +247,11 @@ namespace EMPU.Tests
             {
                 string dir = NewDir("docman");
                 string empu = CreateProject(form, dir, "Docs");
-                string source = Path.Combine(NewDir("docman-src"), "notes.txt");
-                File.WriteAllText(source, "some notes");
-                Record rec = Open(form, source);
-
-                AddToProject(form, rec);
+                Record rec = AddNewFile(form, "notes.txt", "some notes");
                 string copy = Path.Combine(dir, "Docs", "notes.txt");
                 Assert.Same(ProjectNode(form), rec.Node.Parent);
                 Assert.Equal("some notes", File.ReadAllText(copy));
-                Assert.True(File.Exists(source));
+                Assert.True(File.Exists(Path.Combine(Ui.Home, "ProjectBuildTests", "outside", "notes.txt")));
                 Assert.Contains(copy, File.ReadAllText(empu));
 
                 // Rename: the menu item starts the label edit; ending it renames the file.
