@@ -57,6 +57,32 @@ namespace EMPU.Tests
             return true;
         }
 
+        /// <summary>File › Open › Project: types the path into the (Mono) file dialog and presses Open.</summary>
+        private static void OpenProject(frmMain form, string empu)
+        {
+            Ui.OnDialog(f =>
+            {
+                ComboBox name = Find<ComboBox>(f, c => c.GetType() == typeof(ComboBox) && c.Text == "");
+                if (name == null)
+                {
+                    return false;
+                }
+                name.Text = empu;
+                Find<Button>(f, b => b.Text == "Open").PerformClick();
+                return true;
+            }, () => form.projectToolStripMenuItem2.PerformClick());
+        }
+
+        /// <summary>Writes a project file that lists the given files.</summary>
+        private static string WriteProject(string folder, string name, params string[] files)
+        {
+            string empu = Path.Combine(folder, name + ".empu");
+            File.WriteAllText(empu, "<EMPU Version=\"1.0\"><Details Name=\"" + name + "\" Version=\"1.0\" Company=\"\" Copyright=\"\" Author=\"\" />"
+                + "<Updates CreationDate=\"" + DateTime.Now + "\" LastUpdated=\"" + DateTime.Now + "\" /><Description /><Files>"
+                + string.Concat(files.Select(f => "<File Location=\"" + f + "\" Compile=\"\" Build=\"\" Execute=\"\" />")) + "</Files></EMPU>");
+            return empu;
+        }
+
         /// <summary>Opens a file as a document and returns its record.</summary>
         private static Record Open(frmMain form, string file)
         {
@@ -164,24 +190,34 @@ namespace EMPU.Tests
                 Assert.Null(ProMan(form));
                 Assert.DoesNotContain(rec, Records(form).Values);
 
-                // File › Open › Project: type the path into the (Mono) file dialog and press Open.
-                Ui.OnDialog(f =>
-                {
-                    ComboBox name = Find<ComboBox>(f, c => c.GetType() == typeof(ComboBox) && c.Text == "");
-                    if (name == null)
-                    {
-                        return false;
-                    }
-                    name.Text = empu;
-                    Find<Button>(f, b => b.Text == "Open").PerformClick();
-                    return true;
-                }, () => form.projectToolStripMenuItem2.PerformClick());
+                OpenProject(form, empu);
                 Assert.Equal("Project Files (Demo)", ProjectNode(form).Text);
                 Assert.Equal("main.c", ProjectNode(form).Nodes.Cast<TreeNode>().Single().Text);
                 Assert.Equal(new[] { copy }, ProMan(form).Files);
 
                 // Project › Compile Project compiles the project's files.
                 Assert.Equal("Compilation finished successfully", RunCompiler(form, form.compileProjectToolStripMenuItem).Text);
+            });
+        }
+
+        [Fact]
+        public void OpeningAProjectClosesTheOldOnesTabsAndReportsMissingFiles()
+        {
+            WithForm(form =>
+            {
+                CreateProject(form, NewDir("reopen"), "Old");
+                Record old = AddNewFile(form, "old.c", "int old;\n");
+                string folder = NewDir("reopen-other");
+                string kept = Path.Combine(folder, "kept.c");
+                File.WriteAllText(kept, "int kept;\n");
+                string missing = Path.Combine(folder, "missing.c");
+
+                form.treeProject.Focus(); // see ProjectIsCreatedSavedClosedAndOpened
+                OpenProject(form, WriteProject(folder, "New", kept, missing));
+                Assert.DoesNotContain(old.TabButton, Ui.Field<TabPanel>(form, "Tabs").TabButtons);
+                Assert.Equal("Project Files (New)", ProjectNode(form).Text);
+                Assert.Equal("kept.c", ProjectNode(form).Nodes.Cast<TreeNode>().Single().Text);
+                Assert.Contains("Error opening " + missing + ".", form.txtStatus.Text);
             });
         }
 
@@ -323,10 +359,7 @@ namespace EMPU.Tests
                 string other = NewDir("merge-other");
                 string source = Path.Combine(other, "other.c");
                 File.WriteAllText(source, "int other = 1;\n");
-                string otherEmpu = Path.Combine(other, "Other.empu");
-                File.WriteAllText(otherEmpu, "<EMPU Version=\"1.0\"><Details Name=\"Other\" Version=\"1.0\" Company=\"\" Copyright=\"\" Author=\"\" />"
-                    + "<Updates CreationDate=\"\" LastUpdated=\"\" /><Description /><Files><File Location=\"" + source
-                    + "\" Compile=\"\" Build=\"\" Execute=\"\" /></Files></EMPU>");
+                string otherEmpu = WriteProject(other, "Other", source);
                 Action<bool> merge = replace => Ui.OnDialog(f =>
                 {
                     if (!(f is MergeProject))
