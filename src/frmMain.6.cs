@@ -98,7 +98,7 @@ namespace EMPU
 				}
 
 				toClose.Open = false;
-				this.treeProject.Nodes.Remove(toClose.Node);
+				toClose.Node.Remove();
 				this.Records.Remove(toClose.ID);
 				toClose.Dispose();
 
