@@ -148,7 +148,7 @@ namespace EMPU.Tests
             WithForm(form =>
             {
                 ScintillaNET.Scintilla editor = Current(form).Editor;
-                string text = "x = 'name';\ny = \"hello wurld\";\n";
+                string text = "x = 'name';\ny = \"hello wurld\";\nz = 'text';\n";
                 int at = text.IndexOf("wurld");
                 editor.Text = text;
                 Assert.True(PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 1), "no mark on the misspelt word");
@@ -166,6 +166,16 @@ namespace EMPU.Tests
 
                 form.spellCheckToolStripMenuItem.PerformClick();
                 Assert.Equal(0, editor.NativeInterface.IndicatorValueAt(1, at));
+
+                // On again the word is marked again; once ignored, the next check clears its mark.
+                form.spellCheckToolStripMenuItem.PerformClick();
+                Assert.True(PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 1), "no mark after Spell Check on");
+                editor.Caret.Position = at + 2;
+                form.contextMenuEditor.Show(editor, 10, 10);
+                Ui.Pump(100);
+                form.contextMenuEditor.Items.Cast<ToolStripItem>().First(i => i.Text == "Ignore \"wurld\"").PerformClick();
+                form.contextMenuEditor.Close();
+                Assert.True(PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 0), "the ignored word keeps its mark");
             });
         }
 
@@ -286,14 +296,40 @@ namespace EMPU.Tests
         }
 
         [Fact]
-        public void UpdatesOffersANewerVersionAndSaysTheSameIsTheLatest()
+        public void UpdatesOfferANewerVersionSayTheSameIsTheLatestAndReportErrors()
         {
-            string root = Path.Combine(Dir, "www");
-            Write("www/updates.example/applications/empu/version_information", Application.ProductVersion);
+            Write("same/updates.example/applications/empu/version_information", Application.ProductVersion);
             WithWebHost(Path.Combine(Repo, "stubs", "www"), () => WithForm(form =>
                 Assert.Contains("A new version of EMPU (1.1.0.0) is available.", CheckUpdates(form, "No"))));
-            WithWebHost(root, () => WithForm(form =>
+            WithWebHost(Path.Combine(Dir, "same"), () => WithForm(form =>
                 Assert.Contains("You are using the latest version of EMPU", CheckUpdates(form, "OK"))));
+            WithWebHost(Dir, () => WithForm(form =>
+                Assert.Contains("An error occurred while checking for updates.", CheckUpdates(form, "OK"))));
+        }
+
+        [Fact]
+        public void StartupUpdateCheckOffersANewerVersion()
+        {
+            string seen = null;
+            Properties.Settings.Default.CheckUpdatesOnStart = true;
+            try
+            {
+                WithWebHost(Path.Combine(Repo, "stubs", "www"), () => Ui.Run(() =>
+                {
+                    frmMain form = null;
+                    Ui.OnDialog(f => ClickButton(f, "No") && (seen = Texts(f)) != null, () =>
+                    {
+                        form = Ui.Start();
+                        PumpUntil(() => seen != null);
+                    });
+                    form.Dispose();
+                }));
+            }
+            finally
+            {
+                Properties.Settings.Default.CheckUpdatesOnStart = false;
+            }
+            Assert.Contains("A new version of EMPU (1.1.0.0) is available.", seen);
         }
     }
 }
