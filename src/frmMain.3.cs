@@ -4,7 +4,7 @@
  * declared variable names. It also arms changeTimer, which holds back that work until the timer
  * ticks, so a burst of typing triggers it once. searchTimer starts a background spell check of
  * string literals; that check reaches the editor only through Invoke and marks unknown words with
- * indicator 2. The other handlers cover drag and drop, autocomplete, closing tabs with save
+ * indicator 1. The other handlers cover drag and drop, autocomplete, closing tabs with save
  * prompts, jump-to-line, project-tree renaming, clipboard, printing, find/replace, panel toggles,
  * opening files and HTML export, all working on currentRecord or the Records dictionary keyed by
  * record ID.
@@ -111,8 +111,7 @@ namespace EMPU {
                 //check for Comments
                 switch (currentRecord.Language.Name.ToLower()) {
                     // For these two languages, comment blocks are found by hand from the lexer's
-                    // stream comment prefix and suffix. They are highlighted with indicator 2, the
-                    // same indicator the spell check uses.
+                    // stream comment prefix and suffix. They are highlighted with indicator 2.
                     case "algol":
                     case "cobol":
                         findComments(currentRecord.Editor.Lexing.StreamCommentPrefix, currentRecord.Editor.Lexing.StreamCommentSufix, currentRecord);
