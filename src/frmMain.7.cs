@@ -190,9 +190,9 @@ namespace EMPU
                     (e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9)
                     )
                 {
-                    // Example: Ctrl+3 gives KeyValue 51, GetKeyValue returns 3, and iValue 2
+                    // Example: Ctrl+3 gives KeyCode 51, GetKeyValue returns 3, and iValue 2
                     // selects the third tab. A digit past TabCount is ignored.
-                    int value = GetKeyValue(e.KeyValue);
+                    int value = GetKeyValue((int)e.KeyCode);
 
                     if (value == 0)
                     {
