@@ -126,7 +126,7 @@ namespace EMPU {
                 changeTimer.Start();
             }
             //update saved icon if needed
-            if (currentRecord != null && currentRecord.Editor.UndoRedo.CanUndo && currentRecord.TabButton.Text[currentRecord.TabButton.Text.Length - 1] != '*') {
+            if (currentRecord != null && sender == currentRecord.Editor && currentRecord.Editor.UndoRedo.CanUndo && currentRecord.TabButton.Text[currentRecord.TabButton.Text.Length - 1] != '*') {
                 currentRecord.TabButton.Text += "*";
                 currentRecord.Saved = false;
             }
