@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EMPU.Tests
+{
+    /// <summary>
+    /// Jobs 1-9 (new, open, recent, save, reload, close, switch tabs, print preview, exit) and the
+    /// rules they rest on, driven through frmMain's menu items, keys and dialogs.
+    /// </summary>
+    public class DocumentJobsTests
+    {
+        private static readonly string Dir = Path.Combine(Ui.Home, "DocumentJobsTests");
+
+        #region Helpers
+
+        private static string MakeFile(string name, string text)
+        {
+            Directory.CreateDirectory(Dir);
+            string path = Path.Combine(Dir, name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        /// <summary>Starts the window, runs the body, disposes the window and puts back the session settings.</summary>
+        private static void WithForm(Action<frmMain> body)
+        {
+            Ui.Run(() =>
+            {
+                Properties.Settings s = Properties.Settings.Default;
+                StringCollection recent = Copy(s.RecentFiles), previous = Copy(s.PreviousFiles), proOpen = Copy(s.PrevProOpenFiles);
+                string project = s.PreviousProject;
+                frmMain form = Ui.Start();
+                try
+                {
+                    body(form);
+                }
+                finally
+                {
+                    form.Dispose();
+                    s.RecentFiles = recent;
+                    s.PreviousFiles = previous;
+                    s.PrevProOpenFiles = proOpen;
+                    s.PreviousProject = project;
+                }
+            });
+        }
+
+        private static StringCollection Copy(StringCollection list)
+        {
+            StringCollection copy = new StringCollection();
+            copy.AddRange(list.Cast<string>().ToArray());
+            return copy;
+        }
+
+        private static TabPanel Tabs(frmMain form) => Ui.Field<TabPanel>(form, "Tabs");
+
+        private static Record Current(frmMain form) => Ui.Field<Record>(form, "currentRecord");
+
+        private static string[] TabTexts(frmMain form) => Tabs(form).TabButtons.Select(b => b.Text).ToArray();
+
+        private static void Press(Form f, params string[] texts) => f.Controls.OfType<Button>().First(b => texts.Contains(b.Text)).PerformClick();
+
+        /// <summary>Types a path into Mono's file dialog and presses Save or Open.</summary>
+        private static bool PickFile(Form f, string path)
+        {
+            f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Press(f, "Save", "Open");
+            return true;
+        }
+
+        /// <summary>Answers a message box with a button and notes "caption: text".</summary>
+        private static Func<Form, bool> Answer(string button, List<string> seen)
+        {
+            return f =>
+            {
+                seen.Add(f.Text + ": " + Ui.Field<string>(f, "msgbox_text"));
+                Press(f, button);
+                return true;
+            };
+        }
+
+        /// <summary>File › Open › Document with the path chosen in the dialog.</summary>
+        private static void Open(frmMain form, string path)
+        {
+            Ui.OnDialog(f => PickFile(f, path), () => form.documentToolStripMenuItem2.PerformClick());
+        }
+
+        private static void CtrlKey(frmMain form, Keys key)
+        {
+            Ui.Call(form, "OnKeyDown", new KeyEventArgs(Keys.Control | key));
+        }
+
+        #endregion
+
+        #region One test per job
+
+        [Fact]
+        public void NewDocumentMenuAddsFocusedUntitledTabAndNode()
+        {
+            WithForm(form =>
+            {
+                form.documentToolStripMenuItem1.PerformClick();
+                Assert.Equal(new[] { "untitled", "untitled" }, TabTexts(form));
+                Assert.Equal(1, Tabs(form).SelectedTab);
+                Record rec = Current(form);
+                Assert.Same(rec.TabButton, Tabs(form).TabButtons[1]);
+                Assert.Same(rec.Node, form.treeProject.Nodes["docs"].Nodes[1]);
+                Assert.True(rec.Open && rec.Saved);
+                Assert.Equal("Filetype: None", form.lblFType.Text);
+                Assert.Equal("INS", form.lblMode.Text);
+            });
+        }
+
+        [Fact]
+        public void OpenDocumentDialogLoadsFileIntoTabWithLanguageAndRecent()
+        {
+            string path = MakeFile("open.cs", "class A { }");
+            WithForm(form =>
+            {
+                Open(form, path);
+                Record rec = Current(form);
+                Assert.Equal(path, rec.File);
+                Assert.Equal("class A { }", rec.Editor.Text);
+                Assert.Equal("open.cs", rec.TabButton.Text);
+                Assert.Equal("open.cs", rec.Node.Text);
+                Assert.Equal("C#", rec.Language.Name);
+                Assert.Equal(path, form.recentToolStripMenuItem.DropDownItems[0].Text);
+                Assert.Contains("File " + path + " opened.", form.txtStatus.Text);
+            });
+        }
+
+        [Fact]
+        public void CommandLinePathsInSessionFileOpenAsTabsAtStart()
+        {
+            string a = MakeFile("arg1.txt", "one"), b = MakeFile("arg2.txt", "two");
+            string session = Path.Combine(Ui.Roam, "config", "paths.session");
+            Directory.CreateDirectory(Path.GetDirectoryName(session));
+            File.AppendAllLines(session, new[] { a, b });
+            WithForm(form =>
+            {
+                Assert.Equal(new[] { "arg1.txt", "arg2.txt" }, TabTexts(form));
+                Assert.Equal("two", Current(form).Editor.Text);
+                Assert.Equal(new[] { b, a }, form.recentFiles.Cast<string>().Reverse().Take(2));
+                Assert.Equal("", File.ReadAllText(session));
+            });
+        }
+
+        [Fact]
+        public void RecentMenuReopensClosedFileAndClearRecentEmptiesIt()
+        {
+            string a = MakeFile("recent1.txt", "r1"), b = MakeFile("recent2.txt", "r2");
+            WithForm(form =>
+            {
+                Open(form, a);
+                Open(form, b);
+                ToolStripItemCollection items = form.recentToolStripMenuItem.DropDownItems;
+                Assert.Equal(new[] { b, a }, items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
+                form.closeToolStripMenuItem.PerformClick();
+                Assert.Equal(new[] { "recent1.txt" }, TabTexts(form));
+                items[0].PerformClick();
+                Assert.Equal(new[] { "recent1.txt", "recent2.txt" }, TabTexts(form));
+                Assert.Equal(b, Current(form).File);
+                form.ClearRecentTSMI.PerformClick();
+                Assert.Equal(2, items.Count);
+                Assert.Empty(form.recentFiles);
+                Assert.Contains("Recent document list cleared.", form.txtStatus.Text);
+            });
+        }
+
+        [Fact]
+        public void SaveSaveAsAndSaveAllWriteFilesAndClearTheStar()
+        {
+            string a = MakeFile("save1.txt", "a"), b = MakeFile("save2.txt", "b"), c = Path.Combine(Dir, "saveas.txt");
+            Properties.Settings.Default.StripTrailingSpace = true;
+            try
+            {
+                WithForm(form =>
+                {
+                    Open(form, a);
+                    Current(form).Editor.AppendText(" x \t\n");
+                    Assert.Equal("save1.txt*", Current(form).TabButton.Text);
+                    form.saveToolStripMenuItem.PerformClick();
+                    Assert.Equal("a x", File.ReadAllText(a));
+                    Assert.Equal("save1.txt", Current(form).TabButton.Text);
+
+                    form.documentToolStripMenuItem1.PerformClick();
+                    Current(form).Editor.AppendText("new");
+                    Ui.OnDialog(f => PickFile(f, c), () => form.saveAsToolStripMenuItem.PerformClick());
+                    Assert.Equal("new", File.ReadAllText(c));
+                    Assert.Equal("saveas.txt", Current(form).TabButton.Text);
+
+                    Open(form, b);
+                    Current(form).Editor.AppendText("2");
+                    Tabs(form).SelectTab(0);
+                    Current(form).Editor.AppendText("1");
+                    form.saveAllToolStripMenuItem.PerformClick();
+                    Assert.Equal("a x1", File.ReadAllText(a));
+                    Assert.Equal("b2", File.ReadAllText(b));
+                    Assert.Equal(new[] { "save1.txt", "saveas.txt", "save2.txt" }, TabTexts(form));
+                });
+            }
+            finally
+            {
+                Properties.Settings.Default.StripTrailingSpace = false;
+            }
+        }
+
+        [Fact]
+        public void RestoreFileReloadsTheDiskTextAfterConfirming()
+        {
+            string a = MakeFile("restore.txt", "old");
+            WithForm(form =>
+            {
+                Open(form, a);
+                Current(form).Editor.AppendText(" edit");
+                File.WriteAllText(a, "changed on disk");
+                List<string> seen = new List<string>();
+                Ui.OnDialog(Answer("Yes", seen), () => form.restoreFileToolStripMenuItem.PerformClick());
+                Assert.StartsWith("Reload File: Are you sure you want to reload restore.txt?", seen.Single());
+                Assert.Equal("changed on disk", Current(form).Editor.Text);
+                Assert.Equal("restore.txt", Current(form).TabButton.Text);
+                Assert.True(Current(form).Saved);
+                Assert.False(Current(form).Editor.UndoRedo.CanUndo);
+            });
+        }
+
+        [Fact]
+        public void TabMenuCloseCloseAllButThisAndCloseAllRemoveTabsButKeepNodes()
+        {
+            string a = MakeFile("close1.txt", "1"), b = MakeFile("close2.txt", "2"), c = MakeFile("close3.txt", "3");
+            WithForm(form =>
+            {
+                Open(form, a);
+                Open(form, b);
+                Open(form, c);
+                Current(form).Editor.AppendText("x");
+                List<string> seen = new List<string>();
+                Ui.OnDialog(Answer("No", seen), () => form.closeToolStripMenuItem.PerformClick());
+                Assert.StartsWith("Save File: Save file close3.txt", seen.Single());
+                Assert.Equal(new[] { "close1.txt", "close2.txt" }, TabTexts(form));
+                Assert.Equal(b, Current(form).File);
+                Assert.Equal("3", File.ReadAllText(c));
+
+                Tabs(form).SelectTab(0);
+                form.closeAllButThisToolStripMenuItem.PerformClick();
+                Assert.Equal(new[] { "close1.txt" }, TabTexts(form));
+                // Mono: closing the last tab while its editor has the focus throws in
+                // ContainerControl.ChildControlRemoved (see the report), so the user clicks the tree first.
+                form.treeProject.Focus();
+                form.closeAllDocumentsToolStripMenuItem.PerformClick();
+                Assert.Equal(0, Tabs(form).TabCount);
+                Assert.Equal(3, form.treeProject.Nodes["docs"].Nodes.Count);
+            });
+        }
+
+        [Fact]
+        public void CtrlPageKeysAndCtrlDigitsSwitchTabs()
+        {
+            WithForm(form =>
+            {
+                form.documentToolStripMenuItem1.PerformClick();
+                form.documentToolStripMenuItem1.PerformClick();
+                TabPanel tabs = Tabs(form);
+                int[] expected = { 0, 2, 1, 0, 2, 2, 0 };
+                Keys[] keys = { Keys.PageUp, Keys.PageDown, Keys.PageDown, Keys.D1, Keys.NumPad3, Keys.D9, Keys.D0 };
+                for (int i = 0; i < keys.Length; i++)
+                {
+                    CtrlKey(form, keys[i]);
+                    Assert.Equal(expected[i], tabs.SelectedTab);
+                    Assert.Same(tabs.TabButtons[expected[i]], Current(form).TabButton);
+                }
+            });
+        }
+
+        [Fact]
+        public void PrintPreviewShowsThePagesAndPageSetupOpens()
+        {
+            string a = MakeFile("print.txt", string.Join("\n", Enumerable.Range(1, 150).Select(i => "line " + i)));
+            WithForm(form =>
+            {
+                Open(form, a);
+                string title = null;
+                int pages = 0;
+                Ui.OnDialog(f =>
+                {
+                    title = f.Text;
+                    pages = f.Controls[0].Controls.OfType<PictureBox>().Count();
+                    f.Close();
+                    return true;
+                }, () => form.printPreviewToolStripMenuItem.PerformClick());
+                Assert.Equal("print.txt - E.M.P.U.", title);
+                Assert.True(pages >= 2, pages + " pages");
+                Ui.OnDialog(f => { title = f.Text; f.DialogResult = DialogResult.Cancel; return true; }, () => form.pageSetupToolStripMenuItem.PerformClick());
+                // Mono's PageSetupDialog needs an installed printer; without one it shows its
+                // "No printers are installed." error box instead.
+                Assert.Equal(PrinterSettings.InstalledPrinters.Count > 0 ? "Page Setup" : "Error", title);
+            });
+        }
+
+        [Fact]
+        public void ClosingTheWindowAsksForUnsavedDocumentsAndStoresTheSession()
+        {
+            string a = MakeFile("exit.txt", "e");
+            WithForm(form =>
+            {
+                Open(form, a);
+                form.documentToolStripMenuItem1.PerformClick();
+                Current(form).Editor.AppendText("unsaved");
+                List<string> seen = new List<string>();
+                Ui.OnDialog(Answer("Cancel", seen), () => form.Close());
+                Assert.False(form.IsDisposed);
+                Ui.OnDialog(Answer("No", seen), () => form.Close());
+                Assert.Equal(new[] { "Save File: Save file untitled?", "Save File: Save file untitled?" }, seen);
+                Assert.True(form.IsDisposed);
+                Assert.Equal(new[] { a }, Properties.Settings.Default.PreviousFiles.Cast<string>());
+                Assert.Contains(a, Properties.Settings.Default.RecentFiles.Cast<string>());
+            });
+            Properties.Settings.Default.Save();
+        }
+
+        #endregion
+    }
+}
