@@ -430,5 +430,114 @@ namespace EMPU.Tests
         }
 
         #endregion
+
+        #region Rules the jobs rest on
+
+        [Fact]
+        public void CrLfCrAndLfEachEndALine()
+        {
+            WithEditor((form, ed) =>
+            {
+                ed.Text = "a\r\n\rb\n\nc";
+                form.toolJumpTxt.Text = "3";
+                form.toolJump.PerformClick();
+                Assert.Equal("Line: 3/5", form.lblLine.Text);
+                Assert.Equal("Column: 0", form.lblColumn.Text);
+                Assert.Equal('b', ed.Text[ed.CurrentPos]);
+                form.toolJumpTxt.Text = "6";
+                form.toolJump.PerformClick();
+                Assert.Contains("Line out of range.", form.txtStatus.Text);
+                // Each kept line brings its own ending.
+                Click(form.removeEmptyLinesToolStripMenuItem);
+                Assert.Equal("a\r\nb\nc", ed.Text);
+            });
+        }
+
+        [Fact]
+        public void PositionsPastTheTextClamp()
+        {
+            WithEditor((form, ed) =>
+            {
+                ed.Text = "ab   \r\n\t\r\n";
+                ed.CurrentPos = ed.TextLength;
+                // The old caret offset lies past the trimmed text.
+                Click(form.stripTrailingSpacesToolStripMenuItem);
+                Assert.Equal("ab", ed.Text);
+                Assert.Equal(2, ed.CurrentPos);
+                Assert.Equal("Column: 2", form.lblColumn.Text);
+                // The context menu reads the character after the caret's word, here the end.
+                form.contextMenuEditor.Show(ed, new System.Drawing.Point(1, 1));
+                form.contextMenuEditor.Close();
+                // The caret's old line number lies past the remaining lines.
+                ed.Text = "a\r\n\r\n \r\n";
+                ed.CurrentPos = ed.TextLength;
+                Click(form.removeEmptyLinesToolStripMenuItem);
+                Assert.Equal("a\r\n", ed.Text);
+                Assert.Equal("Line: 1/2", form.lblLine.Text);
+            });
+        }
+
+        [Fact]
+        public void EditMenuUndoesTheProgramsOwnEdits()
+        {
+            WithEditor((form, ed) =>
+            {
+                Record rec = Current(form);
+                string name = rec.TabButton.Text;
+                SetLanguage(form, "C#");
+                Put(ed, "int x;\n\ty;", 0, 3);
+                Click(form.toUpperToolStripMenuItem);
+                Click(form.replaceTabsBySpacesToolStripMenuItem);
+                ed.CurrentPos = 0;
+                Click(form.toggleCommentToolStripMenuItem);
+                Assert.Matches("^//.*INT x;\n    y;$", ed.Text);
+                Click(form.undoToolStripMenuItem);
+                Assert.Equal("INT x;\n    y;", ed.Text);
+                Click(form.undoToolStripMenuItem);
+                Assert.Equal("INT x;\n\ty;", ed.Text);
+                Click(form.undoToolStripMenuItem);
+                Assert.Equal("int x;\n\ty;", ed.Text);
+                Assert.EndsWith("*", rec.TabButton.Text);
+                Click(form.undoToolStripMenuItem);
+                Assert.Equal("", ed.Text);
+                Assert.Equal(name, rec.TabButton.Text);
+                Click(form.redoToolStripMenuItem);
+                Click(form.redoToolStripMenuItem);
+                Assert.Equal("INT x;\n\ty;", ed.Text);
+            });
+        }
+
+        [Fact]
+        public void SpellingMarksMoveWithTheText()
+        {
+            WithEditor((form, ed) =>
+            {
+                ed.Text = "s = \"wrold\";";
+                Func<int, string> menuAt = pos =>
+                {
+                    ed.CurrentPos = pos;
+                    form.contextMenuEditor.Show(ed, new System.Drawing.Point(1, 1));
+                    form.contextMenuEditor.Close();
+                    return string.Join("|", form.contextMenuEditor.Items.OfType<ToolStripItem>().Select(i => i.Text));
+                };
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (ed.NativeInterface.IndicatorValueAt(1, 6) != 1 && DateTime.Now < end)
+                {
+                    Ui.Pump(100);
+                }
+                Assert.Contains("Ignore \"wrold\"", menuAt(6));
+                // Typed text before the mark moves it; the check has not run again yet.
+                ed.CurrentPos = 0;
+                Type(ed, "xyz ");
+                Assert.Contains("Ignore \"wrold\"", menuAt(12));
+                Assert.DoesNotContain("Ignore", menuAt(6));
+                // Deleting inside the word keeps the rest marked.
+                ed.CurrentPos = 11;
+                Key(ed, Keys.Back);
+                Assert.Contains("Ignore \"wold\"", menuAt(11));
+            });
+        }
+
+        #endregion
     }
 }
