@@ -502,7 +502,13 @@ namespace EMPU
                 if (a.File == file)
                 {
                     found = true;
-                    Tabs.SelectTab((int)a.TabButton.Tag);
+                    // A closed record's button keeps a stale index, so its tab is re-created
+                    // through OpenRecord; the text gate is opened again as on the other paths.
+                    if (a.Open)
+                        Tabs.SelectTab((int)a.TabButton.Tag);
+                    else
+                        OpenRecord(a.Node);
+                    throwTextChanged = true;
                     break;
                 }
             }
