@@ -306,10 +306,11 @@ namespace EMPU.Tests
         [Fact]
         public void ClosingTheWindowAsksForUnsavedDocumentsAndStoresTheSession()
         {
-            string a = MakeFile("exit.txt", "e");
+            string a = MakeFile("exit.txt", "e"), gone = MakeFile("gone.txt", "g");
             WithForm(form =>
             {
                 Open(form, a);
+                Open(form, gone);
                 form.documentToolStripMenuItem1.PerformClick();
                 Current(form).Editor.AppendText("unsaved");
                 List<string> seen = new List<string>();
@@ -318,10 +319,166 @@ namespace EMPU.Tests
                 Ui.OnDialog(Answer("No", seen), () => form.Close());
                 Assert.Equal(new[] { "Save File: Save file untitled?", "Save File: Save file untitled?" }, seen);
                 Assert.True(form.IsDisposed);
-                Assert.Equal(new[] { a }, Properties.Settings.Default.PreviousFiles.Cast<string>());
-                Assert.Contains(a, Properties.Settings.Default.RecentFiles.Cast<string>());
+                Assert.Equal(new[] { a, gone }, Properties.Settings.Default.PreviousFiles.Cast<string>());
+                Assert.Equal(new[] { a, gone }, Properties.Settings.Default.RecentFiles.Cast<string>().Skip(Properties.Settings.Default.RecentFiles.Count - 2));
+
+                // The next start reopens the session and reports the file that has gone since.
+                File.Delete(gone);
+                frmMain next = Ui.Start();
+                try
+                {
+                    Assert.Equal(new[] { "exit.txt" }, TabTexts(next));
+                    Assert.Contains("File " + gone + " from previous session no longer exists.", next.txtStatus.Text);
+                }
+                finally
+                {
+                    next.Dispose();
+                }
             });
             Properties.Settings.Default.Save();
+        }
+
+        #endregion
+
+        #region Rules the jobs rest on
+
+        [Fact]
+        public void OpenReusesOnlyAnEmptyUntitledAndBringsKnownPathsForward()
+        {
+            string a = MakeFile("rule1.txt", "1"), b = MakeFile("rule2.txt", "2");
+            WithForm(form =>
+            {
+                Open(form, a);
+                Assert.Equal(new[] { "rule1.txt" }, TabTexts(form));
+                form.documentToolStripMenuItem1.PerformClick();
+                Current(form).Editor.AppendText("typed");
+                Open(form, b);
+                Assert.Equal(new[] { "rule1.txt", "untitled*", "rule2.txt" }, TabTexts(form));
+                Open(form, a);
+                Assert.Equal(3, Tabs(form).TabCount);
+                Assert.Equal(0, Tabs(form).SelectedTab);
+
+                // The command-line path (OpenDoc) also brings back a file whose tab was closed,
+                // and typing afterwards still updates the line-number margin.
+                Tabs(form).SelectTab(2);
+                form.closeToolStripMenuItem.PerformClick();
+                Ui.Call(form, "OpenDoc", a);
+                Ui.Call(form, "OpenDoc", b);
+                Assert.Equal(new[] { "rule1.txt", "untitled*", "rule2.txt" }, TabTexts(form));
+                Assert.Equal(b, Current(form).File);
+                Ui.Pump(300);
+                int width = Current(form).Editor.Margins[0].Width;
+                Current(form).Editor.AppendText(new string('\n', 10000));
+                Assert.True(Current(form).Editor.Margins[0].Width > width);
+            });
+        }
+
+        [Fact]
+        public void RecentListKeepsTheNewestWithinItsLengthAndReportsMissingFiles()
+        {
+            string a = MakeFile("len1.txt", "1"), b = MakeFile("len2.txt", "2"), c = MakeFile("len3.txt", "3");
+            Properties.Settings.Default.RecentFileListLen = 2;
+            try
+            {
+                WithForm(form =>
+                {
+                    form.ClearRecentTSMI.PerformClick();
+                    Open(form, a);
+                    Open(form, b);
+                    Open(form, c);
+                    ToolStripItemCollection items = form.recentToolStripMenuItem.DropDownItems;
+                    Assert.Equal(new[] { c, b }, items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
+                    Tabs(form).SelectTab(1);
+                    Current(form).Editor.AppendText("!");
+                    form.saveToolStripMenuItem.PerformClick();
+                    Assert.Equal(new[] { b, c }, items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
+                    Assert.Equal(4, items.Count);
+                    File.Delete(c);
+                    items[1].PerformClick();
+                    Assert.Contains("File len3.txt no longer exists at the specified location.", form.txtStatus.Text);
+                    Assert.Equal(3, Tabs(form).TabCount);
+                });
+            }
+            finally
+            {
+                Properties.Settings.Default.RecentFileListLen = 10;
+            }
+        }
+
+        [Fact]
+        public void SaveWritesOnlyChangesAsksForAMissingPathAndACancelIsSilent()
+        {
+            string a = MakeFile("rules.txt", "disk"), c = Path.Combine(Dir, "eof.txt");
+            Properties.Settings.Default.NewLineEOF = true;
+            try
+            {
+                WithForm(form =>
+                {
+                    Open(form, a);
+                    File.WriteAllText(a, "changed");
+                    form.saveToolStripMenuItem.PerformClick();
+                    Assert.Equal("changed", File.ReadAllText(a));
+
+                    form.documentToolStripMenuItem1.PerformClick();
+                    Current(form).Editor.AppendText("x");
+                    string[] filter = null;
+                    Ui.OnDialog(f =>
+                    {
+                        ComboBox types = f.Controls.OfType<ComboBox>().First(t => t.GetType() == typeof(ComboBox) && t.DropDownStyle == ComboBoxStyle.DropDownList);
+                        filter = types.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                        f.DialogResult = DialogResult.Cancel;
+                        return true;
+                    }, () => form.saveToolStripMenuItem.PerformClick());
+                    Assert.Equal(new[] { "Text File", "All Files" }, filter);
+                    Assert.Equal("untitled*", Current(form).TabButton.Text);
+                    Assert.DoesNotContain("Error Saving", form.txtStatus.Text);
+
+                    Ui.OnDialog(f => PickFile(f, c), () => form.saveToolStripMenuItem.PerformClick());
+                    Assert.Equal("x" + Current(form).Editor.EndOfLine.EolString, File.ReadAllText(c));
+                    Assert.Equal("eof.txt", Current(form).TabButton.Text);
+                    Assert.Equal(c, form.recentToolStripMenuItem.DropDownItems[0].Text);
+                });
+            }
+            finally
+            {
+                Properties.Settings.Default.NewLineEOF = false;
+            }
+        }
+
+        [Fact]
+        public void CloseCancelKeepsTheTabAndTheCloseButtonSavesOnYes()
+        {
+            string a = MakeFile("prompt.txt", "p");
+            WithForm(form =>
+            {
+                Open(form, a);
+                form.documentToolStripMenuItem1.PerformClick();
+                Tabs(form).SelectTab(0);
+                Current(form).Editor.AppendText("!");
+                List<string> seen = new List<string>();
+                Ui.OnDialog(Answer("Cancel", seen), () => form.closeToolStripMenuItem.PerformClick());
+                Assert.Equal(new[] { "prompt.txt*", "untitled" }, TabTexts(form));
+                Ui.OnDialog(Answer("Yes", seen), () => ((Button)Current(form).TabButton.Controls[0]).PerformClick());
+                Assert.Equal("Save File: Save file prompt.txt?", seen[1]);
+                Assert.Equal("p!", File.ReadAllText(a));
+                Assert.Equal(new[] { "untitled" }, TabTexts(form));
+            });
+        }
+
+        [Fact]
+        public void RestoreNeedsAFileOnDiskAndNoKeepsTheEdits()
+        {
+            string a = MakeFile("keep.txt", "disk");
+            WithForm(form =>
+            {
+                form.restoreFileToolStripMenuItem.PerformClick();
+                Assert.Contains("The file could not be found.", form.txtStatus.Text);
+                Open(form, a);
+                Current(form).Editor.AppendText(" mine");
+                Ui.OnDialog(Answer("No", new List<string>()), () => form.restoreFileToolStripMenuItem.PerformClick());
+                Assert.Equal("disk mine", Current(form).Editor.Text);
+                Assert.Equal("keep.txt*", Current(form).TabButton.Text);
+            });
         }
 
         #endregion
