@@ -51,6 +51,21 @@ namespace EMPU.Tests
             });
         }
 
+        /// <summary>WithForm with one setting changed for the test and put back afterwards.</summary>
+        private static void WithSetting(string name, object value, Action<frmMain> body)
+        {
+            object old = Properties.Settings.Default[name];
+            Properties.Settings.Default[name] = value;
+            try
+            {
+                WithForm(body);
+            }
+            finally
+            {
+                Properties.Settings.Default[name] = old;
+            }
+        }
+
         private static StringCollection Copy(StringCollection list)
         {
             StringCollection copy = new StringCollection();
@@ -177,38 +192,30 @@ namespace EMPU.Tests
         public void SaveSaveAsAndSaveAllWriteFilesAndClearTheStar()
         {
             string a = MakeFile("save1.txt", "a"), b = MakeFile("save2.txt", "b"), c = Path.Combine(Dir, "saveas.txt");
-            Properties.Settings.Default.StripTrailingSpace = true;
-            try
+            WithSetting("StripTrailingSpace", true, form =>
             {
-                WithForm(form =>
-                {
-                    Open(form, a);
-                    Current(form).Editor.AppendText(" x \t\n");
-                    Assert.Equal("save1.txt*", Current(form).TabButton.Text);
-                    form.saveToolStripMenuItem.PerformClick();
-                    Assert.Equal("a x", File.ReadAllText(a));
-                    Assert.Equal("save1.txt", Current(form).TabButton.Text);
+                Open(form, a);
+                Current(form).Editor.AppendText(" x \t\n");
+                Assert.Equal("save1.txt*", Current(form).TabButton.Text);
+                form.saveToolStripMenuItem.PerformClick();
+                Assert.Equal("a x", File.ReadAllText(a));
+                Assert.Equal("save1.txt", Current(form).TabButton.Text);
 
-                    form.documentToolStripMenuItem1.PerformClick();
-                    Current(form).Editor.AppendText("new");
-                    Ui.OnDialog(f => PickFile(f, c), () => form.saveAsToolStripMenuItem.PerformClick());
-                    Assert.Equal("new", File.ReadAllText(c));
-                    Assert.Equal("saveas.txt", Current(form).TabButton.Text);
+                form.documentToolStripMenuItem1.PerformClick();
+                Current(form).Editor.AppendText("new");
+                Ui.OnDialog(f => PickFile(f, c), () => form.saveAsToolStripMenuItem.PerformClick());
+                Assert.Equal("new", File.ReadAllText(c));
+                Assert.Equal("saveas.txt", Current(form).TabButton.Text);
 
-                    Open(form, b);
-                    Current(form).Editor.AppendText("2");
-                    Tabs(form).SelectTab(0);
-                    Current(form).Editor.AppendText("1");
-                    form.saveAllToolStripMenuItem.PerformClick();
-                    Assert.Equal("a x1", File.ReadAllText(a));
-                    Assert.Equal("b2", File.ReadAllText(b));
-                    Assert.Equal(new[] { "save1.txt", "saveas.txt", "save2.txt" }, TabTexts(form));
-                });
-            }
-            finally
-            {
-                Properties.Settings.Default.StripTrailingSpace = false;
-            }
+                Open(form, b);
+                Current(form).Editor.AppendText("2");
+                Tabs(form).SelectTab(0);
+                Current(form).Editor.AppendText("1");
+                form.saveAllToolStripMenuItem.PerformClick();
+                Assert.Equal("a x1", File.ReadAllText(a));
+                Assert.Equal("b2", File.ReadAllText(b));
+                Assert.Equal(new[] { "save1.txt", "saveas.txt", "save2.txt" }, TabTexts(form));
+            });
         }
 
         [Fact]
@@ -377,72 +384,56 @@ namespace EMPU.Tests
         public void RecentListKeepsTheNewestWithinItsLengthAndReportsMissingFiles()
         {
             string a = MakeFile("len1.txt", "1"), b = MakeFile("len2.txt", "2"), c = MakeFile("len3.txt", "3");
-            Properties.Settings.Default.RecentFileListLen = 2;
-            try
+            WithSetting("RecentFileListLen", 2, form =>
             {
-                WithForm(form =>
-                {
-                    form.ClearRecentTSMI.PerformClick();
-                    Open(form, a);
-                    Open(form, b);
-                    Open(form, c);
-                    ToolStripItemCollection items = form.recentToolStripMenuItem.DropDownItems;
-                    Assert.Equal(new[] { c, b }, items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
-                    Tabs(form).SelectTab(1);
-                    Current(form).Editor.AppendText("!");
-                    form.saveToolStripMenuItem.PerformClick();
-                    Assert.Equal(new[] { b, c }, items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
-                    Assert.Equal(4, items.Count);
-                    File.Delete(c);
-                    items[1].PerformClick();
-                    Assert.Contains("File len3.txt no longer exists at the specified location.", form.txtStatus.Text);
-                    Assert.Equal(3, Tabs(form).TabCount);
-                });
-            }
-            finally
-            {
-                Properties.Settings.Default.RecentFileListLen = 10;
-            }
+                form.ClearRecentTSMI.PerformClick();
+                Open(form, a);
+                Open(form, b);
+                Open(form, c);
+                ToolStripItemCollection items = form.recentToolStripMenuItem.DropDownItems;
+                Assert.Equal(new[] { c, b }, items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
+                Tabs(form).SelectTab(1);
+                Current(form).Editor.AppendText("!");
+                form.saveToolStripMenuItem.PerformClick();
+                Assert.Equal(new[] { b, c }, items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
+                Assert.Equal(4, items.Count);
+                File.Delete(c);
+                items[1].PerformClick();
+                Assert.Contains("File len3.txt no longer exists at the specified location.", form.txtStatus.Text);
+                Assert.Equal(3, Tabs(form).TabCount);
+            });
         }
 
         [Fact]
         public void SaveWritesOnlyChangesAsksForAMissingPathAndACancelIsSilent()
         {
             string a = MakeFile("rules.txt", "disk"), c = Path.Combine(Dir, "eof.txt");
-            Properties.Settings.Default.NewLineEOF = true;
-            try
+            WithSetting("NewLineEOF", true, form =>
             {
-                WithForm(form =>
+                Open(form, a);
+                File.WriteAllText(a, "changed");
+                form.saveToolStripMenuItem.PerformClick();
+                Assert.Equal("changed", File.ReadAllText(a));
+
+                form.documentToolStripMenuItem1.PerformClick();
+                Current(form).Editor.AppendText("x");
+                string[] filter = null;
+                Ui.OnDialog(f =>
                 {
-                    Open(form, a);
-                    File.WriteAllText(a, "changed");
-                    form.saveToolStripMenuItem.PerformClick();
-                    Assert.Equal("changed", File.ReadAllText(a));
+                    ComboBox types = f.Controls.OfType<ComboBox>().First(t => t.GetType() == typeof(ComboBox) && t.DropDownStyle == ComboBoxStyle.DropDownList);
+                    filter = types.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                    f.DialogResult = DialogResult.Cancel;
+                    return true;
+                }, () => form.saveToolStripMenuItem.PerformClick());
+                Assert.Equal(new[] { "Text File", "All Files" }, filter);
+                Assert.Equal("untitled*", Current(form).TabButton.Text);
+                Assert.DoesNotContain("Error Saving", form.txtStatus.Text);
 
-                    form.documentToolStripMenuItem1.PerformClick();
-                    Current(form).Editor.AppendText("x");
-                    string[] filter = null;
-                    Ui.OnDialog(f =>
-                    {
-                        ComboBox types = f.Controls.OfType<ComboBox>().First(t => t.GetType() == typeof(ComboBox) && t.DropDownStyle == ComboBoxStyle.DropDownList);
-                        filter = types.Items.Cast<object>().Select(i => i.ToString()).ToArray();
-                        f.DialogResult = DialogResult.Cancel;
-                        return true;
-                    }, () => form.saveToolStripMenuItem.PerformClick());
-                    Assert.Equal(new[] { "Text File", "All Files" }, filter);
-                    Assert.Equal("untitled*", Current(form).TabButton.Text);
-                    Assert.DoesNotContain("Error Saving", form.txtStatus.Text);
-
-                    Ui.OnDialog(f => PickFile(f, c), () => form.saveToolStripMenuItem.PerformClick());
-                    Assert.Equal("x" + Current(form).Editor.EndOfLine.EolString, File.ReadAllText(c));
-                    Assert.Equal("eof.txt", Current(form).TabButton.Text);
-                    Assert.Equal(c, form.recentToolStripMenuItem.DropDownItems[0].Text);
-                });
-            }
-            finally
-            {
-                Properties.Settings.Default.NewLineEOF = false;
-            }
+                Ui.OnDialog(f => PickFile(f, c), () => form.saveToolStripMenuItem.PerformClick());
+                Assert.Equal("x" + Current(form).Editor.EndOfLine.EolString, File.ReadAllText(c));
+                Assert.Equal("eof.txt", Current(form).TabButton.Text);
+                Assert.Equal(c, form.recentToolStripMenuItem.DropDownItems[0].Text);
+            });
         }
 
         [Fact]
