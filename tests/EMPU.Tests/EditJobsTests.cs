@@ -380,6 +380,8 @@ namespace EMPU.Tests
                 ed.Text = text;
                 Ui.OnDialog(f => SaveAs(f, html), () => Click(form.exportToHTMLToolStripMenuItem));
                 Ui.OnDialog(f => SaveAs(f, rtf), () => Click(form.exportToRTFToolStripMenuItem));
+                Click(form.copyHTMLToClipboardToolStripMenuItem);
+                Assert.Contains(">int</span>", Clipboard.GetText());
                 using (RichTextBox box = new RichTextBox())
                 {
                     box.LoadFile(rtf);
