@@ -567,6 +567,9 @@ namespace EMPU
                 OnTabRemoved(trEvent);
                 if (!trEvent.Cancel)
                 {
+                    // Mono throws when a page is removed while a validation of its editor is
+                    // pending (after a focus move to the menu): a tab button takes the focus first.
+                    tabButtons[index].Focus();
                     buttonPanel.Controls.Remove(tabButtons[index]);
                     Controls.Remove(tabPages[index]);
 

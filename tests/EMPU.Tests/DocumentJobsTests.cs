@@ -257,9 +257,6 @@ namespace EMPU.Tests
                 Tabs(form).SelectTab(0);
                 form.closeAllButThisToolStripMenuItem.PerformClick();
                 Assert.Equal(new[] { "close1.txt" }, TabTexts(form));
-                // Mono: closing the last tab while its editor has the focus throws in
-                // ContainerControl.ChildControlRemoved (see the report), so the user clicks the tree first.
-                form.treeProject.Focus();
                 form.closeAllDocumentsToolStripMenuItem.PerformClick();
                 Assert.Equal(0, Tabs(form).TabCount);
                 Assert.Equal(3, form.treeProject.Nodes["docs"].Nodes.Count);

@@ -181,10 +181,6 @@ namespace EMPU.Tests
                 Assert.Equal("int main(void) { return 1; }\n", File.ReadAllText(copy));
                 Assert.Contains("Project Demo saved successfully.", form.txtStatus.Text);
 
-                // Mono: removing a tab whose editor has the focus throws in ContainerControl.
-                // RemoveFromValidationChain (it reads the tab panel's chain, not the form's); the user
-                // has clicked elsewhere anyway.
-                form.treeProject.Focus();
                 form.closeProjectToolStripMenuItem.PerformClick();
                 Assert.Null(ProjectNode(form));
                 Assert.Null(ProMan(form));
@@ -212,7 +208,6 @@ namespace EMPU.Tests
                 File.WriteAllText(kept, "int kept;\n");
                 string missing = Path.Combine(folder, "missing.c");
 
-                form.treeProject.Focus(); // see ProjectIsCreatedSavedClosedAndOpened
                 OpenProject(form, WriteProject(folder, "New", kept, missing));
                 Assert.DoesNotContain(old.TabButton, Ui.Field<TabPanel>(form, "Tabs").TabButtons);
                 Assert.Equal("Project Files (New)", ProjectNode(form).Text);
@@ -299,7 +294,6 @@ namespace EMPU.Tests
                 Assert.Equal(new[] { renamed }, ProMan(form).Files);
 
                 // Remove: a project file is deleted after the Yes answer.
-                form.treeProject.Focus(); // see ProjectIsCreatedSavedClosedAndOpened
                 form.treeProject.SelectedNode = rec.Node;
                 Ui.OnDialog(f => Answer(f, DialogResult.Yes), () => form.deleteToolStripMenuItem.PerformClick());
                 Assert.False(File.Exists(renamed));
