@@ -185,7 +185,6 @@ namespace EMPU {
                 // inside Invoke on the next line.
                 MatchCollection matches = reg.Matches("");
                 this.Invoke(new Action(() => matches = reg.Matches(Records[rec].Editor.Text)));
-                int index = 0;
                 // clearStart and clearEnd bound the stretch between the last flagged word and the
                 // next one. Before each word is flagged that stretch is cleared of indicator 1, so marks
                 // left by earlier runs disappear. For example, a word marked at 10–15 sets
@@ -230,7 +229,6 @@ namespace EMPU {
                             }
                         }
                     }
-                    index += m.Value.Length;
                 }
                 // After the last match, the stretch left over is cleared, unless either bound
                 // equals the text length.

@@ -393,8 +393,6 @@ namespace EMPU
 				{
 					foreach (string cand in files)
 					{
-						combinedPath = Path.Combine(projectPath, Path.GetFileName(cand));
-
 						Record cur = OpenDragDoc(cand, this.treeProject.Nodes["project"]);
 						cur.File = ProMan.AddFile(ref cur);
 					}
