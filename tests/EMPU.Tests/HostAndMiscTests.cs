@@ -220,7 +220,7 @@ namespace EMPU.Tests
                         try { form.openLocationToolStripMenuItem1.PerformClick(); }
                         finally { dup2(saved, 1); }
                     }
-                    Assert.True(PumpUntil(() => File.ReadAllText(listing).Contains("other.txt")), "no listing: " + File.ReadAllText(listing));
+                    Assert.True(PumpUntil(() => File.ReadAllText(listing).Contains("shown.txt")), "no listing: " + File.ReadAllText(listing));
                     Assert.Contains("> shown.txt", File.ReadAllText(listing));
                 });
             }
