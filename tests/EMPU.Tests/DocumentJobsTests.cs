@@ -75,8 +75,6 @@ namespace EMPU.Tests
 
         private static TabPanel Tabs(frmMain form) => Ui.Field<TabPanel>(form, "Tabs");
 
-        private static Record Current(frmMain form) => Ui.Field<Record>(form, "currentRecord");
-
         private static string[] TabTexts(frmMain form) => Tabs(form).TabButtons.Select(b => b.Text).ToArray();
 
         private static void Press(Form f, params string[] texts) => f.Controls.OfType<Button>().First(b => texts.Contains(b.Text)).PerformClick();
@@ -123,7 +121,7 @@ namespace EMPU.Tests
                 form.documentToolStripMenuItem1.PerformClick();
                 Assert.Equal(new[] { "untitled", "untitled" }, TabTexts(form));
                 Assert.Equal(1, Tabs(form).SelectedTab);
-                Record rec = Current(form);
+                Record rec = Ui.Current(form);
                 Assert.Same(rec.TabButton, Tabs(form).TabButtons[1]);
                 Assert.Same(rec.Node, form.treeProject.Nodes["docs"].Nodes[1]);
                 Assert.True(rec.Open && rec.Saved);
@@ -139,7 +137,7 @@ namespace EMPU.Tests
             WithForm(form =>
             {
                 Open(form, path);
-                Record rec = Current(form);
+                Record rec = Ui.Current(form);
                 Assert.Equal(path, rec.File);
                 Assert.Equal("class A { }", rec.Editor.Text);
                 Assert.Equal("open.cs", rec.TabButton.Text);
@@ -160,7 +158,7 @@ namespace EMPU.Tests
             WithForm(form =>
             {
                 Assert.Equal(new[] { "arg1.txt", "arg2.txt" }, TabTexts(form));
-                Assert.Equal("two", Current(form).Editor.Text);
+                Assert.Equal("two", Ui.Current(form).Editor.Text);
                 Assert.Equal(new[] { b, a }, form.recentFiles.Cast<string>().Reverse().Take(2));
                 Assert.Equal("", File.ReadAllText(session));
             });
@@ -180,7 +178,7 @@ namespace EMPU.Tests
                 Assert.Equal(new[] { "recent1.txt" }, TabTexts(form));
                 items[0].PerformClick();
                 Assert.Equal(new[] { "recent1.txt", "recent2.txt" }, TabTexts(form));
-                Assert.Equal(b, Current(form).File);
+                Assert.Equal(b, Ui.Current(form).File);
                 form.ClearRecentTSMI.PerformClick();
                 Assert.Equal(2, items.Count);
                 Assert.Empty(form.recentFiles);
@@ -195,22 +193,22 @@ namespace EMPU.Tests
             WithSetting("StripTrailingSpace", true, form =>
             {
                 Open(form, a);
-                Current(form).Editor.AppendText(" x \t\n");
-                Assert.Equal("save1.txt*", Current(form).TabButton.Text);
+                Ui.Current(form).Editor.AppendText(" x \t\n");
+                Assert.Equal("save1.txt*", Ui.Current(form).TabButton.Text);
                 form.saveToolStripMenuItem.PerformClick();
                 Assert.Equal("a x", File.ReadAllText(a));
-                Assert.Equal("save1.txt", Current(form).TabButton.Text);
+                Assert.Equal("save1.txt", Ui.Current(form).TabButton.Text);
 
                 form.documentToolStripMenuItem1.PerformClick();
-                Current(form).Editor.AppendText("new");
+                Ui.Current(form).Editor.AppendText("new");
                 Ui.OnDialog(f => PickFile(f, c), () => form.saveAsToolStripMenuItem.PerformClick());
                 Assert.Equal("new", File.ReadAllText(c));
-                Assert.Equal("saveas.txt", Current(form).TabButton.Text);
+                Assert.Equal("saveas.txt", Ui.Current(form).TabButton.Text);
 
                 Open(form, b);
-                Current(form).Editor.AppendText("2");
+                Ui.Current(form).Editor.AppendText("2");
                 Tabs(form).SelectTab(0);
-                Current(form).Editor.AppendText("1");
+                Ui.Current(form).Editor.AppendText("1");
                 form.saveAllToolStripMenuItem.PerformClick();
                 Assert.Equal("a x1", File.ReadAllText(a));
                 Assert.Equal("b2", File.ReadAllText(b));
@@ -225,15 +223,15 @@ namespace EMPU.Tests
             WithForm(form =>
             {
                 Open(form, a);
-                Current(form).Editor.AppendText(" edit");
+                Ui.Current(form).Editor.AppendText(" edit");
                 File.WriteAllText(a, "changed on disk");
                 List<string> seen = new List<string>();
                 Ui.OnDialog(Answer("Yes", seen), () => form.restoreFileToolStripMenuItem.PerformClick());
                 Assert.StartsWith("Reload File: Are you sure you want to reload restore.txt?", seen.Single());
-                Assert.Equal("changed on disk", Current(form).Editor.Text);
-                Assert.Equal("restore.txt", Current(form).TabButton.Text);
-                Assert.True(Current(form).Saved);
-                Assert.False(Current(form).Editor.UndoRedo.CanUndo);
+                Assert.Equal("changed on disk", Ui.Current(form).Editor.Text);
+                Assert.Equal("restore.txt", Ui.Current(form).TabButton.Text);
+                Assert.True(Ui.Current(form).Saved);
+                Assert.False(Ui.Current(form).Editor.UndoRedo.CanUndo);
             });
         }
 
@@ -246,12 +244,12 @@ namespace EMPU.Tests
                 Open(form, a);
                 Open(form, b);
                 Open(form, c);
-                Current(form).Editor.AppendText("x");
+                Ui.Current(form).Editor.AppendText("x");
                 List<string> seen = new List<string>();
                 Ui.OnDialog(Answer("No", seen), () => form.closeToolStripMenuItem.PerformClick());
                 Assert.StartsWith("Save File: Save file close3.txt", seen.Single());
                 Assert.Equal(new[] { "close1.txt", "close2.txt" }, TabTexts(form));
-                Assert.Equal(b, Current(form).File);
+                Assert.Equal(b, Ui.Current(form).File);
                 Assert.Equal("3", File.ReadAllText(c));
 
                 Tabs(form).SelectTab(0);
@@ -277,7 +275,7 @@ namespace EMPU.Tests
                 {
                     CtrlKey(form, keys[i]);
                     Assert.Equal(expected[i], tabs.SelectedTab);
-                    Assert.Same(tabs.TabButtons[expected[i]], Current(form).TabButton);
+                    Assert.Same(tabs.TabButtons[expected[i]], Ui.Current(form).TabButton);
                 }
             });
         }
@@ -316,7 +314,7 @@ namespace EMPU.Tests
                 Open(form, a);
                 Open(form, gone);
                 form.documentToolStripMenuItem1.PerformClick();
-                Current(form).Editor.AppendText("unsaved");
+                Ui.Current(form).Editor.AppendText("unsaved");
                 List<string> seen = new List<string>();
                 Ui.OnDialog(Answer("Cancel", seen), () => form.Close());
                 Assert.False(form.IsDisposed);
@@ -355,7 +353,7 @@ namespace EMPU.Tests
                 Open(form, a);
                 Assert.Equal(new[] { "rule1.txt" }, TabTexts(form));
                 form.documentToolStripMenuItem1.PerformClick();
-                Current(form).Editor.AppendText("typed");
+                Ui.Current(form).Editor.AppendText("typed");
                 Open(form, b);
                 Assert.Equal(new[] { "rule1.txt", "untitled*", "rule2.txt" }, TabTexts(form));
                 Open(form, a);
@@ -369,11 +367,11 @@ namespace EMPU.Tests
                 Ui.Call(form, "OpenDoc", a);
                 Ui.Call(form, "OpenDoc", b);
                 Assert.Equal(new[] { "rule1.txt", "untitled*", "rule2.txt" }, TabTexts(form));
-                Assert.Equal(b, Current(form).File);
+                Assert.Equal(b, Ui.Current(form).File);
                 Ui.Pump(300);
-                int width = Current(form).Editor.Margins[0].Width;
-                Current(form).Editor.AppendText(new string('\n', 10000));
-                Assert.True(Current(form).Editor.Margins[0].Width > width);
+                int width = Ui.Current(form).Editor.Margins[0].Width;
+                Ui.Current(form).Editor.AppendText(new string('\n', 10000));
+                Assert.True(Ui.Current(form).Editor.Margins[0].Width > width);
             });
         }
 
@@ -390,7 +388,7 @@ namespace EMPU.Tests
                 ToolStripItemCollection items = form.recentToolStripMenuItem.DropDownItems;
                 Assert.Equal(new[] { c, b }, items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
                 Tabs(form).SelectTab(1);
-                Current(form).Editor.AppendText("!");
+                Ui.Current(form).Editor.AppendText("!");
                 form.saveToolStripMenuItem.PerformClick();
                 Assert.Equal(new[] { b, c }, items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
                 Assert.Equal(4, items.Count);
@@ -413,7 +411,7 @@ namespace EMPU.Tests
                 Assert.Equal("changed", File.ReadAllText(a));
 
                 form.documentToolStripMenuItem1.PerformClick();
-                Current(form).Editor.AppendText("x");
+                Ui.Current(form).Editor.AppendText("x");
                 string[] filter = null;
                 Ui.OnDialog(f =>
                 {
@@ -423,12 +421,12 @@ namespace EMPU.Tests
                     return true;
                 }, () => form.saveToolStripMenuItem.PerformClick());
                 Assert.Equal(new[] { "Text File", "All Files" }, filter);
-                Assert.Equal("untitled*", Current(form).TabButton.Text);
+                Assert.Equal("untitled*", Ui.Current(form).TabButton.Text);
                 Assert.DoesNotContain("Error Saving", form.txtStatus.Text);
 
                 Ui.OnDialog(f => PickFile(f, c), () => form.saveToolStripMenuItem.PerformClick());
-                Assert.Equal("x" + Current(form).Editor.EndOfLine.EolString, File.ReadAllText(c));
-                Assert.Equal("eof.txt", Current(form).TabButton.Text);
+                Assert.Equal("x" + Ui.Current(form).Editor.EndOfLine.EolString, File.ReadAllText(c));
+                Assert.Equal("eof.txt", Ui.Current(form).TabButton.Text);
                 Assert.Equal(c, form.recentToolStripMenuItem.DropDownItems[0].Text);
             });
         }
@@ -442,11 +440,11 @@ namespace EMPU.Tests
                 Open(form, a);
                 form.documentToolStripMenuItem1.PerformClick();
                 Tabs(form).SelectTab(0);
-                Current(form).Editor.AppendText("!");
+                Ui.Current(form).Editor.AppendText("!");
                 List<string> seen = new List<string>();
                 Ui.OnDialog(Answer("Cancel", seen), () => form.closeToolStripMenuItem.PerformClick());
                 Assert.Equal(new[] { "prompt.txt*", "untitled" }, TabTexts(form));
-                Ui.OnDialog(Answer("Yes", seen), () => ((Button)Current(form).TabButton.Controls[0]).PerformClick());
+                Ui.OnDialog(Answer("Yes", seen), () => ((Button)Ui.Current(form).TabButton.Controls[0]).PerformClick());
                 Assert.Equal("Save File: Save file prompt.txt?", seen[1]);
                 Assert.Equal("p!", File.ReadAllText(a));
                 Assert.Equal(new[] { "untitled" }, TabTexts(form));
@@ -462,10 +460,10 @@ namespace EMPU.Tests
                 form.restoreFileToolStripMenuItem.PerformClick();
                 Assert.Contains("The file could not be found.", form.txtStatus.Text);
                 Open(form, a);
-                Current(form).Editor.AppendText(" mine");
+                Ui.Current(form).Editor.AppendText(" mine");
                 Ui.OnDialog(Answer("No", new List<string>()), () => form.restoreFileToolStripMenuItem.PerformClick());
-                Assert.Equal("disk mine", Current(form).Editor.Text);
-                Assert.Equal("keep.txt*", Current(form).TabButton.Text);
+                Assert.Equal("disk mine", Ui.Current(form).Editor.Text);
+                Assert.Equal("keep.txt*", Ui.Current(form).TabButton.Text);
             });
         }
 

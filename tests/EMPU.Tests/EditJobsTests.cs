@@ -20,23 +20,7 @@ namespace EMPU.Tests
         /// <summary>Starts the main window, runs the body on its current editor, and closes the window.</summary>
         private static void WithEditor(Action<frmMain, Scintilla> body)
         {
-            Ui.Run(() =>
-            {
-                frmMain form = Ui.Start();
-                try
-                {
-                    body(form, Current(form).Editor);
-                }
-                finally
-                {
-                    form.Dispose();
-                }
-            });
-        }
-
-        private static Record Current(frmMain form)
-        {
-            return Ui.Field<Record>(form, "currentRecord");
+            Ui.WithForm(form => body(form, Ui.Current(form).Editor));
         }
 
         /// <summary>Opens the item's top menu as a user would (its DropDownOpening runs), then clicks the item.</summary>
@@ -141,7 +125,7 @@ namespace EMPU.Tests
         {
             WithEditor((form, ed) =>
             {
-                Record rec = Current(form);
+                Record rec = Ui.Current(form);
                 string name = rec.TabButton.Text;
                 Type(ed, "abc");
                 Assert.EndsWith("*", rec.TabButton.Text);
@@ -349,7 +333,7 @@ namespace EMPU.Tests
                 WithEditor((form, ed) =>
                 {
                     Ui.Call(form, "OpenDoc", path);
-                    Record rec = Current(form);
+                    Record rec = Ui.Current(form);
                     Assert.Equal(path, rec.File);
                     ed.Text = "a\r\nb\r\n";
                     Click(form.lineFeedOnlyUnixToolStripMenuItem);
@@ -484,7 +468,7 @@ namespace EMPU.Tests
         {
             WithEditor((form, ed) =>
             {
-                Record rec = Current(form);
+                Record rec = Ui.Current(form);
                 string name = rec.TabButton.Text;
                 SetLanguage(form, "C#");
                 Put(ed, "int x;\n\ty;", 0, 3);

@@ -38,27 +38,6 @@ namespace EMPU.Tests
             return path;
         }
 
-        /// <summary>Starts the main window, runs the body on the UI thread and disposes the window.</summary>
-        private static void WithForm(Action<frmMain> body)
-        {
-            Ui.Run(() =>
-            {
-                frmMain form = Ui.Start();
-                try { body(form); }
-                finally { form.Dispose(); }
-            });
-        }
-
-        private static Record Current(frmMain form) => Ui.Field<Record>(form, "currentRecord");
-
-        /// <summary>Pumps messages until the condition holds or the time is up; returns the condition.</summary>
-        private static bool PumpUntil(Func<bool> done, int ms = 8000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(ms);
-            while (!done() && DateTime.Now < end) Ui.Pump(50);
-            return done();
-        }
-
         /// <summary>All texts of a form and its controls (a MessageBox keeps its text in a field).</summary>
         private static string Texts(Control c)
         {
@@ -81,7 +60,7 @@ namespace EMPU.Tests
         {
             var set = Properties.Settings.Default;
             bool swap = set.SwapMainLayout, msg = set.ShowMsgWin, doc = set.ShowDocMan;
-            WithForm(form =>
+            Ui.WithForm(form =>
             {
                 try
                 {
@@ -126,32 +105,32 @@ namespace EMPU.Tests
         public void LanguageMenuAndFileExtensionSetTheLanguage()
         {
             string py = Write("lang/script.py", "print('hi')\n");
-            WithForm(form =>
+            Ui.WithForm(form =>
             {
                 form.languageToolStripMenuItem.DropDownItems.OfType<ToolStripMenuItem>()
                     .SelectMany(c => c.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Name == "Java").PerformClick();
-                Assert.Equal("Java", Current(form).Language.Name);
+                Assert.Equal("Java", Ui.Current(form).Language.Name);
                 Assert.Equal("Filetype: Java", form.lblFType.Text);
-                Assert.Equal("//", Current(form).Editor.Lexing.LineCommentPrefix);
+                Assert.Equal("//", Ui.Current(form).Editor.Lexing.LineCommentPrefix);
 
                 Ui.Call(form, "OpenDoc", py);
-                Assert.Equal(py, Current(form).File);
-                Assert.Equal("Python", Current(form).Language.Name);
+                Assert.Equal(py, Ui.Current(form).File);
+                Assert.Equal("Python", Ui.Current(form).Language.Name);
                 Assert.Equal("Filetype: Python", form.lblFType.Text);
-                Assert.Equal("#", Current(form).Editor.Lexing.LineCommentPrefix);
+                Assert.Equal("#", Ui.Current(form).Editor.Lexing.LineCommentPrefix);
             });
         }
 
         [Fact]
         public void SpellCheckMarksTheMisspeltWordOffersSuggestionsAndClearsWhenOff()
         {
-            WithForm(form =>
+            Ui.WithForm(form =>
             {
-                ScintillaNET.Scintilla editor = Current(form).Editor;
+                ScintillaNET.Scintilla editor = Ui.Current(form).Editor;
                 string text = "x = 'name';\ny = \"hello wurld\";\nz = 'text';\n";
                 int at = text.IndexOf("wurld");
                 editor.Text = text;
-                Assert.True(PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 1), "no mark on the misspelt word");
+                Assert.True(Ui.PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 1), "no mark on the misspelt word");
                 for (int i = 0; i < text.Length; i++)
                     Assert.True((i >= at && i < at + 5) == (editor.NativeInterface.IndicatorValueAt(1, i) == 1), "mark at " + i);
 
@@ -169,13 +148,13 @@ namespace EMPU.Tests
 
                 // On again the word is marked again; once ignored, the next check clears its mark.
                 form.spellCheckToolStripMenuItem.PerformClick();
-                Assert.True(PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 1), "no mark after Spell Check on");
+                Assert.True(Ui.PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 1), "no mark after Spell Check on");
                 editor.Caret.Position = at + 2;
                 form.contextMenuEditor.Show(editor, 10, 10);
                 Ui.Pump(100);
                 form.contextMenuEditor.Items.Cast<ToolStripItem>().First(i => i.Text == "Ignore \"wurld\"").PerformClick();
                 form.contextMenuEditor.Close();
-                Assert.True(PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 0), "the ignored word keeps its mark");
+                Assert.True(Ui.PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 0), "the ignored word keeps its mark");
             });
         }
 
@@ -185,9 +164,9 @@ namespace EMPU.Tests
             string file = Write("props/a.txt", "abc");
             Assert.True(frmMain.ShowFileProperties(file));
             Assert.False(frmMain.ShowFileProperties(file + ".missing"));
-            WithForm(form =>
+            Ui.WithForm(form =>
             {
-                Ui.Field<TreeView>(form, "treeProject").SelectedNode = Current(form).Node;
+                Ui.Field<TreeView>(form, "treeProject").SelectedNode = Ui.Current(form).Node;
                 form.propertiesToolStripMenuItem.PerformClick();
                 Assert.Contains("The specified file does not exist.", form.txtStatus.Text);
             });
@@ -209,7 +188,7 @@ namespace EMPU.Tests
             Environment.SetEnvironmentVariable("PATH", Path.Combine(Repo, "stubs", "bin") + Path.PathSeparator + path);
             try
             {
-                WithForm(form =>
+                Ui.WithForm(form =>
                 {
                     Ui.Call(form, "OpenDoc", file);
                     // explorer.exe prints the listing to the standard output it inherits: point it at a file.
@@ -220,7 +199,7 @@ namespace EMPU.Tests
                         try { form.openLocationToolStripMenuItem1.PerformClick(); }
                         finally { dup2(saved, 1); }
                     }
-                    Assert.True(PumpUntil(() => File.ReadAllText(listing).Contains("shown.txt")), "no listing: " + File.ReadAllText(listing));
+                    Assert.True(Ui.PumpUntil(() => File.ReadAllText(listing).Contains("shown.txt")), "no listing: " + File.ReadAllText(listing));
                     Assert.Contains("> shown.txt", File.ReadAllText(listing));
                 });
             }
@@ -258,7 +237,7 @@ namespace EMPU.Tests
         {
             string seen = null;
             bool closed = false;
-            WithWebHost(Path.Combine(Repo, "stubs", "www"), () => WithForm(form =>
+            WithWebHost(Path.Combine(Repo, "stubs", "www"), () => Ui.WithForm(form =>
             {
                 Ui.OnDialog(f =>
                 {
@@ -290,7 +269,7 @@ namespace EMPU.Tests
             Ui.OnDialog(f => ClickButton(f, button) && (seen = Texts(f)) != null, () =>
             {
                 form.updateToolStripMenuItem.PerformClick();
-                PumpUntil(() => seen != null || form.txtStatus.Text.Contains("error"));
+                Ui.PumpUntil(() => seen != null || form.txtStatus.Text.Contains("error"));
             });
             return seen ?? form.txtStatus.Text;
         }
@@ -299,11 +278,11 @@ namespace EMPU.Tests
         public void UpdatesOfferANewerVersionSayTheSameIsTheLatestAndReportErrors()
         {
             Write("same/updates.example/applications/empu/version_information", Application.ProductVersion);
-            WithWebHost(Path.Combine(Repo, "stubs", "www"), () => WithForm(form =>
+            WithWebHost(Path.Combine(Repo, "stubs", "www"), () => Ui.WithForm(form =>
                 Assert.Contains("A new version of EMPU (1.1.0.0) is available.", CheckUpdates(form, "No"))));
-            WithWebHost(Path.Combine(Dir, "same"), () => WithForm(form =>
+            WithWebHost(Path.Combine(Dir, "same"), () => Ui.WithForm(form =>
                 Assert.Contains("You are using the latest version of EMPU", CheckUpdates(form, "OK"))));
-            WithWebHost(Dir, () => WithForm(form =>
+            WithWebHost(Dir, () => Ui.WithForm(form =>
                 Assert.Contains("An error occurred while checking for updates.", CheckUpdates(form, "OK"))));
         }
 
@@ -320,7 +299,7 @@ namespace EMPU.Tests
                     Ui.OnDialog(f => ClickButton(f, "No") && (seen = Texts(f)) != null, () =>
                     {
                         form = Ui.Start();
-                        PumpUntil(() => seen != null);
+                        Ui.PumpUntil(() => seen != null);
                     });
                     form.Dispose();
                 }));

@@ -133,15 +133,6 @@ namespace EMPU.Tests
             return Ui.Field<ProjectManager>(form, "ProMan");
         }
 
-        private static void PumpUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!done() && DateTime.Now < end)
-            {
-                Ui.Pump(100);
-            }
-        }
-
         /// <summary>Runs a test on a started main window, restoring the project folder setting.</summary>
         private static void WithForm(Action<frmMain> test)
         {
@@ -392,7 +383,7 @@ namespace EMPU.Tests
             item.PerformClick();
             Func<ListViewItem> last = () => form.listCompile.Items.Cast<ListViewItem>()
                 .LastOrDefault(i => i.Tag != null || i.Text.EndsWith("finished successfully") || i.Text.StartsWith("You may need"));
-            PumpUntil(() => last() != null);
+            Ui.PumpUntil(() => last() != null, 30000);
             return last();
         }
 

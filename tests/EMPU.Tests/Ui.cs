@@ -77,6 +77,28 @@ namespace EMPU.Tests
             do { Application.DoEvents(); Thread.Sleep(10); } while (DateTime.Now < end);
         }
 
+        /// <summary>Pumps messages until the condition holds or the time is up; returns the condition.</summary>
+        public static bool PumpUntil(Func<bool> done, int ms = 8000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!done() && DateTime.Now < end) Pump(50);
+            return done();
+        }
+
+        /// <summary>Starts the main window, runs the body on the UI thread and disposes the window.</summary>
+        public static void WithForm(Action<frmMain> body)
+        {
+            Run(() =>
+            {
+                frmMain form = Start();
+                try { body(form); }
+                finally { form.Dispose(); }
+            });
+        }
+
+        /// <summary>The main window's current document.</summary>
+        public static Record Current(frmMain form) => Field<Record>(form, "currentRecord");
+
         /// <summary>
         /// Acts on the next form (dialog or message box) that opens while <paramref name="open"/>
         /// runs; the handler runs once, on a timer, while the dialog is modal.
