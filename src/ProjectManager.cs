@@ -157,6 +157,7 @@ namespace EMPU
             name = project.DocumentElement["Details"].Attributes["Name"].Value;
             version = project.DocumentElement["Details"].Attributes["Version"].Value;
             company = project.DocumentElement["Details"].Attributes["Company"].Value;
+            copyright = project.DocumentElement["Details"].Attributes["Copyright"].Value;
             author = project.DocumentElement["Details"].Attributes["Author"].Value;
             description = project.DocumentElement["Description"].InnerText;
 

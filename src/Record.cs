@@ -734,6 +734,7 @@ namespace EMPU
                     // an Extensions value of ".cs;.csx" but ".CS" does not.
                     if (extensions.Contains(ext))
                     {
+                        language = new LanguageInfo();
                         language.Build = n.Attributes["Build"].Value;
                         language.Compile = n.Attributes["Compile"].Value;
                         language.Config = n.Attributes["Config"].Value;
@@ -754,7 +755,7 @@ namespace EMPU
             {
                 // A path with no extension is treated as plain text, which also gives the save
                 // dialog a "*.txt" filter.
-                language.Name = "None";
+                language = new LanguageInfo("None", "none", "", "", "", "", "");
                 language.Extension = ".txt";
             }
         }
@@ -922,7 +923,8 @@ namespace EMPU
         protected virtual void Dispose(bool disposing)
         {
             editor.Dispose();
-            btn.Dispose();
+            if (btn != null)
+                btn.Dispose();
         }
 
         /// <summary>

@@ -617,6 +617,13 @@ namespace EMPU
                         tabScroll.Location = new Point(buttonPanel.Width - tabScroll.Width, buttonPanelHeight - tabScroll.Height);
                     }
 
+                    // The focus leaves the removed button: to the selected tab's editor, or to the
+                    // window when no tab is left.
+                    if (tabCount > 0)
+                        tabPages[selectedTab].Controls[0].Focus();
+                    else
+                        FindForm().Focus();
+
                 }
             }
         }

@@ -722,6 +722,10 @@ namespace EMPU
         /// </summary>
         private void SwitchLayout()
         {
+            // each side's collapsed flag goes with its pane
+            bool panel1Collapsed = splitContainerVert.Panel1Collapsed;
+            splitContainerVert.Panel1Collapsed = splitContainerVert.Panel2Collapsed;
+            splitContainerVert.Panel2Collapsed = panel1Collapsed;
             // move controls to correct panels
             if (layoutSwitched) // if they are switched, switch them back
             {

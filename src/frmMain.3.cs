@@ -203,12 +203,15 @@ namespace EMPU {
                         // digits and '-' as a separator. So "\"helo wrld\"" becomes "", "helo",
                         // "wrld" and "". Empty and one-character pieces are dropped by the length
                         // test.
+                        int at = 0;
                         foreach (string s in Regex.Split(m.Value, @"[^A-Za-z0-9-]+")) {
+                            // Each piece is found after the one before it, so a repeated word gets its own place.
+                            at = m.Value.IndexOf(s, at);
                             // A word is flagged only if it is in neither the global wordsList nor
                             // the record's IgnoreList, both compared case-insensitively with a
                             // linear scan.
                             if (s.Length > 1 && !wordsList.Contains(s, StringComparer.OrdinalIgnoreCase) && !Records[rec].IgnoreList.Contains(s, StringComparer.OrdinalIgnoreCase)) {
-                                int start = m.Index + m.Value.IndexOf(s);
+                                int start = m.Index + at;
                                 int end = start + s.Length;
                                 if (s[0] == '"' || s[0] == '\'')
                                     start++;
@@ -227,6 +230,7 @@ namespace EMPU {
                                     clearStart = end + 1;
                                 }
                             }
+                            at += s.Length;
                         }
                     }
                 }
@@ -810,9 +814,8 @@ namespace EMPU {
         /// </summary>
         private void deleteToolStripMenuItem1_Click(object sender, EventArgs e) {
             if (currentRecord != null && OpenRecordCount() > 0) {
-                // A Delete keystroke is sent to the focused control, so it deletes the selection
-                // or the next character there.
-                SendKeys.Send("{DEL}");
+                // Deletes the selection, or the next character, as the Delete key does.
+                currentRecord.Editor.Selection.Clear();
             }
         }
 

@@ -355,8 +355,7 @@ namespace EMPU
             }
             catch (Exception ex)
             {
-                // Reports the failure on the UI thread, because this method may be running on
-                // another thread.
+                // Reports the failure on the UI thread.
                 this.Invoke(new Action(() =>
                 {
                     this.UpdateStatusWindow(ex.Message + nl, this.ErrorColor);

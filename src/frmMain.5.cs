@@ -134,7 +134,8 @@ namespace EMPU
                     doc.File = NEW_FILE;
                     // Both captions show only the file name, while doc.File keeps the full path
                     // returned by AddFile; doc.Node here is the clone added above.
-                    doc.TabButton.Text = TEMP_NEW;
+                    if (doc.TabButton != null)
+                        doc.TabButton.Text = TEMP_NEW;
                     doc.Node.Text = TEMP_NEW;
                 }
                 //Project exists and the node is in the project directory.
@@ -167,7 +168,8 @@ namespace EMPU
 
                     // Update the doc file path and the user interface.
                     doc.File = NEW_FILE;
-                    doc.TabButton.Text = TEMP_NEW;
+                    if (doc.TabButton != null)
+                        doc.TabButton.Text = TEMP_NEW;
                     doc.Node.Text = TEMP_NEW;
                 }
                 //Move code files back into or re-sort docs.
@@ -258,7 +260,8 @@ namespace EMPU
 
                     // Update the doc file path and the user interface.
                     doc.File = NEW_FILE;
-                    doc.TabButton.Text = TEMP_NEW;
+                    if (doc.TabButton != null)
+                        doc.TabButton.Text = TEMP_NEW;
                     doc.Node.Text = TEMP_NEW;
                 }
                 else if (targetNode.Parent == treeProject.Nodes["docs"])
@@ -1244,7 +1247,8 @@ namespace EMPU
                     string TEMP_NEW = Path.GetFileName(doc.File);
 
                     // Update the doc file path and the user interface.
-                    doc.TabButton.Text = TEMP_NEW;
+                    if (doc.TabButton != null)
+                        doc.TabButton.Text = TEMP_NEW;
                     doc.Node.Text = TEMP_NEW;
 
                     treeProject.Nodes["project"].Expand();

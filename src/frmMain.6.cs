@@ -386,6 +386,7 @@ namespace EMPU
 						{
 							Record cur = OpenDragDoc(cand, this.treeProject.Nodes["project"]);
 							cur.File = ProMan.AddFile(ref cur);
+							cur.Node.Text = Path.GetFileName(cur.File);
 						}
 					}
 				}
@@ -395,6 +396,7 @@ namespace EMPU
 					{
 						Record cur = OpenDragDoc(cand, this.treeProject.Nodes["project"]);
 						cur.File = ProMan.AddFile(ref cur);
+						cur.Node.Text = Path.GetFileName(cur.File);
 					}
 				}
 			}
@@ -572,7 +574,7 @@ namespace EMPU
 				try
 				{	
 					compilerProcess.StartInfo.FileName = thirdPass ? process + ".exe" : process;
-					compilerProcess.StartInfo.Arguments = command.Replace(lookFor + process + lookFor, "");
+					compilerProcess.StartInfo.Arguments = command.Substring((lookFor + process + lookFor).Length);
 					compilerProcess.Start();
 
 					if (!compilerProcess.WaitForExit(200 * 100))
@@ -800,7 +802,7 @@ namespace EMPU
 				try
 				{	
 					compilerProcess.StartInfo.FileName = thirdPass ? process + ".exe" : process;
-					compilerProcess.StartInfo.Arguments = command.Replace(lookFor + process + lookFor, "");
+					compilerProcess.StartInfo.Arguments = command.Substring((lookFor + process + lookFor).Length);
 					compilerProcess.Start();
 
 					if (!compilerProcess.WaitForExit(200 * 100))
@@ -971,7 +973,7 @@ namespace EMPU
 
 						fakeRec.File = record.File;
 						fakeRec.Encoding = record.Encoding;
-						fakeRec.Language = record.Language;
+						fakeRec.Language = new LanguageInfo(record.Language.Name, record.Language.Config, record.Language.Extension, record.Language.Build, record.Language.Compile, record.Language.Execute, record.Language.RegEx);
 						string[] cmds = ProMan.FileCommands[ProMan.Files.IndexOf(primary)].Split('^');
 						fakeRec.Language.Compile = cmds[0];
 						fakeRec.Language.Build = cmds[1];

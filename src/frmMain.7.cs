@@ -158,8 +158,10 @@ namespace EMPU
             // as a file. A path not on disk only goes in as text.
             if (File.Exists(record.File))
             {
-                Clipboard.SetText(record.File);
-                Clipboard.SetFileDropList(new System.Collections.Specialized.StringCollection() { record.File });
+                DataObject data = new DataObject();
+                data.SetText(record.File);
+                data.SetFileDropList(new System.Collections.Specialized.StringCollection() { record.File });
+                Clipboard.SetDataObject(data, true);
             }
             else
                 Clipboard.SetText(record.File);
@@ -232,7 +234,7 @@ namespace EMPU
                 int prevTab = Tabs.TabButtons.IndexOf(currentRecord.TabButton) - 1;
                 if (prevTab >= 0 && Tabs.TabButtons[prevTab] != null)
                     Tabs.SelectTab(prevTab);
-                else if (Tabs.TabButtons[Tabs.TabCount - 1] != null)
+                else if (0 < Tabs.TabCount && Tabs.TabButtons[Tabs.TabCount - 1] != null)
                     Tabs.SelectTab(Tabs.TabCount - 1);
             }  
             
@@ -583,7 +585,7 @@ namespace EMPU
                             // leading one. The read text includes the line ending, which is cut
                             // from the new value so the break is not doubled.
                             for (int i = line_start; i <= line_end; i++)
-                                currentRecord.Editor.Lines[i].Text = currentRecord.Editor.Lines[i].Text.Replace(commentLine, "").Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                                currentRecord.Editor.Lines[i].Text = currentRecord.Editor.Lines[i].Text.Replace(commentLine, "").TrimEnd('\r', '\n');
 
                             // The result is reselected from the start of the first line to the end
                             // of the last, so running the command again acts on the same lines.
@@ -598,7 +600,7 @@ namespace EMPU
                             // Prepends the prefix to every line in the range, including blank
                             // lines.
                             for (int i = line_start; i <= line_end; i++)
-                                currentRecord.Editor.Lines[i].Text = commentLine + currentRecord.Editor.Lines[i].Text.Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                                currentRecord.Editor.Lines[i].Text = commentLine + currentRecord.Editor.Lines[i].Text.TrimEnd('\r', '\n');
 
                             currentRecord.Editor.Selection.Start = currentRecord.Editor.Lines[line_start].StartPosition;
                             currentRecord.Editor.Selection.End = currentRecord.Editor.Lines[line_end].EndPosition;
@@ -625,7 +627,7 @@ namespace EMPU
                     int line_end = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.End).Number;
 
                     for (int i = line_start; i <= line_end; i++)
-                        currentRecord.Editor.Lines[i].Text = commentLine + currentRecord.Editor.Lines[i].Text.Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                        currentRecord.Editor.Lines[i].Text = commentLine + currentRecord.Editor.Lines[i].Text.TrimEnd('\r', '\n');
 
                     currentRecord.Editor.Selection.Start = currentRecord.Editor.Lines[line_start].StartPosition;
                     currentRecord.Editor.Selection.End = currentRecord.Editor.Lines[line_end].EndPosition;
@@ -649,7 +651,7 @@ namespace EMPU
                     int line_end = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.End).Number;
 
                     for (int i = line_start; i <= line_end; i++)
-                        currentRecord.Editor.Lines[i].Text = currentRecord.Editor.Lines[i].Text.Replace(commentLine, "").Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                        currentRecord.Editor.Lines[i].Text = currentRecord.Editor.Lines[i].Text.Replace(commentLine, "").TrimEnd('\r', '\n');
 
                     currentRecord.Editor.Selection.Start = currentRecord.Editor.Lines[line_start].StartPosition;
                     currentRecord.Editor.Selection.End = currentRecord.Editor.Lines[line_end].EndPosition;
@@ -772,7 +774,7 @@ namespace EMPU
             {
                 if (currentRecord.Editor.Selection.Length == 0)
                 {
-                    string line1 = currentRecord.Editor.Lines.Current.Text.Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                    string line1 = currentRecord.Editor.Lines.Current.Text.TrimEnd('\r', '\n');
                     string line2 = "";
                     int linenumber = currentRecord.Editor.Lines.Current.Number;
                     int position = 0;
@@ -781,7 +783,7 @@ namespace EMPU
                         // Both line texts are read without their line endings before either line
                         // is written, so the swap moves only content.
                         position = currentRecord.Editor.Lines[linenumber - 1].StartPosition;
-                        line2 = currentRecord.Editor.Lines[linenumber - 1].Text.Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                        line2 = currentRecord.Editor.Lines[linenumber - 1].Text.TrimEnd('\r', '\n');
                         currentRecord.Editor.Lines[linenumber - 1].Text = line1;
                         currentRecord.Editor.Lines[linenumber].Text = line2;
                         currentRecord.Editor.Caret.Position = position;
@@ -798,10 +800,10 @@ namespace EMPU
                         position = currentRecord.Editor.Lines[start - 1].StartPosition;
                         for (int i = start; i <= end; i++)
                         {
-                            string line1 = currentRecord.Editor.Lines[i].Text.Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                            string line1 = currentRecord.Editor.Lines[i].Text.TrimEnd('\r', '\n');
                             string line2 = "";
 
-                            line2 = currentRecord.Editor.Lines[(i - 1)].Text.Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                            line2 = currentRecord.Editor.Lines[(i - 1)].Text.TrimEnd('\r', '\n');
 
                             currentRecord.Editor.Lines[(i - 1)].Text = line1;
                             currentRecord.Editor.Lines[i].Text = line2;
@@ -826,13 +828,13 @@ namespace EMPU
             {
                 if (currentRecord.Editor.Selection.Length == 0)
                 {
-                    string line1 = currentRecord.Editor.Lines.Current.Text.Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                    string line1 = currentRecord.Editor.Lines.Current.Text.TrimEnd('\r', '\n');
                     string line2 = "";
                     int linenumber = currentRecord.Editor.Lines.Current.Number;
                     int position = 0;
                     if (linenumber != (currentRecord.Editor.Lines.Count - 1))
                     {
-                        line2 = currentRecord.Editor.Lines[linenumber + 1].Text.Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                        line2 = currentRecord.Editor.Lines[linenumber + 1].Text.TrimEnd('\r', '\n');
                         currentRecord.Editor.Lines[linenumber + 1].Text = line1;
                         currentRecord.Editor.Lines[linenumber].Text = line2;
                         position = currentRecord.Editor.Lines[(linenumber + 1)].StartPosition;
@@ -850,10 +852,10 @@ namespace EMPU
                     {
                         for (int i = end; i >= start; i--)
                         {
-                            string line1 = currentRecord.Editor.Lines[i].Text.Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                            string line1 = currentRecord.Editor.Lines[i].Text.TrimEnd('\r', '\n');
                             string line2 = "";
 
-                            line2 = currentRecord.Editor.Lines[(i + 1)].Text.Replace(currentRecord.Editor.EndOfLine.EolString, "");
+                            line2 = currentRecord.Editor.Lines[(i + 1)].Text.TrimEnd('\r', '\n');
 
                             currentRecord.Editor.Lines[(i + 1)].Text = line1;
                             currentRecord.Editor.Lines[i].Text = line2;

@@ -1637,6 +1637,7 @@ namespace EMPU
             this.toolStripSeparator3.Name = "toolStripSeparator3";
             this.toolStripSeparator3.Size = new System.Drawing.Size(6, 27);
 
+            this.toolJumpTxt.AutoSize = false;
             this.toolJumpTxt.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.toolJumpTxt.ForeColor = System.Drawing.Color.FromArgb(40, 40, 40);
             this.toolJumpTxt.Margin = new System.Windows.Forms.Padding(3, 0, 2, 0);

@@ -176,9 +176,8 @@ namespace EMPU
                 Properties.Settings.Default.ProjectPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EMPU", "Projects");
             }
 
-            // BuildLanguages runs in parallel with the rest of this handler, and nothing below
-            // waits for it to finish.
-            new Thread(() => BuildLanguages()).Start();
+            // BuildLanguages makes the Language menu's items, so it runs on this (the UI) thread.
+            BuildLanguages();
 
             this.KeyPreview = true;
 
@@ -317,6 +316,9 @@ namespace EMPU
             if (Tabs.TabCount > 0) {
                 Tabs.SelectTab(Tabs.SelectedTab);
             }
+            // Mono activates the window only after Shown, and the activation moves the focus off
+            // the editor; so the selected tab is passed back again on each activation.
+            Activated += (o, a) => { if (Tabs.TabCount > 0) Tabs.SelectTab(Tabs.SelectedTab); };
         }
         #endregion
 

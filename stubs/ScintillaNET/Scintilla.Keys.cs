@@ -69,6 +69,9 @@ namespace ScintillaNET
                 case Keys.Control | Keys.A:
                     Selection.SelectAll();
                     return true;
+                case Keys.Control | Keys.D:
+                    DuplicateLine();
+                    return true;
                 case Keys.Control | Keys.Add:
                 case Keys.Control | Keys.Oemplus:
                     Zoom++;
@@ -80,6 +83,13 @@ namespace ScintillaNET
             }
             // Other editing keys with Ctrl would let the view edit on its own: only movement passes.
             return (keys & Keys.Control) != 0 && (keys & Keys.Alt) == 0 && IsEditingKey(keys & Keys.KeyCode);
+        }
+
+        /// <summary>Ctrl+D: the current line again below it; the caret stays where it is.</summary>
+        private void DuplicateLine()
+        {
+            int line = LineFromPosition(caret);
+            Edit(LineEnd(line), LineEnd(line), EndOfLine.EolString + doc.Substring(LineStart(line), LineEnd(line) - LineStart(line)));
         }
 
         private static bool IsEditingKey(Keys code)
@@ -155,7 +165,7 @@ namespace ScintillaNET
             AutoComplete.AfterTyping();
         }
 
-        private void DeleteForward()
+        internal void DeleteForward()
         {
             if (SelStart == SelEnd && caret < doc.Length)
             {

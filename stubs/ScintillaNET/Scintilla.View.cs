@@ -224,7 +224,8 @@ namespace ScintillaNET
                 return;
             }
             int s = view.SelectionStart;
-            int l = view.SelectionLength;
+            // Mono's SelectionLength counts a line break as two; the selected text counts it as one.
+            int l = view.SelectedText.Length;
             if (s == viewSelStart && l == viewSelLength)
             {
                 return;

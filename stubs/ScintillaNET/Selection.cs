@@ -65,6 +65,12 @@ namespace ScintillaNET
             owner.SetSelection(0, owner.TextLength, false);
         }
 
+        /// <summary>Deletes the selection, or with none the character after the caret, as the Delete key does.</summary>
+        public void Clear()
+        {
+            Sync().DeleteForward();
+        }
+
         private Scintilla Sync()
         {
             owner.PullSelectionFromView();

@@ -118,6 +118,8 @@ namespace ScintillaNET
             }
             Step step = from[from.Count - 1];
             from.RemoveAt(from.Count - 1);
+            // The step is moved over first: the TextChanged that EndBatch raises sees CanUndo/CanRedo after it.
+            to.Add(step);
             step.Typing = false;
             replaying = true;
             owner.BeginBatch();
@@ -143,7 +145,6 @@ namespace ScintillaNET
                 replaying = false;
                 owner.EndBatch();
             }
-            to.Add(step);
         }
 
         private class Edit
