@@ -722,9 +722,14 @@ namespace EMPU
         /// </summary>
         private void SwitchLayout()
         {
-            // each side's collapsed flag goes with its pane
+            // Each side's collapsed flag goes with its pane. Both panes show while the splitter
+            // is mirrored, so each control keeps its width on its new side: with a width of 1000
+            // and the splitter at 250, it moves to 750.
             bool panel1Collapsed = splitContainerVert.Panel1Collapsed;
-            splitContainerVert.Panel1Collapsed = splitContainerVert.Panel2Collapsed;
+            bool panel2Collapsed = splitContainerVert.Panel2Collapsed;
+            splitContainerVert.Panel1Collapsed = splitContainerVert.Panel2Collapsed = false;
+            splitContainerVert.SplitterDistance = (splitContainerVert.Width - splitContainerVert.SplitterDistance);
+            splitContainerVert.Panel1Collapsed = panel2Collapsed;
             splitContainerVert.Panel2Collapsed = panel1Collapsed;
             // move controls to correct panels
             if (layoutSwitched) // if they are switched, switch them back
@@ -770,9 +775,6 @@ namespace EMPU
 
             layoutSwitched = !layoutSwitched; // update marker
             Properties.Settings.Default.SwapMainLayout = layoutSwitched; // update settings
-            // The splitter is mirrored so each control keeps its width on its new side: with a
-            // width of 1000 and the splitter at 250, it moves to 750.
-            splitContainerVert.SplitterDistance = (splitContainerVert.Width - splitContainerVert.SplitterDistance);
             // The project pane's inner splitter is reset to 24 pixels on every switch.
             splitContainerProject.SplitterDistance = 24;
 
