@@ -917,8 +917,8 @@ namespace EMPU
         }
 
         /// <summary>
-        /// Frees the editor and the tab button; the disposing flag is not checked, so both are
-        /// disposed on every call.
+        /// Frees the editor and the tab button (a record never opened in a tab has none); the
+        /// disposing flag is not checked, so both are disposed on every call.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {

@@ -179,6 +179,8 @@ namespace EMPU.Tests
                 XmlElement details = Load(project).DocumentElement["Details"];
                 Assert.Equal("Renamed", details.GetAttribute("Name"));
                 Assert.Equal("(c) me", details.GetAttribute("Copyright"));
+                Assert.True(form.ProMan.OpenProject(project));
+                Assert.Equal("(c) me", form.ProMan.Copyright);
                 Assert.False(form.ProMan.SavedInProperties);
             });
         }

@@ -255,8 +255,10 @@ namespace EMPU.Tests
                 Tabs(form).SelectTab(0);
                 form.closeAllButThisToolStripMenuItem.PerformClick();
                 Assert.Equal(new[] { "close1.txt" }, TabTexts(form));
+                Assert.True(Ui.Current(form).Editor.Focused);
                 form.closeAllDocumentsToolStripMenuItem.PerformClick();
                 Assert.Equal(0, Tabs(form).TabCount);
+                Assert.True(form.ContainsFocus);
                 Assert.Equal(3, form.treeProject.Nodes["docs"].Nodes.Count);
             });
         }
@@ -277,6 +279,11 @@ namespace EMPU.Tests
                     Assert.Equal(expected[i], tabs.SelectedTab);
                     Assert.Same(tabs.TabButtons[expected[i]], Ui.Current(form).TabButton);
                 }
+                // With no tab left the keys do nothing.
+                form.closeAllDocumentsToolStripMenuItem.PerformClick();
+                CtrlKey(form, Keys.PageDown);
+                CtrlKey(form, Keys.PageUp);
+                Assert.Equal(0, tabs.TabCount);
             });
         }
 

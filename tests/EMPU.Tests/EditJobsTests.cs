@@ -135,6 +135,7 @@ namespace EMPU.Tests
                 Assert.True(rec.Saved);
                 Click(form.redoToolStripMenuItem);
                 Assert.Equal("abc", ed.Text);
+                Assert.EndsWith("*", rec.TabButton.Text);
             });
         }
 
@@ -147,6 +148,10 @@ namespace EMPU.Tests
                 ed.Focus();
                 Ui.Pump(50);
                 Assert.True(ed.Focused);
+                // A selection made in the view across a line end (as Shift+Down makes) copies as shown.
+                ed.Controls.OfType<RichTextBox>().First().Select(0, 9);
+                Click(form.copyToolStripMenuItem1);
+                Assert.Equal("one two\r\n ", Clipboard.GetText());
                 ed.Selection.Start = 0;
                 ed.Selection.End = 4;
                 Click(form.cutToolStripMenuItem1);
@@ -162,6 +167,10 @@ namespace EMPU.Tests
                 Assert.Equal(ed.TextLength, ed.Selection.Length);
                 Click(form.copyToolStripMenuItem1);
                 Assert.Equal(ed.Text, Clipboard.GetText());
+                // Delete takes the character after the caret.
+                ed.CurrentPos = 1;
+                Click(form.deleteToolStripMenuItem1);
+                Assert.Equal("to\r\n    threeone ", ed.Text);
             });
         }
 
@@ -199,6 +208,14 @@ namespace EMPU.Tests
                 Assert.Equal("a\r\n\tb", ed.Text);
                 Click(form.replaceTabsBySpacesToolStripMenuItem);
                 Assert.Equal("a\r\n" + new string(' ', ed.Indentation.IndentWidth) + "b", ed.Text);
+
+                // Lines ending otherwise than the editor's mode move whole; Ctrl+D duplicates in the mode.
+                ed.Text = "L1\nL2\nL3";
+                ed.CurrentPos = ed.Lines[1].StartPosition;
+                Click(form.moveLineUpToolStripMenuItem);
+                Assert.Equal("L2\nL1\nL3", ed.Text);
+                Key(ed, Keys.Control | Keys.D);
+                Assert.Equal("L2\r\nL2\nL1\nL3", ed.Text);
             });
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -91,6 +92,13 @@ namespace EMPU.Tests
                     Ui.Pump(100);
                     Assert.False(form.splitContainerMain.Panel2Collapsed);
                     Assert.True(form.splitContainerProject.Visible);
+
+                    // With the Document Manager hidden, the switch keeps it hidden and the tabs shown.
+                    form.projectWindowToolStripMenuItem.PerformClick();
+                    form.switchLayoutToolStripMenuItem.PerformClick();
+                    Ui.Pump(100);
+                    Assert.True(tabs.Visible);
+                    Assert.False(form.splitContainerProject.Visible);
                 }
                 finally
                 {
@@ -112,6 +120,11 @@ namespace EMPU.Tests
                 Assert.Equal("Java", Ui.Current(form).Language.Name);
                 Assert.Equal("Filetype: Java", form.lblFType.Text);
                 Assert.Equal("//", Ui.Current(form).Editor.Lexing.LineCommentPrefix);
+                // Saved as a .c file (Save As takes the language from the extension), only this document changes.
+                Ui.Current(form).File = Path.ChangeExtension(py, ".c");
+                Ui.Current(form).setLangFromExt();
+                Assert.Equal("C", Ui.Current(form).Language.Name);
+                Assert.Contains(Ui.Field<List<LanguageInfo>>(form, "FileTypes"), l => l.Name == "Java");
 
                 Ui.Call(form, "OpenDoc", py);
                 Assert.Equal(py, Ui.Current(form).File);
@@ -127,12 +140,12 @@ namespace EMPU.Tests
             Ui.WithForm(form =>
             {
                 ScintillaNET.Scintilla editor = Ui.Current(form).Editor;
-                string text = "x = 'name';\ny = \"hello wurld\";\nz = 'text';\n";
-                int at = text.IndexOf("wurld");
+                string text = "x = 'name';\ny = \"wurld hello wurld\";\nz = 'text';\n";
+                int at = text.IndexOf("wurld"), again = text.LastIndexOf("wurld");
                 editor.Text = text;
-                Assert.True(Ui.PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, at) == 1), "no mark on the misspelt word");
+                Assert.True(Ui.PumpUntil(() => editor.NativeInterface.IndicatorValueAt(1, again) == 1), "no mark on the misspelt word");
                 for (int i = 0; i < text.Length; i++)
-                    Assert.True((i >= at && i < at + 5) == (editor.NativeInterface.IndicatorValueAt(1, i) == 1), "mark at " + i);
+                    Assert.True((i >= at && i < at + 5 || i >= again && i < again + 5) == (editor.NativeInterface.IndicatorValueAt(1, i) == 1), "mark at " + i);
 
                 editor.Caret.Position = at + 2;
                 form.contextMenuEditor.Show(editor, 10, 10);

@@ -292,6 +292,20 @@ namespace EMPU.Tests
                 Assert.DoesNotContain(rec, Records(form).Values);
                 Assert.Empty(ProMan(form).Files);
                 Assert.DoesNotContain("renamed.txt", File.ReadAllText(empu));
+
+                // A document dropped on the tree and never opened in a tab is added, copied as text and file, and removed.
+                string source = Path.Combine(NewDir("dropped"), "dropped.txt");
+                File.WriteAllText(source, "dropped");
+                Record dropped = (Record)Ui.Call(form, "OpenDragDoc", source, form.treeProject.Nodes["docs"]);
+                AddToProject(form, dropped);
+                Assert.Same(ProjectNode(form), dropped.Node.Parent);
+                form.treeProject.SelectedNode = dropped.Node;
+                form.copyToolStripMenuItem.PerformClick();
+                Assert.Equal(dropped.File, Clipboard.GetText());
+                Assert.Equal(new[] { dropped.File }, Clipboard.GetFileDropList().Cast<string>());
+                Ui.OnDialog(f => Answer(f, DialogResult.Yes), () => form.deleteToolStripMenuItem.PerformClick());
+                Assert.False(File.Exists(dropped.File));
+                Assert.DoesNotContain(dropped, Records(form).Values);
             });
         }
 
@@ -374,6 +388,10 @@ namespace EMPU.Tests
                 merge(true);
                 Assert.Contains("int other = 2;", File.ReadAllText(copy));
                 Assert.Single(ProjectNode(form).Nodes);
+
+                // A plain merge over a file of the same name adds a renamed copy, shown under its own name.
+                merge(false);
+                Assert.Equal("other(2).c", ProjectNode(form).Nodes.Cast<TreeNode>().Last().Text);
             });
         }
 
@@ -392,7 +410,7 @@ namespace EMPU.Tests
         {
             WithForm(form =>
             {
-                string dir = NewDir("compile");
+                string dir = NewDir("gcc-compile");
                 string bad = Path.Combine(dir, "bad.c");
                 File.WriteAllText(bad, "int main(void)\n{\n    return missing;\n}\n");
                 Record rec = Open(form, bad);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -27,6 +28,10 @@ namespace EMPU.Tests
                         .SelectMany(c => c.DropDownItems.OfType<ToolStripMenuItem>()).Select(i => i.Text).ToList();
                     Assert.Contains("C#", languages);
                     Assert.Contains("Python", languages);
+                    // Each activation (Mono's comes after Shown) gives the keyboard to the editor.
+                    form.treeProject.Focus();
+                    Ui.Call(form, "OnActivated", EventArgs.Empty);
+                    Assert.True(Ui.Current(form).Editor.Focused);
                 }
                 finally
                 {
