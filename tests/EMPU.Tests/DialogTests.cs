@@ -179,8 +179,9 @@ namespace EMPU.Tests
                 XmlElement details = Load(project).DocumentElement["Details"];
                 Assert.Equal("Renamed", details.GetAttribute("Name"));
                 Assert.Equal("(c) me", details.GetAttribute("Copyright"));
-                Assert.True(form.ProMan.OpenProject(project));
-                Assert.Equal("(c) me", form.ProMan.Copyright);
+                ProjectManager reopened = new ProjectManager();
+                Assert.True(reopened.OpenProject(project));
+                Assert.Equal("(c) me", reopened.Copyright);
                 Assert.False(form.ProMan.SavedInProperties);
             });
         }
