@@ -205,7 +205,8 @@ namespace EMPU {
                         // test.
                         int at = 0;
                         foreach (string s in Regex.Split(m.Value, @"[^A-Za-z0-9-]+")) {
-                            // Each piece is found after the one before it, so a repeated word gets its own place.
+                            // Each piece is looked for after the one before it, so a repeated word
+                            // gets its own place.
                             at = m.Value.IndexOf(s, at);
                             // A word is flagged only if it is in neither the global wordsList nor
                             // the record's IgnoreList, both compared case-insensitively with a
