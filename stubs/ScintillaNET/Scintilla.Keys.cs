@@ -89,7 +89,8 @@ namespace ScintillaNET
         private void DuplicateLine()
         {
             int line = LineFromPosition(caret);
-            Edit(LineEnd(line), LineEnd(line), EndOfLine.EolString + doc.Substring(LineStart(line), LineEnd(line) - LineStart(line)));
+            int start = LineStart(line), end = LineEnd(line);
+            Edit(end, end, EndOfLine.EolString + doc.Substring(start, end - start));
         }
 
         private static bool IsEditingKey(Keys code)
