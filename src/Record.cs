@@ -443,8 +443,9 @@ namespace EMPU
                         fileLocation = s.FileName;
 
                         // The language is detected from the chosen extension before writing, so
-                        // the record picks up the new file's language.
+                        // the record and its editor pick up the new file's language.
                         setLangFromExt();
+                        ApplyEditorSettings();
 
                         if (WriteToLocation())
                         {

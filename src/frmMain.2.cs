@@ -392,6 +392,13 @@ namespace EMPU
             // The base call runs for every message, WM_SHOWME included, so default handling is
             // kept.
             base.WndProc(ref m);
+            // WM_ACTIVATE (0x0006) with a non-zero low word: the window became active. Mono moves
+            // the focus off the editor then (after Shown, and when a modal dialog closes) and may
+            // raise no Activated, so the selected tab is passed back here.
+            if (m.Msg == 0x0006 && ((int)m.WParam & 0xFFFF) != 0 && Tabs.TabCount > 0)
+            {
+                Tabs.SelectTab(Tabs.SelectedTab);
+            }
         }
 
         /// <summary>

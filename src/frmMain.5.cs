@@ -753,7 +753,7 @@ namespace EMPU
             if (e.KeyChar == (char)Keys.Enter)
             {
                 e.Handled = true;
-                toolSearch.PerformClick();
+                toolSearch_Click(toolSearch, EventArgs.Empty);
             }
         }
         #endregion
@@ -1005,6 +1005,7 @@ namespace EMPU
                                 // button's Tag.
                                 Tabs.RemoveAt((int)doc.TabButton.Tag);
                             }
+                            Records.Remove(doc.ID);
                         }
 
                         // Clear representation of project 

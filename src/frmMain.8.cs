@@ -503,6 +503,7 @@ namespace EMPU {
                             } else if (temp.Open) {
                                 Tabs.RemoveAt(Tabs.TabButtons.IndexOf(temp.TabButton));
                             }
+                            Records.Remove(temp.ID);
                         }
                         treeProject.Nodes["project"].Nodes.Clear();
                         treeProject.Nodes["project"].Remove();

@@ -1608,6 +1608,7 @@ namespace EMPU
             this.toolSearchTxt.Margin = new System.Windows.Forms.Padding(1, 0, 0, 0);
             this.toolSearchTxt.Name = "toolSearchTxt";
             this.toolSearchTxt.Size = new System.Drawing.Size(238, 20);
+            this.toolSearchTxt.TextBox.MinimumSize = new System.Drawing.Size(238, 0);
             this.toolSearchTxt.Text = "Search...";
             this.toolSearchTxt.Enter += new System.EventHandler(this.toolSearchTxt_Enter);
             this.toolSearchTxt.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.toolSearchTxt_KeyPress);
@@ -1637,12 +1638,12 @@ namespace EMPU
             this.toolStripSeparator3.Name = "toolStripSeparator3";
             this.toolStripSeparator3.Size = new System.Drawing.Size(6, 27);
 
-            this.toolJumpTxt.AutoSize = false;
             this.toolJumpTxt.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.toolJumpTxt.ForeColor = System.Drawing.Color.FromArgb(40, 40, 40);
             this.toolJumpTxt.Margin = new System.Windows.Forms.Padding(3, 0, 2, 0);
             this.toolJumpTxt.Name = "toolJumpTxt";
             this.toolJumpTxt.Size = new System.Drawing.Size(90, 27);
+            this.toolJumpTxt.TextBox.MinimumSize = new System.Drawing.Size(90, 0);
             this.toolJumpTxt.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolJumpTxt_KeyDown);
             this.toolJumpTxt.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.toolJumpTxt_KeyPress);
 

@@ -316,9 +316,6 @@ namespace EMPU
             if (Tabs.TabCount > 0) {
                 Tabs.SelectTab(Tabs.SelectedTab);
             }
-            // Mono activates the window only after Shown, and the activation moves the focus off
-            // the editor; so the selected tab is passed back again on each activation.
-            Activated += (o, a) => { if (Tabs.TabCount > 0) Tabs.SelectTab(Tabs.SelectedTab); };
         }
         #endregion
 

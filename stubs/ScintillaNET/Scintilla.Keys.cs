@@ -147,6 +147,10 @@ namespace ScintillaNET
         /// <summary>Backspace: the selection, or one indent level inside the indentation, or one character.</summary>
         private void DeleteBack()
         {
+            if (readOnly)
+            {
+                return;
+            }
             int start = LineStart(LineFromPosition(caret));
             if (SelStart != SelEnd || caret == 0)
             {
@@ -168,6 +172,10 @@ namespace ScintillaNET
 
         internal void DeleteForward()
         {
+            if (readOnly)
+            {
+                return;
+            }
             if (SelStart == SelEnd && caret < doc.Length)
             {
                 anchor = caret + (caret + 2 <= doc.Length && IsPair(caret + 2) ? 2 : 1);

@@ -264,8 +264,12 @@ namespace EMPU.Tests
                 form.toolSearch.PerformClick();
                 Assert.Equal("dog", ed.Selection.Text);
                 form.toolSearchTxt.Text = "b\\w+d";
-                form.toolSearch.PerformClick();
+                form.toolSearchTxt.Focus();
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.toolSearchTxt.TextBox, new object[] { new KeyPressEventArgs('\r') });
                 Assert.Equal("bird", ed.Selection.Text);
+                // The toolbar's boxes show at their full widths.
+                Assert.Equal(238, form.toolSearchTxt.TextBox.Width);
+                Assert.Equal(90, form.toolJumpTxt.TextBox.Width);
 
                 form.toolJumpTxt.Text = "2";
                 form.toolJump.PerformClick();
@@ -327,14 +331,18 @@ namespace EMPU.Tests
                 Click(form.showWhitespaceToolStripMenuItem);
                 Assert.Equal(!white, check(form.showWhitespaceToolStripMenuItem));
 
+                Type(ed, "ab");
                 Click(form.readOnlyToolStripMenuItem);
                 Assert.True(check(form.readOnlyToolStripMenuItem));
                 Assert.Equal("RO", form.lblMode.Text);
                 Type(ed, "x");
-                Assert.Equal("", ed.Text);
+                Key(ed, Keys.Back);
+                Assert.Equal("ab", ed.Text);
                 Click(form.readOnlyToolStripMenuItem);
                 Assert.False(check(form.readOnlyToolStripMenuItem));
                 Assert.Equal("INS", form.lblMode.Text);
+                Type(ed, "c");
+                Assert.Equal("abc", ed.Text);
             });
         }
 
@@ -377,8 +385,11 @@ namespace EMPU.Tests
             string text = "int x = 5; // end";
             WithEditor((form, ed) =>
             {
-                SetLanguage(form, "C#");
+                // The first Save of a Python document as .cs gives the editor C#'s styles.
+                SetLanguage(form, "Python");
                 ed.Text = text;
+                string cs = Ui.Current(form).File = NewPath("x.cs");
+                Ui.OnDialog(f => SaveAs(f, cs), () => Click(form.saveToolStripMenuItem));
                 Ui.OnDialog(f => SaveAs(f, html), () => Click(form.exportToHTMLToolStripMenuItem));
                 Ui.OnDialog(f => SaveAs(f, rtf), () => Click(form.exportToRTFToolStripMenuItem));
                 Click(form.copyHTMLToClipboardToolStripMenuItem);

@@ -201,6 +201,7 @@ namespace EMPU.Tests
 
                 OpenProject(form, WriteProject(folder, "New", kept, missing));
                 Assert.DoesNotContain(old.TabButton, Ui.Field<TabPanel>(form, "Tabs").TabButtons);
+                Assert.DoesNotContain(old, Records(form).Values);
                 Assert.Equal("Project Files (New)", ProjectNode(form).Text);
                 Assert.Equal("kept.c", ProjectNode(form).Nodes.Cast<TreeNode>().Single().Text);
                 Assert.Contains("Error opening " + missing + ".", form.txtStatus.Text);

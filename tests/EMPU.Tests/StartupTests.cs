@@ -30,7 +30,7 @@ namespace EMPU.Tests
                     Assert.Contains("Python", languages);
                     // Each activation (Mono's comes after Shown) gives the keyboard to the editor.
                     form.treeProject.Focus();
-                    Ui.Call(form, "OnActivated", EventArgs.Empty);
+                    Ui.Call(form, "WndProc", Message.Create(form.Handle, 0x0006, (IntPtr)1, IntPtr.Zero));
                     Assert.True(Ui.Current(form).Editor.Focused);
                 }
                 finally
