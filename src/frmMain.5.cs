@@ -800,12 +800,13 @@ namespace EMPU
             else if (ProMan != null && ProMan.Saved)
             {
                 // The same manager is reused, so only the root caption and its child nodes change;
-                // records and tabs of the removed files stay in Records.
+                // the old files' tabs and records are closed with them.
                 ProMan.CreateProject();
 
                 if (ProMan.Create == true)
                 {
                     treeProject.Nodes["project"].Text = "Project Files" + " (" + ProMan.Name + ")";
+                    CloseProjectFiles();
                     treeProject.Nodes["project"].Nodes.Clear(); ;
 
                     ProMan.Create = false;
@@ -838,6 +839,7 @@ namespace EMPU
                     ProMan.SaveProject();
 
                     // Remove previous project representation
+                    CloseProjectFiles();
                     treeProject.Nodes["project"].Nodes.Clear();
                     treeProject.Nodes["project"].Remove();
 
@@ -869,6 +871,7 @@ namespace EMPU
                 else if (result == DialogResult.No)
                 {
                     // Remove previous project representation
+                    CloseProjectFiles();
                     treeProject.Nodes["project"].Nodes.Clear();
                     // Same as the Yes path, but without saving the old project.
                     treeProject.Nodes["project"].Remove();
@@ -900,6 +903,67 @@ namespace EMPU
                 }
             }
 
+        }
+
+        /// <summary>
+        /// Closes every file of the open project: unsaved files are offered a save, their tabs
+        /// are removed and their records leave Records.
+        /// </summary>
+        private void CloseProjectFiles()
+        {
+            // Iterate over file collection while removing files
+
+            foreach (TreeNode node in treeProject.Nodes["project"].Nodes)
+            {
+                // Each project node's Tag gives the record to shut down. Unsaved files
+                // are offered a Yes/No save, and No leaves their edits unsaved with no
+                // further prompt.
+                Record doc = Records[(int)node.Tag];
+
+                // Ellicit save on the current files
+                if (!doc.Saved)
+                {
+                    DialogResult result;
+                    result = MessageBox.Show("Save file " + Path.GetFileName(doc.File) + "?", "Save File", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+
+                    if (result == DialogResult.Yes)
+                    {
+                        doc.Save();
+                    }
+                }
+
+                // Locate and remove representation to tab
+
+                if (doc.Open && doc == currentRecord)
+                {
+                    // When the current document's tab is removed, a neighbouring tab
+                    // is selected. Removing the tab at index 3 selects index 2, and
+                    // removing index 0 selects the new first tab. Nothing is selected
+                    // if no tabs remain.
+                    int index = Tabs.TabButtons.IndexOf(doc.TabButton);
+                    Tabs.RemoveAt(index);
+
+                    // Insure that if we open  tabs exist to recieve control
+                    if (Tabs.TabCount > 0)
+                    {
+                        if (index == 0)
+                        {
+                            Tabs.SelectTab(0);
+                        }
+                        else
+                        {
+                            Tabs.SelectTab(index - 1);
+                        }
+                    }
+                }
+                else if (doc.Open)
+                {
+                    // Other open records are closed by the index stored in their tab
+                    // button's Tag.
+                    Tabs.RemoveAt((int)doc.TabButton.Tag);
+                }
+                Records.Remove(doc.ID);
+            }
         }
 
         /// <summary>
@@ -954,59 +1018,7 @@ namespace EMPU
                     if (treeProject.Nodes["project"] != null)
                     {
 
-                        // Iterate over file collection while removing files
-
-                        foreach (TreeNode node in treeProject.Nodes["project"].Nodes)
-                        {
-                            // Each project node's Tag gives the record to shut down. Unsaved files
-                            // are offered a Yes/No save, and No leaves their edits unsaved with no
-                            // further prompt.
-                            Record doc = Records[(int)node.Tag];
-
-                            // Ellicit save on the current files
-                            if (!doc.Saved)
-                            {
-                                DialogResult result;
-                                result = MessageBox.Show("Save file " + Path.GetFileName(doc.File) + "?", "Save File", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-
-                                if (result == DialogResult.Yes)
-                                {
-                                    doc.Save();
-                                }
-                            }
-
-                            // Locate and remove representation to tab
-
-                            if (doc.Open && doc == currentRecord)
-                            {
-                                // When the current document's tab is removed, a neighbouring tab
-                                // is selected. Removing the tab at index 3 selects index 2, and
-                                // removing index 0 selects the new first tab. Nothing is selected
-                                // if no tabs remain.
-                                int index = Tabs.TabButtons.IndexOf(doc.TabButton);
-                                Tabs.RemoveAt(index);
-
-                                // Insure that if we open  tabs exist to recieve control
-                                if (Tabs.TabCount > 0)
-                                {
-                                    if (index == 0)
-                                    {
-                                        Tabs.SelectTab(0);
-                                    }
-                                    else
-                                    {
-                                        Tabs.SelectTab(index - 1);
-                                    }
-                                }
-                            }
-                            else if (doc.Open)
-                            {
-                                // Other open records are closed by the index stored in their tab
-                                // button's Tag.
-                                Tabs.RemoveAt((int)doc.TabButton.Tag);
-                            }
-                            Records.Remove(doc.ID);
-                        }
+                        CloseProjectFiles();
 
                         // Clear representation of project 
 

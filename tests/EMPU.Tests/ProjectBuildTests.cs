@@ -184,6 +184,11 @@ namespace EMPU.Tests
 
                 // Project › Compile Project compiles the project's files.
                 Assert.Equal("Compilation finished successfully", RunCompiler(form, form.compileProjectToolStripMenuItem).Text);
+
+                // New Project over the saved project closes its files' records.
+                Record reopened = Records(form).Values.Single(r => r.File == copy);
+                CreateProject(form, dir, "Next");
+                Assert.DoesNotContain(reopened, Records(form).Values);
             });
         }
 
@@ -259,6 +264,7 @@ namespace EMPU.Tests
                 Assert.Contains(Path.Combine(dir, "First", "y.c"), File.ReadAllText(first));
                 Assert.Equal("Project Files (Second)", ProjectNode(form).Text);
                 Assert.Empty(ProjectNode(form).Nodes);
+                Assert.DoesNotContain(rec, Records(form).Values);
                 Assert.True(File.Exists(Path.Combine(dir, "Second", "Second.empu")));
             });
         }
