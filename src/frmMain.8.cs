@@ -484,27 +484,7 @@ namespace EMPU {
                     // its tab is closed. The project node and its children are then removed, so
                     // only one "project" node exists.
                     if (treeProject.Nodes["project"] != null) {
-                        foreach (TreeNode node in treeProject.Nodes["project"].Nodes) {
-                            Record temp = Records[(int)node.Tag];
-                            if (!temp.Saved) {
-                                DialogResult dr = MessageBox.Show("Save file " + Path.GetFileName(temp.File) + "?", "Save File", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (dr == DialogResult.Yes) { temp.Save(); }
-                            }
-                            if (temp.Open && temp == currentRecord) {
-                                int index = Tabs.TabButtons.IndexOf(temp.TabButton);
-                                Tabs.RemoveAt(Tabs.TabButtons.IndexOf(temp.TabButton));
-                                if (Tabs.TabCount > 0) {
-                                    if (index == 0) {
-                                        Tabs.SelectTab(0);
-                                    } else {
-                                        Tabs.SelectTab(index - 1);
-                                    }
-                                }
-                            } else if (temp.Open) {
-                                Tabs.RemoveAt(Tabs.TabButtons.IndexOf(temp.TabButton));
-                            }
-                            Records.Remove(temp.ID);
-                        }
+                        CloseProjectFiles();
                         treeProject.Nodes["project"].Nodes.Clear();
                         treeProject.Nodes["project"].Remove();
                     }
