@@ -930,6 +930,11 @@ namespace EMPU
                     {
                         doc.Save();
                     }
+                    else
+                    {
+                        // No drops the edits, so the tab's own prompt does not ask again.
+                        doc.Saved = true;
+                    }
                 }
 
                 // Locate and remove representation to tab
@@ -962,7 +967,9 @@ namespace EMPU
                     // button's Tag.
                     Tabs.RemoveAt((int)doc.TabButton.Tag);
                 }
-                Records.Remove(doc.ID);
+                // A tab whose removal was cancelled stays open and keeps its record.
+                if (!doc.Open)
+                    Records.Remove(doc.ID);
             }
         }
 

@@ -78,7 +78,7 @@ namespace EMPU
                         ProMan.SaveProject();
 
                         // Per-file prompts appear only when the SaveAllProFiles setting is on;
-                        // otherwise unsaved files are closed without being asked about.
+                        // otherwise only each open tab's own prompt asks as it closes.
                         if (Properties.Settings.Default.SaveAllProFiles)
                         {
                             foreach (TreeNode node in treeProject.Nodes["project"].Nodes)
@@ -93,6 +93,8 @@ namespace EMPU
 
                                     if (fileResult == DialogResult.Yes)
                                         record.Save();
+                                    else
+                                        record.Saved = true; // edits dropped; the tab does not ask again
                                 }
                             }
                         }
@@ -120,7 +122,9 @@ namespace EMPU
                         if (record.Open)
                             Tabs.RemoveAt(Tabs.TabButtons.IndexOf(record.TabButton));
 
-                        Records.Remove(record.ID);
+                        // A tab whose removal was cancelled stays open and keeps its record.
+                        if (!record.Open)
+                            Records.Remove(record.ID);
                     }
 
                     // The children are cleared first, and then the project node itself is taken

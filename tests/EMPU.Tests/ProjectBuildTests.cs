@@ -189,6 +189,16 @@ namespace EMPU.Tests
                 Record reopened = Records(form).Values.Single(r => r.File == copy);
                 CreateProject(form, dir, "Next");
                 Assert.DoesNotContain(reopened, Records(form).Values);
+
+                // Close Project over an edited file: Cancel on its tab's prompt keeps the tab with its record.
+                Record late = AddNewFile(form, "late.c", "int late;\n");
+                late.Editor.Text = "int later;\n";
+                Ui.OnDialog(f => Answer(f, DialogResult.Cancel), () => form.closeProjectToolStripMenuItem.PerformClick());
+                Assert.Null(ProjectNode(form));
+                Assert.Same(late, Records(form)[late.ID]);
+                TabPanel tabs = Ui.Field<TabPanel>(form, "Tabs");
+                Ui.OnDialog(f => Answer(f, DialogResult.No), () => tabs.RemoveAt(tabs.TabButtons.IndexOf(late.TabButton)));
+                Assert.False(late.Open);
             });
         }
 
