@@ -50,7 +50,7 @@ namespace EMPU
             this.id = GetId();
         }
 
-        public Record(ref ScintillaNET.Scintilla s, int index, bool open, ref TreeNode node, string file)
+        public Record(ref ScintillaNET.Scintilla s, int index, bool open, ref TreeNode node, string file) : this()
         {
             this.editor = s;
             this.index = index;
@@ -220,6 +220,7 @@ namespace EMPU
                     
                     text += state2.TrimEnd(trim) + eol;
                 }
+                text = text.TrimEnd(trim);
 
                 editor.Text = text;
                 editor.Selection.Start = state;
@@ -251,6 +252,7 @@ namespace EMPU
                     if (SD.ShowDialog() == DialogResult.OK)
                     {
                         this.fileLocation = SD.FileName;
+                        this.saved = false;
                         
                         setLangFromExt();
                         if (WriteToLocation())
@@ -304,6 +306,7 @@ namespace EMPU
             if (SD.ShowDialog() == DialogResult.OK)
             {
                 this.fileLocation = SD.FileName;
+                this.saved = false;
                 if (WriteToLocation())
                 {
 
@@ -555,7 +558,7 @@ namespace EMPU
             foreach (XmlNode nlff in nodeList)
             {
                 
-                if (nlff.Attributes["Extensions"].Value.Contains(ext))
+                if (nlff.Attributes["Extensions"].Value.Split(';').Contains(ext))
                 {
                     result = nlff.Attributes["Name"].Value;
 

@@ -100,10 +100,10 @@ namespace EMPU
 
         /// <summary>
         /// Stores the caller's existing editor and node objects rather than copies, so later
-        /// changes to those controls show up through this record; only these five fields are
-        /// assigned here.
+        /// changes to those controls show up through this record; the other fields get the
+        /// defaults of the constructor above.
         /// </summary>
-        public Record(ref Scintilla s, int index, bool open, ref TreeNode node, String file)
+        public Record(ref Scintilla s, int index, bool open, ref TreeNode node, String file) : this()
         {
             editor = s;
             this.index = index;
@@ -441,6 +441,7 @@ namespace EMPU
                     if (s.ShowDialog() == DialogResult.OK)
                     {
                         fileLocation = s.FileName;
+                        saved = false;
 
                         // The language is detected from the chosen extension before writing, so
                         // the record and its editor pick up the new file's language.
@@ -486,6 +487,7 @@ namespace EMPU
             if (s.ShowDialog() == DialogResult.OK)
             {
                 fileLocation = s.FileName;
+                saved = false;
                 if (WriteToLocation())
                 {
                     saved = true;
@@ -827,7 +829,7 @@ namespace EMPU
             XmlNodeList langNodes = x.SelectNodes("//Language");
             foreach (XmlNode n in langNodes)
             {
-                if (n.Attributes["Extensions"].Value.Contains(ext))
+                if (n.Attributes["Extensions"].Value.Split(';').Contains(ext))
                 {
                     type = n.Attributes["Name"].Value;
                     break;
@@ -857,7 +859,7 @@ namespace EMPU
             {
                 byte[] bom = new byte[4];
                 // Bytes not filled by a short file stay zero from the new array, so an empty file
-                // reads as four zeros and takes the ASCII branch.
+                // reads as four zeros and takes the branch for files without a mark.
                 stream.Read(bom, 0, 4);
 
                 // Analyze the BOM
@@ -880,13 +882,15 @@ namespace EMPU
                 }
                 else if (bom[0] == 0 && bom[1] == 0 && bom[2] == 0xfe && bom[3] == 0xff)
                 {
-                    encoding = Encoding.UTF32; //UTF-32BE
-                    editor.NativeInterface.SetCodePage(12000);
+                    encoding = new UTF32Encoding(true, true); //UTF-32BE
+                    editor.NativeInterface.SetCodePage(12001);
                 }
                 else
                 {
-                    encoding = Encoding.ASCII;
-                    editor.Encoding = Encoding.ASCII;
+                    // No mark: read as UTF-8 (plain ASCII reads the same) and written back
+                    // without a mark.
+                    encoding = new UTF8Encoding(false);
+                    editor.Encoding = Encoding.UTF8;
                 }
             }
             else
@@ -903,7 +907,7 @@ namespace EMPU
          */
         public int CalculateHash()
         {
-            byte[] data = Encoding.ASCII.GetBytes(editor.Text);
+            byte[] data = Encoding.UTF8.GetBytes(editor.Text);
             MD5 md5 = new MD5CryptoServiceProvider();
             byte[] hash = md5.ComputeHash(data);
             return BitConverter.ToInt32(hash, 0);

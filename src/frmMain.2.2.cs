@@ -106,7 +106,7 @@ namespace EMPU
                     break;
 
                 case 2:
-                    int index = this.toolStripTabs.Items.IndexOf(currentRecord.ToolButton) + 1;
+                    int index = currentRecord == null ? this.toolStripTabs.Items.Count : this.toolStripTabs.Items.IndexOf(currentRecord.ToolButton) + 1;
                     this.toolStripTabs.Items.Insert(index, toolButton);
                     break;
             }
@@ -157,17 +157,17 @@ namespace EMPU
                 else if (bomChecker[0] == 0xfe && bomChecker[1] == 0xff)
                 {
                     r.Encoding = Encoding.BigEndianUnicode;
-                    txtContent.Encoding = Encoding.UTF8;
+                    txtContent.NativeInterface.SetCodePage(1201);
                 }
                 else if (bomChecker[0] == 0x00 && bomChecker[1] == 0x00 && bomChecker[2] == 0xfe && bomChecker[3] == 0xff)
                 {
-                    r.Encoding = Encoding.UTF32;
-                    txtContent.Encoding = Encoding.Unicode;
+                    r.Encoding = new UTF32Encoding(true, true);
+                    txtContent.NativeInterface.SetCodePage(12001);
                 }
                 else
                 {
-                    r.Encoding = Encoding.ASCII;
-                    txtContent.Encoding = Encoding.ASCII;
+                    r.Encoding = new UTF8Encoding(false);
+                    txtContent.Encoding = Encoding.UTF8;
                 }
             }
             else
@@ -233,7 +233,7 @@ namespace EMPU
                     break;
 
                 case 2:
-                    int index = this.toolStripTabs.Items.IndexOf(currentRecord.ToolButton) + 1;
+                    int index = currentRecord == null ? this.toolStripTabs.Items.Count : this.toolStripTabs.Items.IndexOf(currentRecord.ToolButton) + 1;
                     this.toolStripTabs.Items.Insert(index, btn);
                     break;
             }
@@ -261,16 +261,18 @@ namespace EMPU
         // -- SAVING -- //
         void Save_Click(object sender, EventArgs e)
         {
-            if (currentRecord.Save())
+            ToolStripMenuItem item = (ToolStripMenuItem)sender;
+            Record r = Records[(int)item.OwnerItem.Tag];
+            if (r.Save())
             {
-                UpdateStatusWindow("File " + currentRecord.File + " saved successfully." + newLine, SuccessColor);
+                UpdateStatusWindow("File " + r.File + " saved successfully." + newLine, SuccessColor);
                 DisplayStats(currentRecord);
             }
             else
             {
-                if (currentRecord.ErrorMessage != "Save Canceled")
+                if (r.ErrorMessage != "Save Canceled")
                 {
-                    UpdateStatusWindow("Error Saving " + currentRecord.File + " : " + currentRecord.ErrorMessage + newLine, ErrorColor);
+                    UpdateStatusWindow("Error Saving " + r.File + " : " + r.ErrorMessage + newLine, ErrorColor);
                 }
             }
         }

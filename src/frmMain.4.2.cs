@@ -411,17 +411,17 @@ namespace EMPU
                 else if (bom[0] == 0xfe && bom[1] == 0xff) // UCS2Big Endian = FE FF
                 {
                     r.Encoding = Encoding.BigEndianUnicode;
-                    doc.Encoding = Encoding.UTF8;
+                    doc.NativeInterface.SetCodePage(1201);
                 }
                 else if (bom[0] == 0 && bom[1] == 0 && bom[2] == 0xfe && bom[3] == 0xff) // UTF32 = 00 00 FE FF
                 {
-                    r.Encoding = Encoding.UTF32;
-                    doc.Encoding = Encoding.Unicode;
+                    r.Encoding = new UTF32Encoding(true, true);
+                    doc.NativeInterface.SetCodePage(12001);
                 }
                 else
                 {
-                    r.Encoding = Encoding.ASCII; // Ansi = No BOM
-                    doc.Encoding = Encoding.ASCII;
+                    r.Encoding = new UTF8Encoding(false); // No BOM: read as UTF-8, written without a BOM
+                    doc.Encoding = Encoding.UTF8;
                 }
             }
             else
@@ -487,7 +487,7 @@ namespace EMPU
 
             UpdateStatusWindow("File " + file + " added." + newLine);
             parent.Expand();
-            currentRecord.Editor.UndoRedo.EmptyUndoBuffer();
+            r.Editor.UndoRedo.EmptyUndoBuffer();
             if (treeProject.Nodes["project"] != null && parent == treeProject.Nodes["project"]) { r.IsProjectRecord = true; }
             throwTextChanged = true;
             return r;

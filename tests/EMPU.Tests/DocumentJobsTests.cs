@@ -213,6 +213,12 @@ namespace EMPU.Tests
                 Assert.Equal("a x1", File.ReadAllText(a));
                 Assert.Equal("b2", File.ReadAllText(b));
                 Assert.Equal(new[] { "save1.txt", "saveas.txt", "save2.txt" }, TabTexts(form));
+
+                // Save As to a place that cannot be written reports the error, not a success.
+                string bad = Path.Combine(Dir, new string('x', 300) + ".txt");
+                Ui.OnDialog(f => PickFile(f, bad), () => form.saveAsToolStripMenuItem.PerformClick());
+                Assert.Contains("Error Saving " + bad, form.txtStatus.Text);
+                Assert.DoesNotContain(bad + " saved successfully", form.txtStatus.Text);
             });
         }
 

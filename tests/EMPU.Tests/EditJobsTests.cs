@@ -375,6 +375,25 @@ namespace EMPU.Tests
             {
                 Properties.Settings.Default.ConsistLineEndings = consist;
             }
+
+            // A file without a byte order mark is read as UTF-8 and saved without one; a UTF-32
+            // big-endian file is saved in its own byte order.
+            string plain = NewPath("plain.txt"), wide = NewPath("wide.txt");
+            Encoding be = new UTF32Encoding(true, true);
+            File.WriteAllBytes(plain, Encoding.UTF8.GetBytes("café\n"));
+            File.WriteAllBytes(wide, be.GetPreamble().Concat(be.GetBytes("é\n")).ToArray());
+            WithEditor((form, ed) =>
+            {
+                foreach (string file in new[] { plain, wide })
+                {
+                    Ui.Call(form, "OpenDoc", file);
+                    Assert.EndsWith("é\n", Ui.Current(form).Editor.Text);
+                    Ui.Current(form).Editor.AppendText("è");
+                    Click(form.saveToolStripMenuItem);
+                }
+            });
+            Assert.Equal(Encoding.UTF8.GetBytes("café\nè"), File.ReadAllBytes(plain));
+            Assert.Equal(be.GetPreamble().Concat(be.GetBytes("é\nè")), File.ReadAllBytes(wide));
         }
 
         [Fact]
