@@ -546,11 +546,14 @@ namespace EMPU
         void txt_DragDrop(object sender, DragEventArgs e)
         {
             ScintillaNET.Scintilla txtContent = (ScintillaNET.Scintilla)sender;
-            if (e.KeyState != 8)
+            int position = txtContent.PositionFromPoint(txtContent.PointToClient(new Point(e.X, e.Y)).X, txtContent.PointToClient(new Point(e.X, e.Y)).Y);
+            if (e.KeyState != 8 && txtContent.Selection.Length > 0 && e.Data.GetData(DataFormats.Text).ToString() == txtContent.Selection.Text)
             {
+                if (position > txtContent.Selection.Start)
+                    position = Math.Max(txtContent.Selection.Start, position - txtContent.Selection.Length);
                 txtContent.Text = txtContent.Text.Remove(txtContent.Selection.Start, txtContent.Selection.Length);
             }
-            txtContent.InsertText(txtContent.PositionFromPoint(txtContent.PointToClient(new Point(e.X, e.Y)).X, txtContent.PointToClient(new Point(e.X, e.Y)).Y), e.Data.GetData(DataFormats.Text).ToString());
+            txtContent.InsertText(position, e.Data.GetData(DataFormats.Text).ToString());
         }
         void txt_DragEnter(object sender, DragEventArgs e)
         {
@@ -622,7 +625,7 @@ namespace EMPU
                     {
                         ts = new ThreadStart(styler.Scan);
                     }
-                    new Thread(ts).Start();
+                    ts();
                 }
             }
         }

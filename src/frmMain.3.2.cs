@@ -479,7 +479,7 @@ namespace EMPU
         for (int i = 0; i < length; i++)
         {
             c = (char)editor.NativeInterface.GetCharAt(i);
-            int styleIndex = editor.Styles.GetStyleAt(i);
+            int styleIndex = editor.Styles.GetStyleAt(i) & 127;
             
             if (styleIndex != lastStyleIndex)
             {
@@ -550,14 +550,14 @@ namespace EMPU
         {
             range += "Whole Document" + newLine;
             lines += currentRecord.Editor.Lines.Count + newLine;
-            words += Regex.Matches(currentRecord.Editor.Text, @"[\W]+").Count + newLine;
+            words += Regex.Matches(currentRecord.Editor.Text, @"[\w]+").Count + newLine;
             chars += currentRecord.Editor.Text.Length + newLine;
         }
         else
         {
             range += "Selection(" + currentRecord.Editor.Selection.Start + ", " + currentRecord.Editor.Selection.End + ")" + newLine;
-            lines += (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number) + newLine;
-            words += Regex.Matches(currentRecord.Editor.Selection.Text, @"[\W]+").Count + newLine;
+            lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + newLine;
+            words += Regex.Matches(currentRecord.Editor.Selection.Text, @"[\w]+").Count + newLine;
             chars += currentRecord.Editor.Selection.Text.Length + newLine;
         }
 

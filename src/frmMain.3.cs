@@ -295,15 +295,20 @@ namespace EMPU {
         /// </summary>
         private void txt_DragDrop(object sender, DragEventArgs e) {
             Scintilla txt = ((Scintilla)sender);
-            // KeyState 8 is the Ctrl key alone. In any other state, the selected text is removed
-            // first, so the drop acts as a move; with only Ctrl held it acts as a copy. For
-            // example, a selection at Start 10 with Length 5 removes characters 10 to 14.
-            if (e.KeyState != 8) {
+            // The drop point arrives in screen coordinates, so it is converted to client
+            // coordinates before it becomes a text position, read before any text moves.
+            int position = txt.PositionFromPoint(txt.PointToClient(new Point(e.X, e.Y)).X, txt.PointToClient(new Point(e.X, e.Y)).Y);
+            // KeyState 8 is the Ctrl key alone. When the dropped text is the editor's own
+            // selection, in any other state the selection is removed first, so the drop acts as a
+            // move; with only Ctrl held it acts as a copy. Text from elsewhere leaves the selection
+            // alone. For example, a selection at Start 10 with Length 5 removes characters 10 to
+            // 14, and a drop point past them moves back by 5.
+            if (e.KeyState != 8 && txt.Selection.Length > 0 && e.Data.GetData(DataFormats.Text).ToString() == txt.Selection.Text) {
+                if (position > txt.Selection.Start)
+                    position = Math.Max(txt.Selection.Start, position - txt.Selection.Length);
                 txt.Text = txt.Text.Remove(txt.Selection.Start, txt.Selection.Length);
             }
-            // The drop point arrives in screen coordinates, so it is converted to client
-            // coordinates before it becomes a text position.
-            txt.InsertText(txt.PositionFromPoint(txt.PointToClient(new Point(e.X, e.Y)).X, txt.PointToClient(new Point(e.X, e.Y)).Y), e.Data.GetData(DataFormats.Text).ToString());
+            txt.InsertText(position, e.Data.GetData(DataFormats.Text).ToString());
         }
 
         /// <summary>

@@ -100,14 +100,14 @@ namespace EMPU
             {
                 range += "Whole Document" + newLine;
                 lines += currentRecord.Editor.Lines.Count + newLine;
-                words += Regex.Matches(currentRecord.Editor.Text, "[\\W]+").Count + newLine;
+                words += Regex.Matches(currentRecord.Editor.Text, "[\\w]+").Count + newLine;
                 chars += currentRecord.Editor.Text.Length + newLine;
             }
             else
             {
                 range += "Selection(" + currentRecord.Editor.Selection.Start + ", " + currentRecord.Editor.Selection.End + ")" + newLine;
-                lines += (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number) + newLine;
-                words += Regex.Matches(currentRecord.Editor.Selection.Text, "[\\W]+").Count + newLine;
+                lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + newLine;
+                words += Regex.Matches(currentRecord.Editor.Selection.Text, "[\\w]+").Count + newLine;
                 chars += currentRecord.Editor.Selection.Text.Length + newLine;
             }
             MessageBox.Show(range + lines + words + chars, "Word Count", MessageBoxButtons.OK);
@@ -509,11 +509,23 @@ namespace EMPU
         private void toolSearch_Click(object sender, EventArgs e)
         {
             string Text = currentRecord.Editor.Text;
-            Regex r = new Regex(toolSearchTxt.Text);
+            Regex r;
+            try
+            {
+                r = new Regex(toolSearchTxt.Text);
+            }
+            catch (ArgumentException ex)
+            {
+                UpdateStatusWindow(ex.Message + newLine, ErrorColor);
+                return;
+            }
             Match match = r.Match(Text, currentRecord.Editor.CurrentPos);
-            currentRecord.Editor.Selection.Start = match.Index;
-            currentRecord.Editor.Selection.End = match.Index + match.Length;
-            currentRecord.Editor.Selection.BackColorUnfocused = currentRecord.Editor.Selection.BackColor;
+            if (match.Success)
+            {
+                currentRecord.Editor.Selection.Start = match.Index;
+                currentRecord.Editor.Selection.End = match.Index + match.Length;
+                currentRecord.Editor.Selection.BackColorUnfocused = currentRecord.Editor.Selection.BackColor;
+            }
         }
 
         private void toolSearchTxt_KeyPress(object sender, KeyPressEventArgs e)

@@ -131,9 +131,9 @@ namespace EMPU
             for (int i = 0; i < editorLength; i++)
             {
                 c = (char)editor.NativeInterface.GetCharAt(i);
-                // Unlike the first pass, this value is not masked, so the span class uses the raw
-                // style number.
-                int style = editor.Styles.GetStyleAt(i);
+                // As in the first pass, the high bit is masked off, so the span class names a
+                // style whose rule was written.
+                int style = editor.Styles.GetStyleAt(i) & 0x7F;
 
                 // Is this a new style?
                 if (style != lastStyle)

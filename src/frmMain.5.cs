@@ -700,9 +700,18 @@ namespace EMPU
             {
                 string text = currentRecord.Editor.Text;
                 // The toolbar text is used as a .NET regular expression, so characters such as .
-                // or ( have regex meaning. Text that is not a valid pattern makes the Regex
-                // constructor throw ArgumentException.
-                Regex regex = new Regex(toolSearchTxt.Text);
+                // or ( have regex meaning. Text that is not a valid pattern is reported in the
+                // status window and nothing is searched.
+                Regex regex;
+                try
+                {
+                    regex = new Regex(toolSearchTxt.Text);
+                }
+                catch (ArgumentException ex)
+                {
+                    UpdateStatusWindow(ex.Message + nl, this.ErrorColor);
+                    return;
+                }
 
                 bool found = false;
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using ScintillaNET;
 
 namespace EMPU
@@ -401,7 +402,7 @@ namespace EMPU
         {
             int pos = currentRecord.Editor.Caret.Position;
             String s = "";
-            for (int i = 0; i < currentRecord.Editor.Indentation.IndentWidth; i++)
+            for (int i = 0; i < (currentRecord.Editor.Indentation.IndentWidth > 0 ? currentRecord.Editor.Indentation.IndentWidth : currentRecord.Editor.Indentation.TabWidth); i++)
             {
                 s += " ";
             }
@@ -415,7 +416,7 @@ namespace EMPU
         {
             int pos = currentRecord.Editor.Caret.Position;
             String s = "";
-            for (int i = 0; i < currentRecord.Editor.Indentation.IndentWidth; i++)
+            for (int i = 0; i < (currentRecord.Editor.Indentation.IndentWidth > 0 ? currentRecord.Editor.Indentation.IndentWidth : currentRecord.Editor.Indentation.TabWidth); i++)
             {
                 s += " ";
             }
@@ -468,7 +469,7 @@ namespace EMPU
             { 
                 int offsetS = this.currentRecord.Editor.Lines.FromPosition(this.currentRecord.Editor.Selection.Start).StartPosition;
                 int offsetE = this.currentRecord.Editor.Lines.FromPosition(this.currentRecord.Editor.Selection.End).EndPosition;
-                int length = offsetE - this.currentRecord.Editor.Lexing.StreamCommentPrefix.Length;
+                int length = offsetE - offsetS - this.currentRecord.Editor.Lexing.StreamCommentPrefix.Trim().Length - this.currentRecord.Editor.Lexing.StreamCommentSufix.Trim().Length;
                 this.currentRecord.Editor.Selection.Start = offsetS;
                 this.currentRecord.Editor.Selection.End = offsetE;
                 this.currentRecord.Editor.Selection.Text = this.currentRecord.Editor.Selection.Text.Replace(this.currentRecord.Editor.Lexing.StreamCommentPrefix.Trim(), "");
@@ -484,7 +485,7 @@ namespace EMPU
                 int posE = currentRecord.Editor.Lines.FromPosition(this.currentRecord.Editor.Selection.End).Number;
                 for (int j = posS; j <= posE; j++)
                 {
-                    this.currentRecord.Editor.Lines[j].Text = this.currentRecord.Editor.Lines[j].Text.Replace(lineComPre, "").Replace(this.currentRecord.Editor.EndOfLine.EolString, "");
+                    this.currentRecord.Editor.Lines[j].Text = Regex.Replace(this.currentRecord.Editor.Lines[j].Text, "^([ \t]*)" + Regex.Escape(lineComPre), "$1").Replace(this.currentRecord.Editor.EndOfLine.EolString, "");
                 }
                 this.currentRecord.Editor.Selection.Start = currentRecord.Editor.Lines[posS].StartPosition;
                 this.currentRecord.Editor.Selection.End = currentRecord.Editor.Lines[posE].EndPosition;
@@ -527,7 +528,7 @@ namespace EMPU
                 int posE = currentRecord.Editor.Lines.FromPosition(this.currentRecord.Editor.Selection.End).Number;
                 for (int j = posS; j <= posE; j++)
                 {
-                    this.currentRecord.Editor.Lines[j].Text = this.currentRecord.Editor.Lines[j].Text.Replace(lineComPre, "").Replace(this.currentRecord.Editor.EndOfLine.EolString, "");
+                    this.currentRecord.Editor.Lines[j].Text = Regex.Replace(this.currentRecord.Editor.Lines[j].Text, "^([ \t]*)" + Regex.Escape(lineComPre), "$1").Replace(this.currentRecord.Editor.EndOfLine.EolString, "");
                 }
                 this.currentRecord.Editor.Selection.Start = currentRecord.Editor.Lines[posS].StartPosition;
                 this.currentRecord.Editor.Selection.End = currentRecord.Editor.Lines[posE].EndPosition;
@@ -549,7 +550,7 @@ namespace EMPU
             {
                 int offsetS = this.currentRecord.Editor.Lines.FromPosition(this.currentRecord.Editor.Selection.Start).StartPosition;
                 int offsetE = this.currentRecord.Editor.Lines.FromPosition(this.currentRecord.Editor.Selection.End).EndPosition;
-                int length = offsetE - this.currentRecord.Editor.Lexing.StreamCommentPrefix.Length;
+                int length = offsetE - offsetS - this.currentRecord.Editor.Lexing.StreamCommentPrefix.Trim().Length - this.currentRecord.Editor.Lexing.StreamCommentSufix.Trim().Length;
                 this.currentRecord.Editor.Selection.Start = offsetS;
                 this.currentRecord.Editor.Selection.End = offsetE;
                 this.currentRecord.Editor.Selection.Text = this.currentRecord.Editor.Selection.Text.Replace(this.currentRecord.Editor.Lexing.StreamCommentPrefix.Trim(), "");
@@ -581,9 +582,9 @@ namespace EMPU
         {
             if (currentRecord.Editor.Selection.Length == 0)
             {
-                String text = currentRecord.Editor.Lines.Current.Text;
+                String text = currentRecord.Editor.Lines.Current.Text.TrimEnd('\r', '\n');
                 int pos = currentRecord.Editor.Caret.Position;
-                currentRecord.Editor.Lines.Current.Text += text;
+                currentRecord.Editor.Lines.Current.Text = text + currentRecord.Editor.EndOfLine.EolString + text;
                 currentRecord.Editor.Selection.Start = pos;
                 currentRecord.Editor.Selection.Length = 0;
             }

@@ -13,6 +13,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
@@ -455,7 +456,7 @@ namespace EMPU
         /// <summary>
         /// Replaces every tab in the document, including ones inside strings or mid-line, with
         /// IndentWidth spaces, whatever column it sits in. Example: with IndentWidth 4, "\tx"
-        /// becomes "    x"; with IndentWidth 0 tabs are deleted.
+        /// becomes "    x"; an IndentWidth of 0 means the editor's TabWidth, as in Scintilla.
         /// </summary>
         private void replaceTabsBySpacesToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -463,7 +464,7 @@ namespace EMPU
             int scroll = currentRecord.Editor.Lines.FirstVisible.Number;
 
             string spaces = "";
-            for (int i = 0; i < currentRecord.Editor.Indentation.IndentWidth; i++)
+            for (int i = 0; i < (currentRecord.Editor.Indentation.IndentWidth > 0 ? currentRecord.Editor.Indentation.IndentWidth : currentRecord.Editor.Indentation.TabWidth); i++)
                 spaces += " ";
 
             currentRecord.Editor.Text = currentRecord.Editor.Text.Replace("\t", spaces);
@@ -482,11 +483,11 @@ namespace EMPU
             int scroll = currentRecord.Editor.Lines.FirstVisible.Number;
 
             string spaces = "";
-            for (int i = 0; i < currentRecord.Editor.Indentation.IndentWidth; i++)
+            for (int i = 0; i < (currentRecord.Editor.Indentation.IndentWidth > 0 ? currentRecord.Editor.Indentation.IndentWidth : currentRecord.Editor.Indentation.TabWidth); i++)
                 spaces += " ";
 
-            // With IndentWidth 0 the search string is empty, and String.Replace rejects that with
-            // an ArgumentException.
+            // An IndentWidth of 0 means TabWidth, so the search string is never empty (String.Replace
+            // rejects an empty one with an ArgumentException).
             currentRecord.Editor.Text = currentRecord.Editor.Text.Replace(spaces, "\t");
             currentRecord.Editor.Selection.Start = position;
             currentRecord.Editor.Selection.Length = 0;
@@ -560,7 +561,7 @@ namespace EMPU
                         int startPos = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.Start).StartPosition;
                         int endPos = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.End).EndPosition;
 
-                        int lenght = (endPos - currentRecord.Editor.Lexing.StreamCommentPrefix.Length);
+                        int lenght = (endPos - startPos - currentRecord.Editor.Lexing.StreamCommentPrefix.Trim().Length - currentRecord.Editor.Lexing.StreamCommentSufix.Trim().Length);
 
                         currentRecord.Editor.Selection.Start = startPos;
                         currentRecord.Editor.Selection.End = endPos;
@@ -585,11 +586,12 @@ namespace EMPU
                             int line_start = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.Start).Number;
                             int line_end = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.End).Number;
 
-                            // Every occurrence of the prefix on each line is removed, not only a
-                            // leading one. The read text includes the line ending, which is cut
-                            // from the new value so the break is not doubled.
+                            // Only a prefix that leads the line, after its indentation, is removed,
+                            // so the same characters later on (in a string, say) stay. The read text
+                            // includes the line ending, which is cut from the new value so the break
+                            // is not doubled.
                             for (int i = line_start; i <= line_end; i++)
-                                currentRecord.Editor.Lines[i].Text = currentRecord.Editor.Lines[i].Text.Replace(commentLine, "").TrimEnd('\r', '\n');
+                                currentRecord.Editor.Lines[i].Text = Regex.Replace(currentRecord.Editor.Lines[i].Text, "^([ \t]*)" + Regex.Escape(commentLine), "$1").TrimEnd('\r', '\n');
 
                             // The result is reselected from the start of the first line to the end
                             // of the last, so running the command again acts on the same lines.
@@ -640,8 +642,8 @@ namespace EMPU
         }
 
         /// <summary>
-        /// Removes every occurrence of the line-comment prefix on each line touched by the
-        /// selection. The whole lines stay selected afterwards.
+        /// Removes the line-comment prefix that leads each line touched by the selection, after
+        /// its indentation. The whole lines stay selected afterwards.
         /// </summary>
         private void blockUncommentToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -655,7 +657,7 @@ namespace EMPU
                     int line_end = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.End).Number;
 
                     for (int i = line_start; i <= line_end; i++)
-                        currentRecord.Editor.Lines[i].Text = currentRecord.Editor.Lines[i].Text.Replace(commentLine, "").TrimEnd('\r', '\n');
+                        currentRecord.Editor.Lines[i].Text = Regex.Replace(currentRecord.Editor.Lines[i].Text, "^([ \t]*)" + Regex.Escape(commentLine), "$1").TrimEnd('\r', '\n');
 
                     currentRecord.Editor.Selection.Start = currentRecord.Editor.Lines[line_start].StartPosition;
                     currentRecord.Editor.Selection.End = currentRecord.Editor.Lines[line_end].EndPosition;
@@ -692,7 +694,7 @@ namespace EMPU
                     int startPos = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.Start).StartPosition;
                     int endPos = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.End).EndPosition;
 
-                    int lenght = (endPos - currentRecord.Editor.Lexing.StreamCommentPrefix.Length);
+                    int lenght = (endPos - startPos - currentRecord.Editor.Lexing.StreamCommentPrefix.Trim().Length - currentRecord.Editor.Lexing.StreamCommentSufix.Trim().Length);
 
                     currentRecord.Editor.Selection.Start = startPos;
                     currentRecord.Editor.Selection.End = endPos;

@@ -171,6 +171,19 @@ namespace EMPU.Tests
                 ed.CurrentPos = 1;
                 Click(form.deleteToolStripMenuItem1);
                 Assert.Equal("to\r\n    threeone ", ed.Text);
+                // A drop puts its text at the point; only the editor's own selection dropped leaves its place.
+                Action<string, int> drop = (text, at) =>
+                {
+                    RichTextBox view = ed.Controls.OfType<RichTextBox>().First();
+                    System.Drawing.Point p = view.PointToScreen(view.GetPositionFromCharIndex(at));
+                    Raise(ed, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.Text, text), 0, p.X + 1, p.Y + 1, DragDropEffects.Copy, DragDropEffects.Copy));
+                };
+                Put(ed, "abc def", 0, 3);
+                drop("XY", 4);
+                Assert.Equal("abc XYdef", ed.Text);
+                Put(ed, "abc XYdef", 0, 3);
+                drop("abc", 5);
+                Assert.Equal(" XabcYdef", ed.Text);
             });
         }
 
@@ -195,6 +208,10 @@ namespace EMPU.Tests
                 Assert.Equal("b\r\na\r\na\r\n\r\n  \r\nc", ed.Text);
                 Click(form.removeEmptyLinesToolStripMenuItem);
                 Assert.Equal("b\r\na\r\na\r\nc", ed.Text);
+                // The last line, with no line end, is copied onto a new line.
+                ed.CurrentPos = ed.TextLength;
+                Click(form.duplicateLineToolStripMenuItem);
+                Assert.Equal("b\r\na\r\na\r\nc\r\nc", ed.Text);
 
                 SetLanguage(form, "C#");
                 ed.Text = "int x;";
@@ -202,12 +219,27 @@ namespace EMPU.Tests
                 Click(form.toggleCommentToolStripMenuItem);
                 Assert.StartsWith("//", ed.Text);
                 Assert.EndsWith("int x;", ed.Text);
+                // Uncommenting takes the leading prefix alone; a stream comment's block stays selected.
+                Put(ed, "// s = \"http://x\";\r\nint y;", 0, 5);
+                Click(form.toggleCommentToolStripMenuItem);
+                Assert.Equal(" s = \"http://x\";\r\nint y;", ed.Text);
+                Put(ed, "int a;\r\n/* b */\r\nint c;", 9, 14);
+                Click(form.toggleCommentToolStripMenuItem);
+                Assert.Equal("int a;\r\n b \r\nint c;", ed.Text);
+                Assert.Equal(" b ", ed.Selection.Text);
 
                 ed.Text = "a  \r\n\tb\t\r\n";
                 Click(form.stripTrailingSpacesToolStripMenuItem);
                 Assert.Equal("a\r\n\tb", ed.Text);
                 Click(form.replaceTabsBySpacesToolStripMenuItem);
                 Assert.Equal("a\r\n" + new string(' ', ed.Indentation.IndentWidth) + "b", ed.Text);
+                // An indent width of 0 means the tab width.
+                ed.Indentation.IndentWidth = 0;
+                ed.Text = "\tb";
+                Click(form.replaceTabsBySpacesToolStripMenuItem);
+                Assert.Equal(new string(' ', ed.Indentation.TabWidth) + "b", ed.Text);
+                Click(form.replaceSpacesByTabsToolStripMenuItem);
+                Assert.Equal("\tb", ed.Text);
 
                 // Lines ending otherwise than the editor's mode move whole; Ctrl+D duplicates in the mode.
                 ed.Text = "L1\nL2\nL3";
@@ -267,6 +299,11 @@ namespace EMPU.Tests
                 form.toolSearchTxt.Focus();
                 typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.toolSearchTxt.TextBox, new object[] { new KeyPressEventArgs('\r') });
                 Assert.Equal("bird", ed.Selection.Text);
+                // Text that is no pattern is reported, and the selection stays.
+                form.toolSearchTxt.Text = "d(og";
+                form.toolSearch.PerformClick();
+                Assert.Equal("bird", ed.Selection.Text);
+                Assert.Contains("d(og", form.txtStatus.Text);
                 // The toolbar's boxes show at their full widths.
                 Assert.Equal(238, form.toolSearchTxt.TextBox.Width);
                 Assert.Equal(90, form.toolJumpTxt.TextBox.Width);
