@@ -369,6 +369,9 @@ namespace EMPU
                             {
                                 UpdateStatusWindow("Error Saving " + r.File + " : " + r.ErrorMessage + nl, ErrorColor);
                             }
+                            // The edits are not on disk, so the window stays open.
+                            e.Cancel = true;
+                            return;
                         }
                     }
                 }

@@ -56,14 +56,17 @@ namespace EMPU
                             // save dialog, and that case is not logged as an error.
                             if (rec.ErrorMessage != "Save Canceled")
                                 UpdateStatusWindow("Error Saving " + rec.File + " : " + rec.ErrorMessage + nl, ErrorColor);
+                            // The edits are not on disk, so the window stays open as on Cancel.
+                            e.Cancel = true;
+                            return;
                         }
                     }
                     else if (result == DialogResult.Cancel)
                     {
                         // Cancel keeps the window open and stops asking about the remaining
-                        // documents.
+                        // documents, the project and the session.
                         e.Cancel = true;
-                        break;
+                        return;
                     }
                 }
             }

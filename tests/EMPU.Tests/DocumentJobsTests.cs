@@ -323,10 +323,23 @@ namespace EMPU.Tests
                 form.documentToolStripMenuItem1.PerformClick();
                 Ui.Current(form).Editor.AppendText("unsaved");
                 List<string> seen = new List<string>();
+                Properties.Settings.Default.PreviousFiles = new StringCollection();
                 Ui.OnDialog(Answer("Cancel", seen), () => form.Close());
                 Assert.False(form.IsDisposed);
+                // A Cancel leaves the session as it was.
+                Assert.Empty(Properties.Settings.Default.PreviousFiles);
+                // Yes, then Cancel in the save dialog: the edits are not on disk, so the window stays.
+                Ui.OnDialog(f =>
+                {
+                    if (f.Text == "Save File")
+                        return !Answer("Yes", seen)(f);
+                    Press(f, "Cancel");
+                    return true;
+                }, () => form.Close());
+                Assert.False(form.IsDisposed);
+                Assert.Equal("unsaved", Ui.Current(form).Editor.Text);
                 Ui.OnDialog(Answer("No", seen), () => form.Close());
-                Assert.Equal(new[] { "Save File: Save file untitled?", "Save File: Save file untitled?" }, seen);
+                Assert.Equal(new[] { "Save File: Save file untitled?", "Save File: Save file untitled?", "Save File: Save file untitled?" }, seen);
                 Assert.True(form.IsDisposed);
                 Assert.Equal(new[] { a, gone }, Properties.Settings.Default.PreviousFiles.Cast<string>());
                 Assert.Equal(new[] { a, gone }, Properties.Settings.Default.RecentFiles.Cast<string>().Skip(Properties.Settings.Default.RecentFiles.Count - 2));
