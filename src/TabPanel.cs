@@ -21,7 +21,7 @@ namespace EMPU
 {
     /// <summary>
     /// Carries the index of the tab about to be removed and the Tag of the first control on its
-    /// page; a handler that sets Cancel to true keeps the tab.
+    /// page (-1 for a page without content); a handler that sets Cancel to true keeps the tab.
     /// </summary>
     public class TabRemovedEventArgs : EventArgs
     {
@@ -31,7 +31,8 @@ namespace EMPU
     }
 
     /// <summary>
-    /// Reports the newly selected index and the Tag of the first control on that tab's page.
+    /// Reports the newly selected index and the Tag of the first control on that tab's page (-1
+    /// for a page without content).
     /// </summary>
     public class TabSelectedEventArgs : EventArgs
     {
@@ -91,7 +92,7 @@ namespace EMPU
 
         private Font font;
         /// <summary>
-        /// Index of the selected tab, or -1 before any tab is selected.
+        /// Index of the selected tab, or -1 while no tab is selected.
         /// </summary>
         private int selectedTab;
 
@@ -199,9 +200,10 @@ namespace EMPU
             tabButtons = new List<Button>();
 
             buttonPanel = new Panel();
-            // Strip height for the two lower DPI modes; Medium gets 3 more pixels.
+            // Strip height per DPI mode; each mode up gets 3 more pixels.
             if (dpiMode == DPI.Normal) buttonPanelHeight = 25;
             else if (dpiMode == DPI.Medium) buttonPanelHeight = 28;
+            else if (dpiMode == DPI.Large) buttonPanelHeight = 31;
             buttonsWidth = 0;
 
             NewTabPlacement = TabPlacement.Right;
@@ -517,13 +519,14 @@ namespace EMPU
         /// <summary>
         /// Restyles every tab as unselected, then styles the chosen one, brings its page above the
         /// others and raises SelectionChanged after selectedTab is updated. index must be valid,
-        /// and the page must hold a first control with an int Tag, or the reads below throw.
+        /// and a page's first control, if it has one, must carry an int Tag, or the reads below
+        /// throw.
         /// </summary>
         public void SelectTab(int index)
         {
             TabSelectedEventArgs tsEvent = new TabSelectedEventArgs();
             tsEvent.TabSelected = index;
-            tsEvent.AssociatedTag = (int)tabPages[index].Controls[0].Tag;
+            tsEvent.AssociatedTag = tabPages[index].Controls.Count > 0 ? (int)tabPages[index].Controls[0].Tag : -1;
 
             //Reset all 'selected' tabs
             foreach (Button b in tabButtons)
@@ -562,7 +565,7 @@ namespace EMPU
                 Point prevLoc = tabButtons[index].Location;
 
                 TabRemovedEventArgs trEvent = new TabRemovedEventArgs();
-                trEvent.RemovedTag = (int)tabPages[index].Controls[0].Tag;
+                trEvent.RemovedTag = tabPages[index].Controls.Count > 0 ? (int)tabPages[index].Controls[0].Tag : -1;
                 trEvent.IndexRemoved = index;
                 OnTabRemoved(trEvent);
                 if (!trEvent.Cancel)
@@ -594,8 +597,9 @@ namespace EMPU
                     tabButtons.RemoveAt(index);
 
                     // Removing the selected tab selects its left neighbour, or the new first tab
-                    // when the first was removed; removing a tab before the selection only lowers
-                    // selectedTab so it keeps pointing at the same tab.
+                    // when the first was removed, or none (-1) when it was the only one; removing
+                    // a tab before the selection only lowers selectedTab so it keeps pointing at
+                    // the same tab.
                     if (index == selectedTab)
                     {
                         if (index == 0 && tabCount > 0)
@@ -605,6 +609,10 @@ namespace EMPU
                         else if (index - 1 >= 0 && index - 1 < tabCount)
                         {
                             SelectTab(index - 1);
+                        }
+                        else
+                        {
+                            selectedTab = -1;
                         }
                     }
                     else if (index < selectedTab)
@@ -618,8 +626,8 @@ namespace EMPU
                     }
 
                     // The focus leaves the removed button: to the selected tab's editor, or to the
-                    // window when no tab is left.
-                    if (tabCount > 0)
+                    // window when no tab is selected or its page is empty.
+                    if (selectedTab >= 0 && tabPages[selectedTab].Controls.Count > 0)
                         tabPages[selectedTab].Controls[0].Focus();
                     else
                         FindForm().Focus();

@@ -260,6 +260,25 @@ namespace EMPU.Tests
                 Assert.Equal(0, Tabs(form).TabCount);
                 Assert.True(form.ContainsFocus);
                 Assert.Equal(3, form.treeProject.Nodes["docs"].Nodes.Count);
+                // With no tab left, a tab placed next to the current one simply comes first.
+                Tabs(form).NewTabPlacement = TabPlacement.NextToCurrent;
+                form.documentToolStripMenuItem1.PerformClick();
+                Assert.Equal(new[] { "untitled" }, TabTexts(form));
+            });
+            // A tab added without content can be clicked and closed.
+            Ui.Run(() =>
+            {
+                using (Form f = new Form())
+                {
+                    TabPanel strip = new TabPanel();
+                    f.Controls.Add(strip);
+                    f.Show();
+                    Button tab = strip.AddTab("empty");
+                    tab.PerformClick();
+                    Assert.Equal(0, strip.SelectedTab);
+                    ((Button)tab.Controls[0]).PerformClick();
+                    Assert.Equal(0, strip.TabCount);
+                }
             });
         }
 
