@@ -202,9 +202,9 @@ namespace EMPU
 
                     if (value == 0)
                     {
-                        // If the current tab button is not in TabButtons, IndexOf gives -1 and
-                        // nextTab becomes 0, the first tab.
-                        int nextTab = Tabs.TabButtons.IndexOf(currentRecord.TabButton) + 1;
+                        // If there is no current record or its tab button is not in TabButtons,
+                        // the index is -1 and nextTab becomes 0, the first tab.
+                        int nextTab = (currentRecord != null ? Tabs.TabButtons.IndexOf(currentRecord.TabButton) : -1) + 1;
                         if (nextTab < Tabs.TabCount && Tabs.TabButtons[nextTab] != null)
                             Tabs.SelectTab(nextTab);
                         else if (0 < Tabs.TabCount && Tabs.TabButtons[0] != null)
@@ -225,7 +225,7 @@ namespace EMPU
             {
                 // Same wrap rule as Ctrl+0: from the last tab, nextTab equals TabCount and
                 // selection returns to index 0.
-                int nextTab = Tabs.TabButtons.IndexOf(currentRecord.TabButton) + 1;
+                int nextTab = (currentRecord != null ? Tabs.TabButtons.IndexOf(currentRecord.TabButton) : -1) + 1;
                 if (nextTab < Tabs.TabCount && Tabs.TabButtons[nextTab] != null)
                     Tabs.SelectTab(nextTab);
                 else if (0 < Tabs.TabCount && Tabs.TabButtons[0] != null)
@@ -235,7 +235,7 @@ namespace EMPU
             else if (e.Control && e.KeyCode == Keys.PageDown)
             {
                 // From the first tab, prevTab is -1, so the else branch wraps to TabCount - 1.
-                int prevTab = Tabs.TabButtons.IndexOf(currentRecord.TabButton) - 1;
+                int prevTab = (currentRecord != null ? Tabs.TabButtons.IndexOf(currentRecord.TabButton) : -1) - 1;
                 if (prevTab >= 0 && Tabs.TabButtons[prevTab] != null)
                     Tabs.SelectTab(prevTab);
                 else if (0 < Tabs.TabCount && Tabs.TabButtons[Tabs.TabCount - 1] != null)

@@ -304,6 +304,24 @@ namespace EMPU.Tests
                 CtrlKey(form, Keys.PageUp);
                 Assert.Equal(0, tabs.TabCount);
             });
+            // Nor at a start without documents, where there is no current record.
+            StringCollection files = Properties.Settings.Default.PreviousFiles;
+            Properties.Settings.Default.PreviousFiles = new StringCollection();
+            try
+            {
+                WithSetting("LoadNewDoc", false, form =>
+                {
+                    Assert.Null(Ui.Current(form));
+                    CtrlKey(form, Keys.PageDown);
+                    CtrlKey(form, Keys.PageUp);
+                    CtrlKey(form, Keys.D0);
+                    Assert.Equal(0, Tabs(form).TabCount);
+                });
+            }
+            finally
+            {
+                Properties.Settings.Default.PreviousFiles = files;
+            }
         }
 
         [Fact]
