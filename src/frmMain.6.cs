@@ -437,7 +437,8 @@ namespace EMPU
 					Stream stream = wclient.OpenRead("http://updates.example/applications/empu/version_information");
 					StreamReader reader = new StreamReader(stream);
 					string version = reader.ReadToEnd();
-					if (version.CompareTo(Application.ProductVersion) > 0)
+					Version latest, current;
+					if (Version.TryParse(version.Trim(), out latest) && Version.TryParse(Application.ProductVersion, out current) ? latest > current : version.CompareTo(Application.ProductVersion) > 0)
 					{
 						DialogResult res1 = MessageBox.Show("A new version of EMPU (" + version + ") is available." + nl + "Would you like to visit the website to download it?", "EMPU Update", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
 						if(res1 == DialogResult.Yes)

@@ -294,7 +294,12 @@ namespace EMPU
                         Stream s = client.OpenRead("http://www.zenbevan.example/applications/empu/version_information");
                         StreamReader r = new StreamReader(s);
                         string verinfo = r.ReadToEnd();
-                        if (verinfo.CompareTo(Application.ProductVersion) > 0) {
+                        r.Dispose(); // closes the response stream too
+                        client.Dispose();
+                        // Compared as versions, part by part (1.10.0 is newer than 1.9.0); text
+                        // that is not a version is compared as a string.
+                        Version latest, current;
+                        if (Version.TryParse(verinfo.Trim(), out latest) && Version.TryParse(Application.ProductVersion, out current) ? latest > current : verinfo.CompareTo(Application.ProductVersion) > 0) {
                             DialogResult run = MessageBox.Show("A new version of EMPU (" + verinfo + ") is available." + nl + "Would you like to visit the website to download it?", "EMPU Update", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                             if (run == DialogResult.Yes) {
                                 // Process.Start with an address hands it to the shell, which opens
