@@ -28,8 +28,7 @@ namespace EMPU
             }
             else
             {
-                if (args.Length > 0)
-                    File.AppendAllLines(roamLoc, args);
+                // The paths are already recorded above; the running instance opens them.
                 NativeMethods.PostMessage(
                     (IntPtr)NativeMethods.HWND_BROADCAST,
                     NativeMethods.WM_SHOWME,

@@ -4,6 +4,9 @@ using System.Collections.Specialized;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -162,6 +165,18 @@ namespace EMPU.Tests
                 Assert.Equal(new[] { b, a }, form.recentFiles.Cast<string>().Reverse().Take(2));
                 Assert.Equal("", File.ReadAllText(session));
             });
+            // A second instance, started while the first holds the mutex, records each path once.
+            using (ManualResetEventSlim held = new ManualResetEventSlim(), done = new ManualResetEventSlim())
+            {
+                Thread first = new Thread(() => { RuntimeHelpers.RunClassConstructor(typeof(Program).TypeHandle); held.Set(); done.Wait(); });
+                first.Start();
+                held.Wait();
+                typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { a } });
+                done.Set();
+                first.Join();
+            }
+            Assert.Equal(new[] { a }, File.ReadAllLines(session));
+            File.WriteAllText(session, "");
         }
 
         [Fact]
