@@ -119,14 +119,16 @@ namespace EMPU
                 Properties.Settings.Default.PreviousProject = "";
             }
 
+            // A minimized window reports an off-screen place and a tiny size (Windows puts it at
+            // -32000, -32000), so its restored bounds are kept instead.
             if (Properties.Settings.Default.PreserveWinPos) // Save win pos and size
             {
-                Properties.Settings.Default.WinPosition = this.Location;
+                Properties.Settings.Default.WinPosition = (this.WindowState == FormWindowState.Minimized) ? this.RestoreBounds.Location : this.Location;
             }
 
             if (Properties.Settings.Default.PreserveWinSize)
             {
-                Properties.Settings.Default.WinSize = this.Size;
+                Properties.Settings.Default.WinSize = (this.WindowState == FormWindowState.Minimized) ? this.RestoreBounds.Size : this.Size;
                 // The maximized state is stored next to the size so that ApplySettings can restore
                 // both.
                 Properties.Settings.Default.IsMax = (this.WindowState == FormWindowState.Maximized) ? true : false;
