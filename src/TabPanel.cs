@@ -168,7 +168,8 @@ namespace EMPU
             : base()
         {
             //Control must be rendered and created to access Graphics
-            DPI x = (DPI)((int)CreateGraphics().DpiX);
+            DPI x;
+            using (Graphics dpiGraphics = CreateGraphics()) x = (DPI)((int)dpiGraphics.DpiX);
             // Maps the horizontal DPI to one of three modes; a reading such as 168 falls to
             // Normal.
             switch ((int)x)

@@ -141,7 +141,9 @@ namespace EMPU
             // For example, 120 (125% scaling) puts the label at y 2 and also moves the main split
             // container up 9 pixels while making it 15 pixels taller. Any other value, such as
             // 192, falls to the default offset of 11.
-            switch ((int)this.CreateGraphics().DpiX)
+            int dpiX;
+            using (Graphics g = this.CreateGraphics()) dpiX = (int)g.DpiX;
+            switch (dpiX)
             {
                 case 96: this.lblProjectTitle.Location = new Point(0, 5); break;
                 case 120:
