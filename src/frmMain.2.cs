@@ -32,11 +32,13 @@ namespace EMPU
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             DialogResult result;
-            // Only documents that are open, unsaved and not part of the project are asked about;
-            // project files are covered by the project prompt further down.
+            // Documents that are open and unsaved are asked about; project files only when the
+            // project prompt further down will not save them (it asks only for an unsaved project,
+            // and saves its files only with SaveAllProFiles set).
+            bool projectSavesFiles = (ProMan != null) && (treeProject.Nodes["project"] != null) && (ProMan.Saved == false) && Properties.Settings.Default.SaveAllProFiles;
             foreach (Record rec in Records.Values)
             {
-                if ((rec.Open == true) && (rec.Saved == false) && (rec.IsProjectRecord == false))
+                if ((rec.Open == true) && (rec.Saved == false) && (rec.IsProjectRecord == false || !projectSavesFiles))
                 {
                     // The tab is selected first so the user can see which document the prompt
                     // refers to.

@@ -403,6 +403,17 @@ namespace EMPU.Tests
                 {
                     Assert.Equal(new[] { "exit.txt" }, TabTexts(next));
                     Assert.Contains("File " + gone + " from previous session no longer exists.", next.txtStatus.Text);
+                    // A file of an unchanged project, edited, is asked about too.
+                    string pro = MakeFile("exitpro.c", "int x;\n"), empu = MakeFile("exitpro.empu", "<EMPU Version=\"1.0\"><Details Name=\"P\" Version=\"1.0\" Company=\"\" Copyright=\"\" Author=\"\" />" +
+                        "<Updates CreationDate=\"12/18/2026 20:00:00\" LastUpdated=\"12/18/2026 20:00:00\" /><Description /><Files><File Location=\"" + pro + "\" Compile=\"\" Build=\"\" Execute=\"\" /></Files></EMPU>");
+                    typeof(frmMain).GetField("paramDoc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(next, empu);
+                    Ui.Call(next, "LoadParamDocs");
+                    Ui.Call(next, "OpenRecord", next.treeProject.Nodes["project"].Nodes[0]);
+                    Assert.Equal(pro, Ui.Current(next).File);
+                    Ui.Current(next).Editor.AppendText("int y;\n");
+                    seen.Clear();
+                    Ui.OnDialog(Answer("Cancel", seen), () => next.Close());
+                    Assert.Equal(new[] { "Save File: Save file exitpro.c?" }, seen);
                 }
                 finally
                 {
