@@ -812,16 +812,16 @@ namespace EMPU
             {
                 // A closed record keeps its editor, so only a tab is re-created. The label comes
                 // from the node text when the record has no button yet.
+                Button tabButton;
                 if (current.TabButton == null)
                 {
-                    Tabs.AddTab(current.Node.Text, current.Editor, buttonContextMenu);
+                    tabButton = Tabs.AddTab(current.Node.Text, current.Editor, buttonContextMenu);
                 }
                 else
                 {
-                    Tabs.AddTab(current.TabButton.Text, current.Editor, buttonContextMenu);
+                    tabButton = Tabs.AddTab(current.TabButton.Text, current.Editor, buttonContextMenu);
                 }
-                // AddTab appends, so the new button is the last one in TabButtons.
-                Button tabButton = Tabs.TabButtons[Tabs.TabCount - 1];
+                // AddTab returns the new button, wherever NewTabPlacement put it.
                 current.setTabButton(ref tabButton);
                 // The count is taken before this record is marked open, so zero means no document
                 // was open, and the document menus are enabled again.

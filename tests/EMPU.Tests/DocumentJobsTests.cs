@@ -279,6 +279,12 @@ namespace EMPU.Tests
                 Tabs(form).NewTabPlacement = TabPlacement.NextToCurrent;
                 form.documentToolStripMenuItem1.PerformClick();
                 Assert.Equal(new[] { "untitled" }, TabTexts(form));
+                // A closed document reopened from the tree takes its own tab, here placed first.
+                Tabs(form).NewTabPlacement = TabPlacement.Left;
+                Ui.Call(form, "OpenRecord", form.treeProject.Nodes["docs"].Nodes[0]);
+                Assert.Equal(new[] { "close1.txt", "untitled" }, TabTexts(form));
+                Assert.Equal(a, Ui.Current(form).File);
+                Assert.Same(Tabs(form).TabButtons[0], Ui.Current(form).TabButton);
             });
             // A tab added without content can be clicked and closed.
             Ui.Run(() =>
