@@ -32,11 +32,13 @@ namespace EMPU
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             DialogResult result;
-            // Only documents that are open, unsaved and not part of the project are asked about;
-            // project files are covered by the project prompt further down.
+            // Documents that are open and unsaved are asked about; project files only when the
+            // project prompt further down will not save them (it asks only for an unsaved project,
+            // and saves its files only with SaveAllProFiles set).
+            bool projectSavesFiles = (ProMan != null) && (treeProject.Nodes["project"] != null) && (ProMan.Saved == false) && Properties.Settings.Default.SaveAllProFiles;
             foreach (Record rec in Records.Values)
             {
-                if ((rec.Open == true) && (rec.Saved == false) && (rec.IsProjectRecord == false))
+                if ((rec.Open == true) && (rec.Saved == false) && (rec.IsProjectRecord == false || !projectSavesFiles))
                 {
                     // The tab is selected first so the user can see which document the prompt
                     // refers to.
@@ -56,14 +58,17 @@ namespace EMPU
                             // save dialog, and that case is not logged as an error.
                             if (rec.ErrorMessage != "Save Canceled")
                                 UpdateStatusWindow("Error Saving " + rec.File + " : " + rec.ErrorMessage + nl, ErrorColor);
+                            // The edits are not on disk, so the window stays open as on Cancel.
+                            e.Cancel = true;
+                            return;
                         }
                     }
                     else if (result == DialogResult.Cancel)
                     {
                         // Cancel keeps the window open and stops asking about the remaining
-                        // documents.
+                        // documents, the project and the session.
                         e.Cancel = true;
-                        break;
+                        return;
                     }
                 }
             }
@@ -116,14 +121,16 @@ namespace EMPU
                 Properties.Settings.Default.PreviousProject = "";
             }
 
+            // A minimized window reports an off-screen place and a tiny size (Windows puts it at
+            // -32000, -32000), so its restored bounds are kept instead.
             if (Properties.Settings.Default.PreserveWinPos) // Save win pos and size
             {
-                Properties.Settings.Default.WinPosition = this.Location;
+                Properties.Settings.Default.WinPosition = (this.WindowState == FormWindowState.Minimized) ? this.RestoreBounds.Location : this.Location;
             }
 
             if (Properties.Settings.Default.PreserveWinSize)
             {
-                Properties.Settings.Default.WinSize = this.Size;
+                Properties.Settings.Default.WinSize = (this.WindowState == FormWindowState.Minimized) ? this.RestoreBounds.Size : this.Size;
                 // The maximized state is stored next to the size so that ApplySettings can restore
                 // both.
                 Properties.Settings.Default.IsMax = (this.WindowState == FormWindowState.Maximized) ? true : false;
@@ -805,16 +812,16 @@ namespace EMPU
             {
                 // A closed record keeps its editor, so only a tab is re-created. The label comes
                 // from the node text when the record has no button yet.
+                Button tabButton;
                 if (current.TabButton == null)
                 {
-                    Tabs.AddTab(current.Node.Text, current.Editor, buttonContextMenu);
+                    tabButton = Tabs.AddTab(current.Node.Text, current.Editor, buttonContextMenu);
                 }
                 else
                 {
-                    Tabs.AddTab(current.TabButton.Text, current.Editor, buttonContextMenu);
+                    tabButton = Tabs.AddTab(current.TabButton.Text, current.Editor, buttonContextMenu);
                 }
-                // AddTab appends, so the new button is the last one in TabButtons.
-                Button tabButton = Tabs.TabButtons[Tabs.TabCount - 1];
+                // AddTab returns the new button, wherever NewTabPlacement put it.
                 current.setTabButton(ref tabButton);
                 // The count is taken before this record is marked open, so zero means no document
                 // was open, and the document menus are enabled again.

@@ -141,7 +141,9 @@ namespace EMPU
             // For example, 120 (125% scaling) puts the label at y 2 and also moves the main split
             // container up 9 pixels while making it 15 pixels taller. Any other value, such as
             // 192, falls to the default offset of 11.
-            switch ((int)this.CreateGraphics().DpiX)
+            int dpiX;
+            using (Graphics g = this.CreateGraphics()) dpiX = (int)g.DpiX;
+            switch (dpiX)
             {
                 case 96: this.lblProjectTitle.Location = new Point(0, 5); break;
                 case 120:
@@ -294,7 +296,12 @@ namespace EMPU
                         Stream s = client.OpenRead("http://www.zenbevan.example/applications/empu/version_information");
                         StreamReader r = new StreamReader(s);
                         string verinfo = r.ReadToEnd();
-                        if (verinfo.CompareTo(Application.ProductVersion) > 0) {
+                        r.Dispose(); // closes the response stream too
+                        client.Dispose();
+                        // Compared as versions, part by part (1.10.0 is newer than 1.9.0); text
+                        // that is not a version is compared as a string.
+                        Version latest, current;
+                        if (Version.TryParse(verinfo.Trim(), out latest) && Version.TryParse(Application.ProductVersion, out current) ? latest > current : verinfo.CompareTo(Application.ProductVersion) > 0) {
                             DialogResult run = MessageBox.Show("A new version of EMPU (" + verinfo + ") is available." + nl + "Would you like to visit the website to download it?", "EMPU Update", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                             if (run == DialogResult.Yes) {
                                 // Process.Start with an address hands it to the shell, which opens

@@ -4,6 +4,9 @@ using System.Collections.Specialized;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -162,6 +165,18 @@ namespace EMPU.Tests
                 Assert.Equal(new[] { b, a }, form.recentFiles.Cast<string>().Reverse().Take(2));
                 Assert.Equal("", File.ReadAllText(session));
             });
+            // A second instance, started while the first holds the mutex, records each path once.
+            using (ManualResetEventSlim held = new ManualResetEventSlim(), done = new ManualResetEventSlim())
+            {
+                Thread first = new Thread(() => { RuntimeHelpers.RunClassConstructor(typeof(Program).TypeHandle); held.Set(); done.Wait(); });
+                first.Start();
+                held.Wait();
+                typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { a } });
+                done.Set();
+                first.Join();
+            }
+            Assert.Equal(new[] { a }, File.ReadAllLines(session));
+            File.WriteAllText(session, "");
         }
 
         [Fact]
@@ -266,6 +281,31 @@ namespace EMPU.Tests
                 Assert.Equal(0, Tabs(form).TabCount);
                 Assert.True(form.ContainsFocus);
                 Assert.Equal(3, form.treeProject.Nodes["docs"].Nodes.Count);
+                // With no tab left, a tab placed next to the current one simply comes first.
+                Tabs(form).NewTabPlacement = TabPlacement.NextToCurrent;
+                form.documentToolStripMenuItem1.PerformClick();
+                Assert.Equal(new[] { "untitled" }, TabTexts(form));
+                // A closed document reopened from the tree takes its own tab, here placed first.
+                Tabs(form).NewTabPlacement = TabPlacement.Left;
+                Ui.Call(form, "OpenRecord", form.treeProject.Nodes["docs"].Nodes[0]);
+                Assert.Equal(new[] { "close1.txt", "untitled" }, TabTexts(form));
+                Assert.Equal(a, Ui.Current(form).File);
+                Assert.Same(Tabs(form).TabButtons[0], Ui.Current(form).TabButton);
+            });
+            // A tab added without content can be clicked and closed.
+            Ui.Run(() =>
+            {
+                using (Form f = new Form())
+                {
+                    TabPanel strip = new TabPanel();
+                    f.Controls.Add(strip);
+                    f.Show();
+                    Button tab = strip.AddTab("empty");
+                    tab.PerformClick();
+                    Assert.Equal(0, strip.SelectedTab);
+                    ((Button)tab.Controls[0]).PerformClick();
+                    Assert.Equal(0, strip.TabCount);
+                }
             });
         }
 
@@ -291,6 +331,24 @@ namespace EMPU.Tests
                 CtrlKey(form, Keys.PageUp);
                 Assert.Equal(0, tabs.TabCount);
             });
+            // Nor at a start without documents, where there is no current record.
+            StringCollection files = Properties.Settings.Default.PreviousFiles;
+            Properties.Settings.Default.PreviousFiles = new StringCollection();
+            try
+            {
+                WithSetting("LoadNewDoc", false, form =>
+                {
+                    Assert.Null(Ui.Current(form));
+                    CtrlKey(form, Keys.PageDown);
+                    CtrlKey(form, Keys.PageUp);
+                    CtrlKey(form, Keys.D0);
+                    Assert.Equal(0, Tabs(form).TabCount);
+                });
+            }
+            finally
+            {
+                Properties.Settings.Default.PreviousFiles = files;
+            }
         }
 
         [Fact]
@@ -329,10 +387,23 @@ namespace EMPU.Tests
                 form.documentToolStripMenuItem1.PerformClick();
                 Ui.Current(form).Editor.AppendText("unsaved");
                 List<string> seen = new List<string>();
+                Properties.Settings.Default.PreviousFiles = new StringCollection();
                 Ui.OnDialog(Answer("Cancel", seen), () => form.Close());
                 Assert.False(form.IsDisposed);
+                // A Cancel leaves the session as it was.
+                Assert.Empty(Properties.Settings.Default.PreviousFiles);
+                // Yes, then Cancel in the save dialog: the edits are not on disk, so the window stays.
+                Ui.OnDialog(f =>
+                {
+                    if (f.Text == "Save File")
+                        return !Answer("Yes", seen)(f);
+                    Press(f, "Cancel");
+                    return true;
+                }, () => form.Close());
+                Assert.False(form.IsDisposed);
+                Assert.Equal("unsaved", Ui.Current(form).Editor.Text);
                 Ui.OnDialog(Answer("No", seen), () => form.Close());
-                Assert.Equal(new[] { "Save File: Save file untitled?", "Save File: Save file untitled?" }, seen);
+                Assert.Equal(new[] { "Save File: Save file untitled?", "Save File: Save file untitled?", "Save File: Save file untitled?" }, seen);
                 Assert.True(form.IsDisposed);
                 Assert.Equal(new[] { a, gone }, Properties.Settings.Default.PreviousFiles.Cast<string>());
                 Assert.Equal(new[] { a, gone }, Properties.Settings.Default.RecentFiles.Cast<string>().Skip(Properties.Settings.Default.RecentFiles.Count - 2));
@@ -344,6 +415,17 @@ namespace EMPU.Tests
                 {
                     Assert.Equal(new[] { "exit.txt" }, TabTexts(next));
                     Assert.Contains("File " + gone + " from previous session no longer exists.", next.txtStatus.Text);
+                    // A file of an unchanged project, edited, is asked about too.
+                    string pro = MakeFile("exitpro.c", "int x;\n"), empu = MakeFile("exitpro.empu", "<EMPU Version=\"1.0\"><Details Name=\"P\" Version=\"1.0\" Company=\"\" Copyright=\"\" Author=\"\" />" +
+                        "<Updates CreationDate=\"12/18/2026 20:00:00\" LastUpdated=\"12/18/2026 20:00:00\" /><Description /><Files><File Location=\"" + pro + "\" Compile=\"\" Build=\"\" Execute=\"\" /></Files></EMPU>");
+                    typeof(frmMain).GetField("paramDoc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(next, empu);
+                    Ui.Call(next, "LoadParamDocs");
+                    Ui.Call(next, "OpenRecord", next.treeProject.Nodes["project"].Nodes[0]);
+                    Assert.Equal(pro, Ui.Current(next).File);
+                    Ui.Current(next).Editor.AppendText("int y;\n");
+                    seen.Clear();
+                    Ui.OnDialog(Answer("Cancel", seen), () => next.Close());
+                    Assert.Equal(new[] { "Save File: Save file exitpro.c?" }, seen);
                 }
                 finally
                 {
