@@ -130,12 +130,14 @@ namespace EMPU
             {
                 txtLocation.Text = Browse.SelectedPath;
             }
+            Browse.Dispose();
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            // The check uses the location plus the directory box text.
-            if (Directory.Exists(Path.Combine(txtLocation.Text, txtDir.Text)))
+            // With a separate folder the check uses the location plus the directory box text;
+            // without it, the project file that would be written.
+            if (chkDir.Checked ? Directory.Exists(Path.Combine(txtLocation.Text, txtDir.Text)) : File.Exists(Path.Combine(txtLocation.Text, txtName.Text + ".empu")))
             {
                 MessageBox.Show("The project cannot be created because another project already exists in location " + txtLocation.Text,
                 "EMPU", MessageBoxButtons.OK, MessageBoxIcon.Hand);

@@ -55,7 +55,7 @@ namespace EMPU
 		{
 			project = new XmlDocument();
 			project.XmlResolver = null;
-			project.Load(proj);
+			OpenProject(proj);
 			(new Thread(new ThreadStart(() => {
 				BuildLanguages();
 			}))).Start();
@@ -243,6 +243,7 @@ namespace EMPU
 			name = project.DocumentElement["Details"].Attributes["Name"].Value;
 			version = project.DocumentElement["Details"].Attributes["Version"].Value;
 			company = project.DocumentElement["Details"].Attributes["Company"].Value;
+			copyright = project.DocumentElement["Details"].Attributes["Copyright"].Value;
 			author = project.DocumentElement["Details"].Attributes["Author"].Value;
 			description = project.DocumentElement["Description"].InnerText;
 			creationDate = Convert.ToDateTime(project.DocumentElement["Updates"].Attributes["CreationDate"].Value);
@@ -342,7 +343,7 @@ namespace EMPU
 				creationDate = pm.CreationDate;
 				name = pm.Name;
 
-				string p = location.Replace(Path.GetFileName(location), "");
+				string p = Path.GetDirectoryName(location);
 				Directory.CreateDirectory(p);
 				project = new XmlDocument();
 
@@ -423,7 +424,7 @@ namespace EMPU
 		public string AddFile(ref Record rec)
 		{
 			string path = rec.File;
-			string newPath = location.Replace(Path.GetFileName(location), "") + Path.GetFileName(path);
+			string newPath = Path.Combine(Path.GetDirectoryName(location), Path.GetFileName(path));
 
 			if (File.Exists(path))
 			{
@@ -483,9 +484,11 @@ namespace EMPU
 				}
 			}
 
-			files.Add(path);
-			fileCommands.Add(rec.Language.Compile + "^" + rec.Language.Build + "^" + rec.Language.Execute);
-			files = files.Distinct().ToList();
+			if (!files.Contains(path))
+			{
+				files.Add(path);
+				fileCommands.Add(rec.Language.Compile + "^" + rec.Language.Build + "^" + rec.Language.Execute);
+			}
 			saved = false;
 			SaveProject();
 			rec.IsProjectRecord = true;

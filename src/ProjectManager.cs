@@ -77,12 +77,12 @@ namespace EMPU
         }
 
         /// <summary>
-        /// Only loads the XML; the fields keep their defaults until OpenProject is called.
+        /// Loads the project through OpenProject, so the fields hold the file's values.
         /// </summary>
         public ProjectManager(string proj)
         {
             project = new XmlDocument();
-            project.Load(proj);
+            OpenProject(proj);
             new System.Threading.Thread(() =>
             {
                 BuildLanguages();
@@ -269,9 +269,9 @@ namespace EMPU
                 creationDate = pm.CreationDate;
                 this.name = pm.Name;
 
-                // Strips the file name to get the folder, for example "C:\proj\demo.emp" becomes
-                // "C:\proj\"; CreateDirectory succeeds even if it already exists.
-                string folder = location.Replace(Path.GetFileName(location), "");
+                // Takes the folder of the file, for example "C:\proj\demo.emp" gives "C:\proj";
+                // CreateDirectory succeeds even if it already exists.
+                string folder = Path.GetDirectoryName(location);
                 Directory.CreateDirectory(folder);
 
                 // Replaces any loaded document with a skeleton of placeholder values, which
@@ -359,7 +359,7 @@ namespace EMPU
         public string AddFile(ref Record rec)
         {
             string save = rec.File;
-            string newLoc = location.Replace(Path.GetFileName(location), "") + Path.GetFileName(save);
+            string newLoc = Path.Combine(Path.GetDirectoryName(location), Path.GetFileName(save));
             if (File.Exists(save))
             {
                 string fileWithout = Path.GetFileNameWithoutExtension(newLoc);
@@ -401,10 +401,12 @@ namespace EMPU
                     stream.Write(rec.Editor.Text);
                 }
             }
-            files.Add(save);
-            fileCommands.Add(rec.Language.Compile + "^" + rec.Language.Build + "^" + rec.Language.Execute);
-
-            files = files.Distinct().ToList();
+            // A path already listed keeps its entry and commands, so both lists stay aligned.
+            if (!files.Contains(save))
+            {
+                files.Add(save);
+                fileCommands.Add(rec.Language.Compile + "^" + rec.Language.Build + "^" + rec.Language.Execute);
+            }
             // Cleared so the SaveProject call below actually writes the new file list.
             saved = false;
             SaveProject();

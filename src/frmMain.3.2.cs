@@ -170,7 +170,8 @@ namespace EMPU
     private void removeToolStripMenuItem_Click(object sender, EventArgs e)
     {
         //rename current node
-        treeProject.SelectedNode.BeginEdit();
+        if (treeProject.SelectedNode != null)
+            treeProject.SelectedNode.BeginEdit();
     }
 
     private void treeProject_MouseClick(object sender, MouseEventArgs e)

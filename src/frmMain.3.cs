@@ -657,8 +657,9 @@ namespace EMPU {
         /// </summary>
         private void removeToolStripMenuItem_Click(object sender, EventArgs e) {
             // Starts editing the node label; treeProject_AfterLabelEdit does the renaming once
-            // editing ends.
-            treeProject.SelectedNode.BeginEdit();
+            // editing ends. With nothing selected there is nothing to rename.
+            if (treeProject.SelectedNode != null)
+                treeProject.SelectedNode.BeginEdit();
         }
         /// <summary>
         /// Set the selected node once they right click on the tree

@@ -498,7 +498,7 @@ namespace EMPU
             {
                 TreeNode selected = treeProject.SelectedNode;
 
-                if (selected.Parent.Index == 1 || treeProject.Nodes["project"] == null)
+                if (selected.Parent == null || selected.Parent.Index == 1 || treeProject.Nodes["project"] == null)
                 {
                     addToProjectToolStripMenuItem.Enabled = false;
                 }
@@ -790,7 +790,7 @@ namespace EMPU
             if (ProMan != null && treeProject.SelectedNode != null)
             {
                 TreeNode selected = treeProject.SelectedNode;
-                if (selected.Parent.Index != 1)
+                if (selected.Parent != null && selected.Parent.Index != 1)
                 {
                     TreeNode clone = (TreeNode)selected.Clone();
                     Record r = Records[(int)selected.Tag];

@@ -284,11 +284,11 @@ namespace EMPU {
                                                 rec.Encoding = Encoding.BigEndianUnicode; // UCS-2, BE byte order
                                                 rec.Editor.Encoding = Encoding.UTF8; // ScintillaNET doesn't support big endian encodings
                                             } else if (colbuffer[0] == 0x00 && colbuffer[1] == 0x00 && colbuffer[2] == 0xFE && colbuffer[3] == 0xFF) {
-                                                rec.Encoding = Encoding.UTF32; // UTF-32
+                                                rec.Encoding = new UTF32Encoding(true, true); // UTF-32, BE byte order
                                                 rec.Editor.Encoding = Encoding.Unicode;
                                             } else {
-                                                rec.Encoding = Encoding.ASCII;
-                                                rec.Editor.Encoding = Encoding.ASCII;
+                                                rec.Encoding = new UTF8Encoding(false); // No mark: UTF-8, which reads ASCII the same
+                                                rec.Editor.Encoding = Encoding.UTF8;
                                             }
                                         } else {
                                             // File is console input or output, or something like that
@@ -304,19 +304,17 @@ namespace EMPU {
                                 }
                             }
                         } else {
-                            Record r = new Record { File = newpath };
-                            ProMan.AddFile(ref r);
-                            r = OpenDragDoc(newpath, treeProject.Nodes["project"]);
-                            Records.Add(r.ID, r);
+                            Record r = OpenDragDoc(file, treeProject.Nodes["project"]);
+                            r.File = ProMan.AddFile(ref r);
+                            r.Node.Text = Path.GetFileName(r.File);
                         }
                     }
                 } else {
                     foreach (string file in files) {
                         newpath = folder + "\\" + Path.GetFileName(file);
-                        Record r = new Record { File = newpath };
-                        ProMan.AddFile(ref r);
-                        r = OpenDragDoc(newpath, treeProject.Nodes["project"]);
-                        Records.Add(r.ID, r);
+                        Record r = OpenDragDoc(file, treeProject.Nodes["project"]);
+                        r.File = ProMan.AddFile(ref r);
+                        r.Node.Text = Path.GetFileName(r.File);
                     }
                 }
             }

@@ -671,13 +671,13 @@ namespace EMPU
         //Make sure it is sensible to add a node to the project
         private void menuNodes_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // A selected node whose parent is the second root, index 1, is already in the project,
-            // so Add to Project is disabled for it, and also whenever no project root exists. With
-            // nothing selected, the item keeps its previous state.
+            // A selected root, or a node whose parent is the second root, index 1, already in the
+            // project, disables Add to Project, as does a missing project root. With nothing
+            // selected, the item keeps its previous state.
             if (treeProject.SelectedNode != null)
             {
                 TreeNode node = treeProject.SelectedNode;
-                if (node.Parent.Index == 1 || treeProject.Nodes["project"] == null)
+                if (node.Parent == null || node.Parent.Index == 1 || treeProject.Nodes["project"] == null)
                 {
                     addToProjectToolStripMenuItem.Enabled = false;
                 }
@@ -1241,15 +1241,15 @@ namespace EMPU
         }
 
         /// <summary>
-        /// Moves the selected node into the project from the context menu. A node whose parent is
-        /// at index 1 is already a project file and is left alone.
+        /// Moves the selected node into the project from the context menu. A root, or a node whose
+        /// parent is at index 1 and so already a project file, is left alone.
         /// </summary>
         private void addToProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (ProMan != null && treeProject.SelectedNode != null)
             {
                 TreeNode node = treeProject.SelectedNode;
-                if (node.Parent.Index != 1)
+                if (node.Parent != null && node.Parent.Index != 1)
                 {
                     TreeNode clone = (TreeNode)node.Clone();
                     Record doc = Records[(int)node.Tag];

@@ -475,8 +475,8 @@ namespace EMPU {
                                     Tabs.RemoveAt(Tabs.TabButtons.IndexOf(temp.TabButton));
                                 }
                             }
-                            loadProject = true;
                         }
+                        loadProject = true;
                     } else if (result == DialogResult.No) { loadProject = true; }
                 }
                 if (loadProject) {

@@ -220,6 +220,27 @@ namespace EMPU.Tests
                 Assert.Equal("Project Files (New)", ProjectNode(form).Text);
                 Assert.Equal("kept.c", ProjectNode(form).Nodes.Cast<TreeNode>().Single().Text);
                 Assert.Contains("Error opening " + missing + ".", form.txtStatus.Text);
+
+                // Adding a file whose project path is listed but missing keeps one entry, with its commands.
+                AddNewFile(form, "missing.c", "int missing;\n");
+                Assert.Equal(new[] { kept, missing }, ProMan(form).Files);
+                Assert.Equal(2, ProMan(form).FileCommands.Count);
+
+                // A .empu argument over an unsaved project: Yes saves it and opens the new one, with SaveAllProFiles off too.
+                Rename(form, ProjectNode(form).Nodes[0], "kept2.c");
+                bool saveAll = Properties.Settings.Default.SaveAllProFiles;
+                Properties.Settings.Default.SaveAllProFiles = false;
+                try
+                {
+                    typeof(frmMain).GetField("paramDoc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, WriteProject(NewDir("reopen-third"), "Third"));
+                    Ui.OnDialog(f => { Answer(f, DialogResult.Yes); return false; }, () => Ui.Call(form, "LoadParamDocs"));
+                }
+                finally
+                {
+                    Properties.Settings.Default.SaveAllProFiles = saveAll;
+                }
+                Assert.Contains(Path.Combine(folder, "kept2.c"), File.ReadAllText(Path.Combine(folder, "New.empu")));
+                Assert.Equal("Project Files (Third)", ProjectNode(form).Text);
             });
         }
 
@@ -245,6 +266,26 @@ namespace EMPU.Tests
                 Assert.Equal("EMPU", refused);
                 Assert.Null(ProjectNode(form));
                 Assert.Single(Directory.GetDirectories(dir));
+
+                // Without its own folder, an existing project file is refused, not overwritten, and a folder named as the
+                // directory box does not block.
+                string kept = WriteProject(dir, "Kept", Path.Combine(dir, "a.c"));
+                string keptText = File.ReadAllText(kept);
+                refused = null;
+                Ui.OnDialog(f =>
+                {
+                    Ui.Field<CheckBox>(f, "chkDir").Checked = false;
+                    Ui.Field<TextBox>(f, "txtName").Text = "Kept";
+                    Ui.OnDialog(box => { refused = box.Text; return Answer(box, DialogResult.OK); }, () => Ui.Field<Button>(f, "btnOK").PerformClick());
+                    Ui.Field<TextBox>(f, "txtName").Text = "Flat";
+                    Ui.Field<TextBox>(f, "txtDir").Text = "New Project";
+                    Ui.Field<Button>(f, "btnOK").PerformClick();
+                    return true;
+                }, () => form.projectToolStripMenuItem1.PerformClick());
+                Assert.Equal("EMPU", refused);
+                Assert.Equal(keptText, File.ReadAllText(kept));
+                Assert.Equal("Project Files (Flat)", ProjectNode(form).Text);
+                Assert.True(File.Exists(Path.Combine(dir, "Flat.empu")));
             });
         }
 
@@ -296,6 +337,13 @@ namespace EMPU.Tests
                 // Rename: the menu item starts the label edit; ending it renames the file.
                 Rename(form, rec.Node, "renamed.txt");
                 string renamed = Path.Combine(dir, "Docs", "renamed.txt");
+                // Rename with nothing selected, and the menu opened over a selected root, do nothing.
+                form.treeProject.SelectedNode = null;
+                form.removeToolStripMenuItem.PerformClick();
+                form.treeProject.SelectedNode = form.treeProject.Nodes["docs"];
+                form.menuNodes.Show(form.treeProject, 0, 0);
+                Assert.False(form.addToProjectToolStripMenuItem.Enabled);
+                form.menuNodes.Close();
                 Assert.Equal("renamed.txt", rec.Node.Text);
                 Assert.False(File.Exists(copy));
                 Assert.Equal("some notes", File.ReadAllText(renamed));
