@@ -720,7 +720,7 @@ namespace EMPU
 
         private void saveProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (ProMan != null)
+            if (ProMan != null && treeProject.Nodes["project"] != null)
             {
                 if (Settings.Default.SaveAllProFiles)
                 {

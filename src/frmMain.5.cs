@@ -1140,11 +1140,11 @@ namespace EMPU
 
         private void saveProjectToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            // A non-null ProMan is the only check here, while the loop below also walks the
-            // project root's children. With SaveAllProFiles set, every project record is saved
-            // before the project file itself. Only the result of SaveProject decides which status
-            // message appears.
-            if (ProMan != null)
+            // A manager and the project root are both needed, as the loop below walks the root's
+            // children; a creation abandoned after the old project closed leaves a manager without
+            // a root. With SaveAllProFiles set, every project record is saved before the project
+            // file itself. Only the result of SaveProject decides which status message appears.
+            if (ProMan != null && treeProject.Nodes["project"] != null)
             {
                 if (Properties.Settings.Default.SaveAllProFiles == true)
                 {

@@ -317,6 +317,22 @@ namespace EMPU.Tests
                 Assert.Empty(ProjectNode(form).Nodes);
                 Assert.DoesNotContain(rec, Records(form).Values);
                 Assert.True(File.Exists(Path.Combine(dir, "Second", "Second.empu")));
+
+                // No, then Cancel on the new project's dialog: Save Project (its shortcut) finds no project.
+                Rename(form, AddNewFile(form, "z.c", "int z;\n").Node, "w.c");
+                Ui.OnDialog(f =>
+                {
+                    if (!(f is CreateProject))
+                    {
+                        Answer(f, DialogResult.No);
+                        return false;
+                    }
+                    Ui.Field<Button>(f, "btnCancel").PerformClick();
+                    return true;
+                }, () => form.projectToolStripMenuItem1.PerformClick());
+                Assert.Null(ProjectNode(form));
+                form.saveProjectToolStripMenuItem.PerformClick();
+                Assert.Contains("No active project.", form.txtStatus.Text);
             });
         }
 
