@@ -498,7 +498,7 @@ namespace EMPU
             {
                 TreeNode selected = treeProject.SelectedNode;
 
-                if (selected.Parent.Index == 1 || treeProject.Nodes["project"] == null)
+                if (selected.Parent == null || selected.Parent.Index == 1 || treeProject.Nodes["project"] == null)
                 {
                     addToProjectToolStripMenuItem.Enabled = false;
                 }
@@ -732,7 +732,7 @@ namespace EMPU
 
         private void saveProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (ProMan != null)
+            if (ProMan != null && treeProject.Nodes["project"] != null)
             {
                 if (Settings.Default.SaveAllProFiles)
                 {
@@ -802,7 +802,7 @@ namespace EMPU
             if (ProMan != null && treeProject.SelectedNode != null)
             {
                 TreeNode selected = treeProject.SelectedNode;
-                if (selected.Parent.Index != 1)
+                if (selected.Parent != null && selected.Parent.Index != 1)
                 {
                     TreeNode clone = (TreeNode)selected.Clone();
                     Record r = Records[(int)selected.Tag];

@@ -671,13 +671,13 @@ namespace EMPU
         //Make sure it is sensible to add a node to the project
         private void menuNodes_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // A selected node whose parent is the second root, index 1, is already in the project,
-            // so Add to Project is disabled for it, and also whenever no project root exists. With
-            // nothing selected, the item keeps its previous state.
+            // A selected root, or a node whose parent is the second root, index 1, already in the
+            // project, disables Add to Project, as does a missing project root. With nothing
+            // selected, the item keeps its previous state.
             if (treeProject.SelectedNode != null)
             {
                 TreeNode node = treeProject.SelectedNode;
-                if (node.Parent.Index == 1 || treeProject.Nodes["project"] == null)
+                if (node.Parent == null || node.Parent.Index == 1 || treeProject.Nodes["project"] == null)
                 {
                     addToProjectToolStripMenuItem.Enabled = false;
                 }
@@ -1149,11 +1149,11 @@ namespace EMPU
 
         private void saveProjectToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            // A non-null ProMan is the only check here, while the loop below also walks the
-            // project root's children. With SaveAllProFiles set, every project record is saved
-            // before the project file itself. Only the result of SaveProject decides which status
-            // message appears.
-            if (ProMan != null)
+            // A manager and the project root are both needed, as the loop below walks the root's
+            // children; a creation abandoned after the old project closed leaves a manager without
+            // a root. With SaveAllProFiles set, every project record is saved before the project
+            // file itself. Only the result of SaveProject decides which status message appears.
+            if (ProMan != null && treeProject.Nodes["project"] != null)
             {
                 if (Properties.Settings.Default.SaveAllProFiles == true)
                 {
@@ -1250,15 +1250,15 @@ namespace EMPU
         }
 
         /// <summary>
-        /// Moves the selected node into the project from the context menu. A node whose parent is
-        /// at index 1 is already a project file and is left alone.
+        /// Moves the selected node into the project from the context menu. A root, or a node whose
+        /// parent is at index 1 and so already a project file, is left alone.
         /// </summary>
         private void addToProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (ProMan != null && treeProject.SelectedNode != null)
             {
                 TreeNode node = treeProject.SelectedNode;
-                if (node.Parent.Index != 1)
+                if (node.Parent != null && node.Parent.Index != 1)
                 {
                     TreeNode clone = (TreeNode)node.Clone();
                     Record doc = Records[(int)node.Tag];
