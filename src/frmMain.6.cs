@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Diagnostics;
 using System.Threading;
+using System.Threading.Tasks;
 using ScintillaNET;
 using System.Text;
 using System.Net;
@@ -576,6 +577,8 @@ namespace EMPU
 					compilerProcess.StartInfo.FileName = thirdPass ? process + ".exe" : process;
 					compilerProcess.StartInfo.Arguments = command.Substring((lookFor + process + lookFor).Length);
 					compilerProcess.Start();
+					Task<string> outputText = compilerProcess.StandardOutput.ReadToEndAsync();
+					Task<string> errorText = compilerProcess.StandardError.ReadToEndAsync();
 
 					if (!compilerProcess.WaitForExit(200 * 100))
 					{
@@ -587,9 +590,10 @@ namespace EMPU
 						return;
 					}
 
-					while(!compilerProcess.StandardOutput.EndOfStream)
+					StringReader outputReader = new StringReader(outputText.Result);
+					while(outputReader.Peek() != -1)
 					{
-						string output = compilerProcess.StandardOutput.ReadLine();
+						string output = outputReader.ReadLine();
 
 						if (!string.IsNullOrWhiteSpace(output))
 						{
@@ -602,9 +606,10 @@ namespace EMPU
 
 					List<KeyValuePair<int, string>> errors = new List<KeyValuePair<int, string>>();
 					int errorline = 0;
-					while (!compilerProcess.StandardError.EndOfStream)
+					StringReader errorReader = new StringReader(errorText.Result);
+					while (errorReader.Peek() != -1)
 					{
-						string error = compilerProcess.StandardError.ReadLine();
+						string error = errorReader.ReadLine();
 
 						if (!string.IsNullOrWhiteSpace(rec.Language.RegEx))
 						{
@@ -697,8 +702,6 @@ namespace EMPU
 					}
 				}
 			}).Start();
-
-			isCompiling = false;
 		}
 
 		private void Compile(Record rec)
@@ -804,6 +807,8 @@ namespace EMPU
 					compilerProcess.StartInfo.FileName = thirdPass ? process + ".exe" : process;
 					compilerProcess.StartInfo.Arguments = command.Substring((lookFor + process + lookFor).Length);
 					compilerProcess.Start();
+					Task<string> outputText = compilerProcess.StandardOutput.ReadToEndAsync();
+					Task<string> errorText = compilerProcess.StandardError.ReadToEndAsync();
 
 					if (!compilerProcess.WaitForExit(200 * 100))
 					{
@@ -815,9 +820,10 @@ namespace EMPU
 						return;
 					}
 
-					while(!compilerProcess.StandardOutput.EndOfStream)
+					StringReader outputReader = new StringReader(outputText.Result);
+					while(outputReader.Peek() != -1)
 					{
-						string output = compilerProcess.StandardOutput.ReadLine();
+						string output = outputReader.ReadLine();
 
 						if (!string.IsNullOrWhiteSpace(output))
 						{
@@ -830,9 +836,10 @@ namespace EMPU
 
 					List<KeyValuePair<int, string>> errors = new List<KeyValuePair<int, string>>();
 					int errorline = 0;
-					while (!compilerProcess.StandardError.EndOfStream)
+					StringReader errorReader = new StringReader(errorText.Result);
+					while (errorReader.Peek() != -1)
 					{
-						string error = compilerProcess.StandardError.ReadLine();
+						string error = errorReader.ReadLine();
 
 						if (!string.IsNullOrWhiteSpace(rec.Language.RegEx))
 						{
@@ -925,8 +932,6 @@ namespace EMPU
 					}
 				}
 			}).Start();
-
-			isCompiling = false;
 		}
 
 		private void buildProjectToolStripMenuItem_Click(object sender, EventArgs e)
@@ -946,7 +951,7 @@ namespace EMPU
 
 						if(!string.IsNullOrWhiteSpace(record.Language.Build))
 						{
-							while(isCompiling){}
+							while(isCompiling){ Application.DoEvents(); }
 							
 							Build(record);
 						}

@@ -43,7 +43,7 @@ namespace EMPU
 
                         if (!string.IsNullOrWhiteSpace(record.Language.Compile))
                         {
-                            while (isCompiling) ;
+                            while (isCompiling) Application.DoEvents();
                             Compile(record);
                         }
                         else

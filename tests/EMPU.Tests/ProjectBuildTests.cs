@@ -447,6 +447,13 @@ namespace EMPU.Tests
                 form.clearErrorIndicatorsToolStripMenuItem.PerformClick();
                 Assert.Equal(0, rec.Editor.NativeInterface.IndicatorValueAt(0, code));
 
+                // Messages past the pipe's 64 KiB are read while the compiler runs, not after it exits.
+                string big = Path.Combine(dir, "big.c");
+                File.WriteAllText(big, "int main(void)\n{\n    int x = 0;\n" + string.Concat(Enumerable.Range(0, 80).Select(i => "    x += undeclared_" + new string('n', 250) + i + ";\n")) + "    return x;\n}\n");
+                Open(form, big);
+                RunCompiler(form, form.compileToolStripMenuItem);
+                Assert.Contains(form.listCompile.Items.Cast<ListViewItem>(), i => i.Text.Contains("big.c:83:"));
+
                 string good = Path.Combine(dir, "good.c");
                 File.WriteAllText(good, "int main(void)\n{\n    return 0;\n}\n");
                 Record goodRec = Open(form, good);
@@ -457,6 +464,18 @@ namespace EMPU.Tests
 
                 goodRec.Language.Compile = "no-such-compiler \"%f\"";
                 Assert.Equal("You may need to add its location to the PATH environment variable.", RunCompiler(form, form.compileToolStripMenuItem).Text);
+
+                // Build Project builds the project's files one after the other.
+                string folder = NewDir("gcc-project");
+                foreach (string name in new[] { "one.c", "two.c" })
+                {
+                    File.WriteAllText(Path.Combine(folder, name), "int main(void) { return 0; }\n");
+                }
+                OpenProject(form, WriteProject(folder, "Both", Path.Combine(folder, "one.c"), Path.Combine(folder, "two.c")));
+                form.buildProjectToolStripMenuItem.PerformClick();
+                Ui.PumpUntil(() => form.listCompile.Items.Cast<ListViewItem>().Count(i => i.Text == "Build finished successfully") == 2, 30000);
+                Assert.Equal(new[] { "Building one.c", "Build finished successfully", "Building two.c", "Build finished successfully" },
+                    form.listCompile.Items.Cast<ListViewItem>().Select(i => i.Text).Where(t => !t.StartsWith("gcc")));
             });
         }
 
