@@ -9,6 +9,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -436,6 +437,8 @@ namespace EMPU {
                     if (EMPU.Properties.Settings.Default.AutoSwitchMsgWin)
                         BeginInvoke(new Action(() => { tabControlStat.SelectedTab = tabControlStat.TabPages[1]; }));
                     Process p2 = Process.Start(info);
+                    Task<string> outText = p2.StandardOutput.ReadToEndAsync();
+                    Task<string> errText = p2.StandardError.ReadToEndAsync();
 
                     if (!p2.WaitForExit(20000)) {
                         Invoke(new Action(() => {
@@ -444,8 +447,9 @@ namespace EMPU {
                         isCompiling = false;
                         return;
                     }
-                    while (!p2.StandardOutput.EndOfStream) {
-                        string line = p2.StandardOutput.ReadLine();
+                    StringReader outReader = new StringReader(outText.Result);
+                    while (outReader.Peek() != -1) {
+                        string line = outReader.ReadLine();
                         if (!string.IsNullOrWhiteSpace(line)) {
                             BeginInvoke(new Action(() => { UpdateCompileWindow(line); }));
                         }
@@ -454,8 +458,9 @@ namespace EMPU {
                     int errorline = 0;
 
                     // Parse Errors/Warnings
-                    while (!p2.StandardError.EndOfStream) {
-                        string line = p2.StandardError.ReadLine();
+                    StringReader errReader = new StringReader(errText.Result);
+                    while (errReader.Peek() != -1) {
+                        string line = errReader.ReadLine();
                         if (!string.IsNullOrWhiteSpace(rec.Language.RegEx) && !string.IsNullOrWhiteSpace(line)) {
                             string numb = "";
                             try {
@@ -577,6 +582,8 @@ namespace EMPU {
                     if (EMPU.Properties.Settings.Default.AutoSwitchMsgWin)
                         BeginInvoke(new Action(() => { tabControlStat.SelectedTab = tabControlStat.TabPages[1]; }));
                     Process p2 = Process.Start(info);
+                    Task<string> outText = p2.StandardOutput.ReadToEndAsync();
+                    Task<string> errText = p2.StandardError.ReadToEndAsync();
 
                     if (!p2.WaitForExit(20000)) {
                         Invoke(new Action(() => {
@@ -585,8 +592,9 @@ namespace EMPU {
                         isCompiling = false;
                         return;
                     }
-                    while (!p2.StandardOutput.EndOfStream) {
-                        string line = p2.StandardOutput.ReadLine();
+                    StringReader outReader = new StringReader(outText.Result);
+                    while (outReader.Peek() != -1) {
+                        string line = outReader.ReadLine();
                         if (!string.IsNullOrWhiteSpace(line)) {
                             BeginInvoke(new Action(() => { UpdateCompileWindow(line); }));
                         }
@@ -596,8 +604,9 @@ namespace EMPU {
                     int errorline = 0;
 
                     // Parse Errors/Warnings
-                    while (!p2.StandardError.EndOfStream) {
-                        string line = p2.StandardError.ReadLine();
+                    StringReader errReader = new StringReader(errText.Result);
+                    while (errReader.Peek() != -1) {
+                        string line = errReader.ReadLine();
                         if (!string.IsNullOrWhiteSpace(rec.Language.RegEx) && !string.IsNullOrWhiteSpace(line)) {
                             string numb = "";
                             try {
