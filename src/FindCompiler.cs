@@ -31,14 +31,15 @@ namespace EMPU
             }
         }
 
-        private void FindCompiler_Shown(object sender, EventArgs e)
+        private async void FindCompiler_Shown(object sender, EventArgs e)
         {
             try
             {
                 WebClient client = new WebClient();
                 client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(client_DownloadFileCompleted);
                 client.Headers.Add("user-agent", "examplestudio");
-                client.DownloadFileAsync(new System.Uri("http://examplestudio.example/empu/Languages_Database.xml"), Path.Combine(empuRoamDir, "Languages_Database.xml"));
+                // Downloads beside the cache, so a failed download leaves the cached version whole.
+                await client.DownloadFileTaskAsync(new System.Uri("http://examplestudio.example/empu/Languages_Database.xml"), Path.Combine(empuRoamDir, "Languages_Database.xml.download"));
 
             }
             catch (Exception ex)
@@ -51,6 +52,8 @@ namespace EMPU
                     if (File.Exists(Path.Combine(empuRoamDir, "Languages_Database.xml")))
                     {
                         LoadLanguages();
+                        pictureLoading.Visible = false;
+                        groupCompilers.Visible = true;
                     }
                     else
                     {
@@ -62,6 +65,13 @@ namespace EMPU
 
         void client_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
+            // A failed download is reported by the awaited task, in FindCompiler_Shown.
+            if (e.Error != null)
+            {
+                return;
+            }
+            File.Copy(Path.Combine(empuRoamDir, "Languages_Database.xml.download"), Path.Combine(empuRoamDir, "Languages_Database.xml"), true);
             LoadLanguages();
 
             pictureLoading.Visible = false;

@@ -248,31 +248,39 @@ namespace EMPU.Tests
         [Fact]
         public void FindACompilerListsTheServedLanguagesAndShowsACompiler()
         {
-            string seen = null;
-            bool closed = false;
-            WithWebHost(Path.Combine(Repo, "stubs", "www"), () => Ui.WithForm(form =>
+            // Opens Find a Compiler with the host serving root, answers Yes to the cache prompt and returns what shows for C#.
+            Func<string, string> show = root =>
             {
-                Ui.OnDialog(f =>
+                string seen = null;
+                WithWebHost(root, () => Ui.WithForm(form =>
                 {
-                    ListBox langs = Ui.Field<ListBox>(f, "listLangs");
-                    if (langs.Items.Count == 0) return false;
-                    langs.SelectedItem = "C#";
-                    Ui.Pump(100);
-                    seen = string.Join("|", langs.Items.Cast<string>()) + "#" + Texts(f);
-                    Ui.Field<Button>(f, "btnClose").PerformClick();
-                    closed = true;
-                    return true;
-                }, () => form.findCompilersToolStripMenuItem.PerformClick());
-            }));
-            Assert.True(closed);
-            Assert.Contains("C|C#|C++|", seen);
-            Assert.Contains("Python", seen);
-            Assert.Contains("Mono C# compiler (mcs)", seen);
-            Assert.Contains("https://www.mono-project.com/", seen);
-            Assert.Contains("2020-01-14", seen);
-            Assert.Contains("The C# compiler of the Mono runtime", seen);
-            Assert.Contains("mcs -target:library \"%f\"", seen);
-            Assert.Contains("mcs \"%f\" -out:\"%e\"", seen);
+                    Ui.OnDialog(f =>
+                    {
+                        if (!(f is FindCompiler)) return ClickButton(f, "Yes") && false;
+                        ListBox langs = Ui.Field<ListBox>(f, "listLangs");
+                        if (langs.Items.Count == 0) return false;
+                        langs.SelectedItem = "C#";
+                        Ui.Pump(100);
+                        seen = string.Join("|", langs.Items.Cast<string>()) + "#" + Ui.Field<GroupBox>(f, "groupCompilers").Visible + Texts(f);
+                        Ui.Field<Button>(f, "btnClose").PerformClick();
+                        return true;
+                    }, () => form.findCompilersToolStripMenuItem.PerformClick());
+                }));
+                return seen;
+            };
+            string served = show(Path.Combine(Repo, "stubs", "www"));
+            Assert.Contains("C|C#|C++|", served);
+            Assert.Contains("Python", served);
+            Assert.Contains("#True", served);
+            Assert.Contains("Mono C# compiler (mcs)", served);
+            Assert.Contains("https://www.mono-project.com/", served);
+            Assert.Contains("2020-01-14", served);
+            Assert.Contains("The C# compiler of the Mono runtime", served);
+            Assert.Contains("mcs -target:library \"%f\"", served);
+            Assert.Contains("mcs \"%f\" -out:\"%e\"", served);
+
+            // A host without the database: the cached copy of the last download is offered and shown.
+            Assert.Equal(served, show(Dir));
         }
 
         /// <summary>Clicks Help›Updates and answers the MessageBox with the button; returns its texts.</summary>
