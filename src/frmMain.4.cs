@@ -846,7 +846,7 @@ namespace EMPU
                         }
                         Compile(currentRecord);
                     }
-                    else
+                    else if (string.IsNullOrWhiteSpace(currentRecord.Language.Compile))
                     {
                         this.UpdateStatusWindow("File " + Path.GetFileName(currentRecord.File) + " has no compile command." + nl, this.ErrorColor);
                     }
@@ -881,7 +881,7 @@ namespace EMPU
                         }
                         Build(currentRecord);
                     }
-                    else
+                    else if (string.IsNullOrWhiteSpace(currentRecord.Language.Build))
                     {
                         this.UpdateStatusWindow("File " + Path.GetFileName(currentRecord.File) + " has no build command." + nl, this.ErrorColor);
                     }
