@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Diagnostics;
 using System.Threading;
+using System.Threading.Tasks;
 using ScintillaNET;
 using System.Text;
 using System.Net;
@@ -577,6 +578,8 @@ namespace EMPU
 					compilerProcess.StartInfo.FileName = thirdPass ? process + ".exe" : process;
 					compilerProcess.StartInfo.Arguments = command.Substring((lookFor + process + lookFor).Length);
 					compilerProcess.Start();
+					Task<string> outputText = compilerProcess.StandardOutput.ReadToEndAsync();
+					Task<string> errorText = compilerProcess.StandardError.ReadToEndAsync();
 
 					if (!compilerProcess.WaitForExit(200 * 100))
 					{
@@ -588,9 +591,10 @@ namespace EMPU
 						return;
 					}
 
-					while(!compilerProcess.StandardOutput.EndOfStream)
+					StringReader outputReader = new StringReader(outputText.Result);
+					while(outputReader.Peek() != -1)
 					{
-						string output = compilerProcess.StandardOutput.ReadLine();
+						string output = outputReader.ReadLine();
 
 						if (!string.IsNullOrWhiteSpace(output))
 						{
@@ -603,9 +607,10 @@ namespace EMPU
 
 					List<KeyValuePair<int, string>> errors = new List<KeyValuePair<int, string>>();
 					int errorline = 0;
-					while (!compilerProcess.StandardError.EndOfStream)
+					StringReader errorReader = new StringReader(errorText.Result);
+					while (errorReader.Peek() != -1)
 					{
-						string error = compilerProcess.StandardError.ReadLine();
+						string error = errorReader.ReadLine();
 
 						if (!string.IsNullOrWhiteSpace(rec.Language.RegEx))
 						{
@@ -698,8 +703,6 @@ namespace EMPU
 					}
 				}
 			}).Start();
-
-			isCompiling = false;
 		}
 
 		private void Compile(Record rec)
@@ -805,6 +808,8 @@ namespace EMPU
 					compilerProcess.StartInfo.FileName = thirdPass ? process + ".exe" : process;
 					compilerProcess.StartInfo.Arguments = command.Substring((lookFor + process + lookFor).Length);
 					compilerProcess.Start();
+					Task<string> outputText = compilerProcess.StandardOutput.ReadToEndAsync();
+					Task<string> errorText = compilerProcess.StandardError.ReadToEndAsync();
 
 					if (!compilerProcess.WaitForExit(200 * 100))
 					{
@@ -816,9 +821,10 @@ namespace EMPU
 						return;
 					}
 
-					while(!compilerProcess.StandardOutput.EndOfStream)
+					StringReader outputReader = new StringReader(outputText.Result);
+					while(outputReader.Peek() != -1)
 					{
-						string output = compilerProcess.StandardOutput.ReadLine();
+						string output = outputReader.ReadLine();
 
 						if (!string.IsNullOrWhiteSpace(output))
 						{
@@ -831,9 +837,10 @@ namespace EMPU
 
 					List<KeyValuePair<int, string>> errors = new List<KeyValuePair<int, string>>();
 					int errorline = 0;
-					while (!compilerProcess.StandardError.EndOfStream)
+					StringReader errorReader = new StringReader(errorText.Result);
+					while (errorReader.Peek() != -1)
 					{
-						string error = compilerProcess.StandardError.ReadLine();
+						string error = errorReader.ReadLine();
 
 						if (!string.IsNullOrWhiteSpace(rec.Language.RegEx))
 						{
@@ -926,8 +933,6 @@ namespace EMPU
 					}
 				}
 			}).Start();
-
-			isCompiling = false;
 		}
 
 		private void buildProjectToolStripMenuItem_Click(object sender, EventArgs e)
@@ -947,7 +952,7 @@ namespace EMPU
 
 						if(!string.IsNullOrWhiteSpace(record.Language.Build))
 						{
-							while(isCompiling){}
+							while(isCompiling){ Application.DoEvents(); }
 							
 							Build(record);
 						}

@@ -44,7 +44,7 @@ namespace EMPU
 
                         if (!string.IsNullOrWhiteSpace(record.Language.Compile))
                         {
-                            while (isCompiling) ;
+                            while (isCompiling) Application.DoEvents();
                             Compile(record);
                         }
                         else
