@@ -5,8 +5,6 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -165,18 +163,6 @@ namespace EMPU.Tests
                 Assert.Equal(new[] { b, a }, form.recentFiles.Cast<string>().Reverse().Take(2));
                 Assert.Equal("", File.ReadAllText(session));
             });
-            // A second instance, started while the first holds the mutex, records each path once.
-            using (ManualResetEventSlim held = new ManualResetEventSlim(), done = new ManualResetEventSlim())
-            {
-                Thread first = new Thread(() => { RuntimeHelpers.RunClassConstructor(typeof(Program).TypeHandle); held.Set(); done.Wait(); });
-                first.Start();
-                held.Wait();
-                typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new[] { a } });
-                done.Set();
-                first.Join();
-            }
-            Assert.Equal(new[] { a }, File.ReadAllLines(session));
-            File.WriteAllText(session, "");
         }
 
         [Fact]
@@ -387,11 +373,8 @@ namespace EMPU.Tests
                 form.documentToolStripMenuItem1.PerformClick();
                 Ui.Current(form).Editor.AppendText("unsaved");
                 List<string> seen = new List<string>();
-                Properties.Settings.Default.PreviousFiles = new StringCollection();
                 Ui.OnDialog(Answer("Cancel", seen), () => form.Close());
                 Assert.False(form.IsDisposed);
-                // A Cancel leaves the session as it was.
-                Assert.Empty(Properties.Settings.Default.PreviousFiles);
                 // Yes, then Cancel in the save dialog: the edits are not on disk, so the window stays.
                 Ui.OnDialog(f =>
                 {

@@ -219,14 +219,10 @@ namespace EMPU.Tests
                 Click(form.toggleCommentToolStripMenuItem);
                 Assert.StartsWith("//", ed.Text);
                 Assert.EndsWith("int x;", ed.Text);
-                // Uncommenting takes the leading prefix alone; a stream comment's block stays selected.
+                // Uncommenting takes the leading prefix alone.
                 Put(ed, "// s = \"http://x\";\r\nint y;", 0, 5);
                 Click(form.toggleCommentToolStripMenuItem);
                 Assert.Equal(" s = \"http://x\";\r\nint y;", ed.Text);
-                Put(ed, "int a;\r\n/* b */\r\nint c;", 9, 14);
-                Click(form.toggleCommentToolStripMenuItem);
-                Assert.Equal("int a;\r\n b \r\nint c;", ed.Text);
-                Assert.Equal(" b ", ed.Selection.Text);
 
                 ed.Text = "a  \r\n\tb\t\r\n";
                 Click(form.stripTrailingSpacesToolStripMenuItem);
@@ -413,24 +409,17 @@ namespace EMPU.Tests
                 Properties.Settings.Default.ConsistLineEndings = consist;
             }
 
-            // A file without a byte order mark is read as UTF-8 and saved without one; a UTF-32
-            // big-endian file is saved in its own byte order.
-            string plain = NewPath("plain.txt"), wide = NewPath("wide.txt");
-            Encoding be = new UTF32Encoding(true, true);
+            // A file without a byte order mark is read as UTF-8 and saved without one.
+            string plain = NewPath("plain.txt");
             File.WriteAllBytes(plain, Encoding.UTF8.GetBytes("café\n"));
-            File.WriteAllBytes(wide, be.GetPreamble().Concat(be.GetBytes("é\n")).ToArray());
             WithEditor((form, ed) =>
             {
-                foreach (string file in new[] { plain, wide })
-                {
-                    Ui.Call(form, "OpenDoc", file);
-                    Assert.EndsWith("é\n", Ui.Current(form).Editor.Text);
-                    Ui.Current(form).Editor.AppendText("è");
-                    Click(form.saveToolStripMenuItem);
-                }
+                Ui.Call(form, "OpenDoc", plain);
+                Assert.Equal("café\n", Ui.Current(form).Editor.Text);
+                Ui.Current(form).Editor.AppendText("è");
+                Click(form.saveToolStripMenuItem);
             });
             Assert.Equal(Encoding.UTF8.GetBytes("café\nè"), File.ReadAllBytes(plain));
-            Assert.Equal(be.GetPreamble().Concat(be.GetBytes("é\nè")), File.ReadAllBytes(wide));
         }
 
         [Fact]

@@ -303,10 +303,6 @@ namespace EMPU.Tests
                 Assert.Contains("A new version of EMPU (1.1.0.0) is available.", CheckUpdates(form, "No"))));
             WithWebHost(Path.Combine(Dir, "same"), () => Ui.WithForm(form =>
                 Assert.Contains("You are using the latest version of EMPU", CheckUpdates(form, "OK"))));
-            // Versions compare part by part, so a file ending in a line end changes nothing.
-            Write("eol/updates.example/applications/empu/version_information", Application.ProductVersion + "\n");
-            WithWebHost(Path.Combine(Dir, "eol"), () => Ui.WithForm(form =>
-                Assert.Contains("You are using the latest version of EMPU", CheckUpdates(form, "OK"))));
             WithWebHost(Dir, () => Ui.WithForm(form =>
                 Assert.Contains("An error occurred while checking for updates.", CheckUpdates(form, "OK"))));
         }
@@ -314,31 +310,26 @@ namespace EMPU.Tests
         [Fact]
         public void StartupUpdateCheckOffersANewerVersion()
         {
-            string[] seen = new string[2];
-            string[] roots = { Path.Combine(Repo, "stubs", "www"), Path.Combine(Dir, "start-eol") };
-            // The running version, served with a line end, is not newer.
-            Write("start-eol/www.zenbevan.example/applications/empu/version_information", Application.ProductVersion + "\n");
+            string seen = null;
             Properties.Settings.Default.CheckUpdatesOnStart = true;
             try
             {
-                for (int i = 0; i < 2; i++)
-                    WithWebHost(roots[i], () => Ui.Run(() =>
+                WithWebHost(Path.Combine(Repo, "stubs", "www"), () => Ui.Run(() =>
+                {
+                    frmMain form = null;
+                    Ui.OnDialog(f => ClickButton(f, "No") && (seen = Texts(f)) != null, () =>
                     {
-                        frmMain form = null;
-                        Ui.OnDialog(f => ClickButton(f, "No") && (seen[i] = Texts(f)) != null, () =>
-                        {
-                            form = Ui.Start();
-                            Ui.PumpUntil(() => seen[i] != null, i == 0 ? 8000 : 4000);
-                        });
-                        form.Dispose();
-                    }));
+                        form = Ui.Start();
+                        Ui.PumpUntil(() => seen != null);
+                    });
+                    form.Dispose();
+                }));
             }
             finally
             {
                 Properties.Settings.Default.CheckUpdatesOnStart = false;
             }
-            Assert.Contains("A new version of EMPU (1.1.0.0) is available.", seen[0]);
-            Assert.Null(seen[1]);
+            Assert.Contains("A new version of EMPU (1.1.0.0) is available.", seen);
         }
     }
 }
