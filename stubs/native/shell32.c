@@ -12,7 +12,7 @@
 #include <sys/stat.h>
 #include <time.h>
 
-/* SHELLEXECUTEINFO as declared in frmMain.10.cs (sequential, natural alignment). */
+/* SHELLEXECUTEINFO as declared in frmMain.ShellExecuteInfo.cs (sequential, natural alignment). */
 typedef struct {
     int cbSize;
     unsigned int fMask;
