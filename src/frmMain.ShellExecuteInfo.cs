@@ -1,23 +1,19 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ScintillaNET;
-using System.Runtime.InteropServices;
-using Microsoft.Win32;
-using System.Net.NetworkInformation;
-using System.Net.Sockets;
-
 
 namespace EMPU
 {
-    public partial class frmMain : System.Windows.Forms.Form
+    public partial class frmMain : Form
     {
-        #region "Declerations"
+        #region "Declarations"
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         public struct SHELLEXECUTEINFO
         {
             public int cbSize;
-            public UInt32 fMask;
+            public uint fMask;
             public IntPtr hwnd;
             [MarshalAs(UnmanagedType.LPTStr)]
             public string lpVerb;
@@ -33,7 +29,7 @@ namespace EMPU
             [MarshalAs(UnmanagedType.LPTStr)]
             public string lpClass;
             public IntPtr hkeyClass;
-            public UInt32 dwHotKey;
+            public uint dwHotKey;
             public IntPtr hIcon;
             public IntPtr hProcess;
         }
