@@ -221,13 +221,13 @@ namespace EMPU
 
                     // For example "make^make all^run.bat" splits into "make", "make all" and
                     // "run.bat"; a string with fewer than two '^' throws here.
-                    string[] path = fileCommands[i].Split('^');
+                    string[] commands = fileCommands[i].Split('^');
                     XmlAttribute comp = project.CreateAttribute("Compile");
-                    comp.Value = path[0];
+                    comp.Value = commands[0];
                     XmlAttribute bui = project.CreateAttribute("Build");
-                    bui.Value = path[1];
+                    bui.Value = commands[1];
                     XmlAttribute exec = project.CreateAttribute("Execute");
-                    exec.Value = path[2];
+                    exec.Value = commands[2];
 
                     record.Attributes.Append(file);
                     record.Attributes.Append(comp);
