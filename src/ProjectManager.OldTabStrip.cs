@@ -218,8 +218,8 @@ namespace EMPU
 			lan.XmlResolver = null;
 			lan.Load(@"config\languages.xml");
 
-			XmlNodeList nodeName = lan.SelectNodes("//Language");
-			foreach (XmlNode node in nodeName)
+			XmlNodeList languageNodes = lan.SelectNodes("//Language");
+			foreach (XmlNode node in languageNodes)
 			{
 				LanguageInfo lang = new LanguageInfo();
 				lang.Name = node.Attributes["Name"].Value;
