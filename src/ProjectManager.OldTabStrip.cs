@@ -370,9 +370,9 @@ namespace EMPU
 				dcop.Value = "";
 				det.Attributes.Append(dcop);
 
-				XmlAttribute dcre = project.CreateAttribute("Author");
-				dcre.Value = "Author Name";
-				det.Attributes.Append(dcre);
+				XmlAttribute dauth = project.CreateAttribute("Author");
+				dauth.Value = "Author Name";
+				det.Attributes.Append(dauth);
 
 
 				XmlElement ups = project.CreateElement("Updates");
