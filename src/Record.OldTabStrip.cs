@@ -491,10 +491,10 @@ namespace EMPU
             string app = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EMPU\config\languages.xml";
             if (!string.IsNullOrWhiteSpace(ext))
             {
-                XmlDocument XD = new XmlDocument();
-                XD.XmlResolver = null;
-                XD.Load(app);
-                XmlNodeList nodeList = XD.SelectNodes("//Language");
+                XmlDocument doc = new XmlDocument();
+                doc.XmlResolver = null;
+                doc.Load(app);
+                XmlNodeList nodeList = doc.SelectNodes("//Language");
 
                 foreach (XmlNode nlff in nodeList)
                 {
@@ -551,10 +551,10 @@ namespace EMPU
         {
             string result = "";
            
-            XmlDocument XD = new XmlDocument();
-            XD.XmlResolver = null;
-            XD.Load("config\\languages.xml");
-            XmlNodeList nodeList = XD.SelectNodes("//Language");
+            XmlDocument doc = new XmlDocument();
+            doc.XmlResolver = null;
+            doc.Load("config\\languages.xml");
+            XmlNodeList nodeList = doc.SelectNodes("//Language");
             foreach (XmlNode nlff in nodeList)
             {
                 
