@@ -496,20 +496,20 @@ namespace EMPU
                 doc.Load(app);
                 XmlNodeList nodeList = doc.SelectNodes("//Language");
 
-                foreach (XmlNode nlff in nodeList)
+                foreach (XmlNode langNode in nodeList)
                 {
-                    String[] values = nlff.Attributes["Extensions"].Value.Split(';');
+                    String[] values = langNode.Attributes["Extensions"].Value.Split(';');
 
                     if (values.Contains(ext))
                     {
-                        this.language.Build = nlff.Attributes["Build"].Value;
-                        this.language.Compile = nlff.Attributes["Compile"].Value;
-                        this.language.Config = nlff.Attributes["Config"].Value;
-                        this.language.Execute = nlff.Attributes["Execute"].Value;
-                        this.language.Extension = nlff.Attributes["Extensions"].Value;
-                        this.language.Name = nlff.Attributes["Name"].Value;
-                        this.language.Type = nlff.Attributes["Type"].Value;
-                        this.language.RegEx = nlff.Attributes["RegEx"].Value;
+                        this.language.Build = langNode.Attributes["Build"].Value;
+                        this.language.Compile = langNode.Attributes["Compile"].Value;
+                        this.language.Config = langNode.Attributes["Config"].Value;
+                        this.language.Execute = langNode.Attributes["Execute"].Value;
+                        this.language.Extension = langNode.Attributes["Extensions"].Value;
+                        this.language.Name = langNode.Attributes["Name"].Value;
+                        this.language.Type = langNode.Attributes["Type"].Value;
+                        this.language.RegEx = langNode.Attributes["RegEx"].Value;
                         this.node.ImageKey = this.language.Name;
                         this.node.SelectedImageKey = this.language.Name;
                         break;
@@ -555,12 +555,12 @@ namespace EMPU
             doc.XmlResolver = null;
             doc.Load("config\\languages.xml");
             XmlNodeList nodeList = doc.SelectNodes("//Language");
-            foreach (XmlNode nlff in nodeList)
+            foreach (XmlNode langNode in nodeList)
             {
                 
-                if (nlff.Attributes["Extensions"].Value.Split(';').Contains(ext))
+                if (langNode.Attributes["Extensions"].Value.Split(';').Contains(ext))
                 {
-                    result = nlff.Attributes["Name"].Value;
+                    result = langNode.Attributes["Name"].Value;
 
                     break;
                 }
