@@ -216,9 +216,9 @@ namespace EMPU
 
                 for (int i = 0; i < editor.Lines.Count; i++ )
                 {
-                    string state2 = editor.Lines[i].Text;
+                    string lineText = editor.Lines[i].Text;
                     
-                    text += state2.TrimEnd(trim) + eol;
+                    text += lineText.TrimEnd(trim) + eol;
                 }
                 text = text.TrimEnd(trim);
 
