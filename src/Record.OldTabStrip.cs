@@ -209,7 +209,7 @@ namespace EMPU
 
             if (Properties.Settings.Default.StripTrailingSpace)
             {
-                int state = editor.Caret.Position;
+                int caretPos = editor.Caret.Position;
                 string text = "";
                 char[] trim = new char[] { ' ', '\t', '\r', '\n'};
                 string eol = editor.EndOfLine.EolString;
@@ -223,14 +223,14 @@ namespace EMPU
                 text = text.TrimEnd(trim);
 
                 editor.Text = text;
-                editor.Selection.Start = state;
+                editor.Selection.Start = caretPos;
                 editor.Selection.Length = 0;
             }
             
             if (Properties.Settings.Default.ReplaceTabsWSpaces)
             {
 
-                int state = editor.Caret.Position;
+                int caretPos = editor.Caret.Position;
                 
                 string spaces = "";
                 for (int i = 0; i < Properties.Settings.Default.IndentWidth; i++)
@@ -238,7 +238,7 @@ namespace EMPU
                     spaces += " ";
                 }
                     editor.Text = editor.Text.Replace("\t", spaces);
-                editor.Selection.Start = state;
+                editor.Selection.Start = caretPos;
                 editor.Selection.Length = 0;
 
             }
