@@ -369,8 +369,8 @@ namespace EMPU
             
             if (Properties.Settings.Default.LineNumbers)
             {
-                int maxLineNumberCharLength = editor.Lines.Count;
-                int padding = TextRenderer.MeasureText(maxLineNumberCharLength.ToString(), this.editor.Font).Width + ((editor.Zoom + 1) * 5);
+                int lineCount = editor.Lines.Count;
+                int padding = TextRenderer.MeasureText(lineCount.ToString(), this.editor.Font).Width + ((editor.Zoom + 1) * 5);
                 this.editor.Margins[0].Width = padding;
                 } else {
                 this.editor.Margins[0].Width = 0;
