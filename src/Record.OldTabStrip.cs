@@ -370,8 +370,8 @@ namespace EMPU
             if (Properties.Settings.Default.LineNumbers)
             {
                 int lineCount = editor.Lines.Count;
-                int padding = TextRenderer.MeasureText(lineCount.ToString(), this.editor.Font).Width + ((editor.Zoom + 1) * 5);
-                this.editor.Margins[0].Width = padding;
+                int width = TextRenderer.MeasureText(lineCount.ToString(), this.editor.Font).Width + ((editor.Zoom + 1) * 5);
+                this.editor.Margins[0].Width = width;
                 } else {
                 this.editor.Margins[0].Width = 0;
                 }
