@@ -332,7 +332,7 @@ namespace EMPU
             this.editor.Caret.Width = Properties.Settings.Default.CaretWidth + 1;
             this.editor.Caret.BlinkRate = Properties.Settings.Default.CaretBlinkRate;
             this.editor.Indentation.IndentWidth = Properties.Settings.Default.IndentWidth;
-            this.editor.Indentation.UseTabs = (Properties.Settings.Default.IndentType != 0 ? false : true);
+            this.editor.Indentation.UseTabs = Properties.Settings.Default.IndentType == 0;
             this.editor.Folding.IsEnabled = true;
 
             switch (Properties.Settings.Default.FoldingType)
@@ -433,36 +433,36 @@ namespace EMPU
             
         }
 
-        private void setFont(System.Drawing.Font edFont) {
+        private void setFont(Font edFont) {
             this.editor.Font = edFont;
-            this.editor.Styles.Default.Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[0].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[1].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[2].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[3].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[4].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[5].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[6].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[7].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[8].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[9].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[10].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[11].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[12].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[14].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[15].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[16].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[19].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[32].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[33].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[35].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[34].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[38].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[36].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[32].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[37].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[39].Font = (edFont as System.Drawing.Font);
-            this.editor.Styles[127].Font = (edFont as System.Drawing.Font);
+            this.editor.Styles.Default.Font = edFont;
+            this.editor.Styles[0].Font = edFont;
+            this.editor.Styles[1].Font = edFont;
+            this.editor.Styles[2].Font = edFont;
+            this.editor.Styles[3].Font = edFont;
+            this.editor.Styles[4].Font = edFont;
+            this.editor.Styles[5].Font = edFont;
+            this.editor.Styles[6].Font = edFont;
+            this.editor.Styles[7].Font = edFont;
+            this.editor.Styles[8].Font = edFont;
+            this.editor.Styles[9].Font = edFont;
+            this.editor.Styles[10].Font = edFont;
+            this.editor.Styles[11].Font = edFont;
+            this.editor.Styles[12].Font = edFont;
+            this.editor.Styles[14].Font = edFont;
+            this.editor.Styles[15].Font = edFont;
+            this.editor.Styles[16].Font = edFont;
+            this.editor.Styles[19].Font = edFont;
+            this.editor.Styles[32].Font = edFont;
+            this.editor.Styles[33].Font = edFont;
+            this.editor.Styles[35].Font = edFont;
+            this.editor.Styles[34].Font = edFont;
+            this.editor.Styles[38].Font = edFont;
+            this.editor.Styles[36].Font = edFont;
+            this.editor.Styles[32].Font = edFont;
+            this.editor.Styles[37].Font = edFont;
+            this.editor.Styles[39].Font = edFont;
+            this.editor.Styles[127].Font = edFont;
         }
 
         private void LanguageConfig()
@@ -473,7 +473,7 @@ namespace EMPU
                 if (System.IO.File.Exists(conFile))
                 {
 
-                    this.editor.ConfigurationManager.CustomLocation = @conFile;
+                    this.editor.ConfigurationManager.CustomLocation = conFile;
 
                 }
                 this.editor.ConfigurationManager.Language = this.language.Config;
