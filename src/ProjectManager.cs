@@ -10,13 +10,9 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Text;
 using System.Windows.Forms;
-using ScintillaNET;
 using System.IO;
 using System.Xml;
-using System.ComponentModel;
 
 namespace EMPU
 {
