@@ -13,7 +13,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
@@ -704,7 +703,7 @@ namespace EMPU
         /// <summary>
         /// The close button's Tag tracks its tab's index, so this closes the tab it sits on.
         /// </summary>
-        private void closeButton_Click(object sender, System.EventArgs e)
+        private void closeButton_Click(object sender, EventArgs e)
         {
             Button b = (Button)sender;
             RemoveAt((int)b.Tag);
@@ -713,7 +712,7 @@ namespace EMPU
         /// <summary>
         /// Restores the parent tab's look; the bound check skips a Tag that no longer names a tab.
         /// </summary>
-        private void closeButton_MouseLeave(object sender, System.EventArgs e)
+        private void closeButton_MouseLeave(object sender, EventArgs e)
         {
             Button b = (Button)sender;
             int tag = (int)b.Tag;
@@ -728,7 +727,7 @@ namespace EMPU
         /// Hovering the close button also paints the parent tab as hovered unless it is selected;
         /// the fore color changes in both cases.
         /// </summary>
-        private void closeButton_MouseEnter(object sender, System.EventArgs e)
+        private void closeButton_MouseEnter(object sender, EventArgs e)
         {
             Button b = (Button)sender;
             int tag = (int)b.Tag;
