@@ -432,7 +432,7 @@ namespace EMPU
                 if (string.IsNullOrWhiteSpace(fileLocation) || !System.IO.File.Exists(fileLocation))
                 {
                     SaveFileDialog s = new SaveFileDialog();
-                    s.FileName = System.IO.Path.GetFileName(fileLocation);
+                    s.FileName = Path.GetFileName(fileLocation);
                     string langName = language.Name == "None" ? "Text" : language.Name;
                     // Builds a two-entry filter, for example "Python File|*.py|All Files|*.*" when
                     // the language is named Python with extension ".py".
@@ -480,7 +480,7 @@ namespace EMPU
         public bool SaveAs()
         {
             SaveFileDialog s = new SaveFileDialog();
-            s.FileName = System.IO.Path.GetFileName(fileLocation);
+            s.FileName = Path.GetFileName(fileLocation);
             string langName = language.Name == "None" ? "Text" : language.Name;
             s.Filter = langName + " File|*" + language.Extension + "|All Files|*.*";
 
@@ -518,7 +518,7 @@ namespace EMPU
             editor.Indentation.IndentWidth = Properties.Settings.Default.IndentWidth;
             editor.Indentation.TabWidth = Properties.Settings.Default.IndentWidth;
             // An IndentType of 0 means indent with tabs; any other value means spaces.
-            editor.Indentation.UseTabs = Properties.Settings.Default.IndentType == 0 ? true : false;
+            editor.Indentation.UseTabs = Properties.Settings.Default.IndentType == 0;
             editor.Folding.IsEnabled = true;
 
             //Get Folding settings
@@ -579,7 +579,7 @@ namespace EMPU
             if (Properties.Settings.Default.HighlightCurrentLine)
             {
                 editor.Caret.HighlightCurrentLine = true;
-                editor.Caret.CurrentLineBackgroundColor = System.Drawing.Color.CornflowerBlue;
+                editor.Caret.CurrentLineBackgroundColor = Color.CornflowerBlue;
                 editor.Caret.CurrentLineBackgroundAlpha = 60;
             }
 
