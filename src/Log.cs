@@ -14,7 +14,7 @@ namespace EMPU
 
             if (File.Exists(empuRoamLog))
             {
-                File.AppendAllText(empuRoamLog, DateTime.Now + " : " + msg + System.Environment.NewLine, Encoding.ASCII);
+                File.AppendAllText(empuRoamLog, DateTime.Now + " : " + msg + Environment.NewLine, Encoding.ASCII);
 
                 logOK = true;
             }

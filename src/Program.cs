@@ -24,7 +24,7 @@ namespace EMPU
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
-                Application.Run(new EMPU.frmMain());
+                Application.Run(new frmMain());
             }
             else
             {
