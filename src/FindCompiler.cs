@@ -161,7 +161,7 @@ namespace EMPU
 
         private string FormatDescription(string text)
         {
-            string desripFormatted = "";
+            string descripFormatted = "";
 
             int count = 0;
 
@@ -171,21 +171,21 @@ namespace EMPU
                 {
                     while (i < text.Length && !Char.IsWhiteSpace(text[i]))
                     {
-                        desripFormatted += text[i];
+                        descripFormatted += text[i];
                         i++;
                     }
 
-                    desripFormatted += nl;
+                    descripFormatted += nl;
                     count = 0;
                 }
                 else
                 {
-                    desripFormatted += text[i];
+                    descripFormatted += text[i];
                     count++;
                 }
             }
 
-            return desripFormatted;
+            return descripFormatted;
         }
 
         private void linkSource_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
