@@ -57,21 +57,21 @@ namespace EMPU
 
         private void CreateProject_Load(object sender, EventArgs e)
         {
-            string appPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EMPU", "Projects");
+            string defaultPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "EMPU", "Projects");
             // An empty setting is replaced by the default path. Only the default folder is created
             // in this block; any other saved path is created below.
             if (Properties.Settings.Default.ProjectPath == "")
             {
-                Properties.Settings.Default.ProjectPath = appPath;
+                Properties.Settings.Default.ProjectPath = defaultPath;
                 if (!Directory.Exists(Properties.Settings.Default.ProjectPath))
                 {
                     Directory.CreateDirectory(Properties.Settings.Default.ProjectPath);
                 }
             }
             else
-                if (Properties.Settings.Default.ProjectPath == appPath)
+                if (Properties.Settings.Default.ProjectPath == defaultPath)
                 {
-                    if (!Directory.Exists(appPath))
+                    if (!Directory.Exists(defaultPath))
                     {
                         Directory.CreateDirectory(Properties.Settings.Default.ProjectPath);
                     }
