@@ -14,7 +14,7 @@ namespace EMPU
     public partial class FindCompiler : Form
     {
         private string empuRoamDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "EMPU", "database");
-        private string nl = System.Environment.NewLine;
+        private string nl = Environment.NewLine;
 
         XmlDocument doc = new XmlDocument();
 
@@ -36,10 +36,10 @@ namespace EMPU
             try
             {
                 WebClient client = new WebClient();
-                client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(client_DownloadFileCompleted);
+                client.DownloadFileCompleted += new AsyncCompletedEventHandler(client_DownloadFileCompleted);
                 client.Headers.Add("user-agent", "examplestudio");
                 // Downloads beside the cache, so a failed download leaves the cached version whole.
-                await client.DownloadFileTaskAsync(new System.Uri("http://examplestudio.example/empu/Languages_Database.xml"), Path.Combine(empuRoamDir, "Languages_Database.xml.download"));
+                await client.DownloadFileTaskAsync(new Uri("http://examplestudio.example/empu/Languages_Database.xml"), Path.Combine(empuRoamDir, "Languages_Database.xml.download"));
 
             }
             catch (Exception ex)
@@ -63,7 +63,7 @@ namespace EMPU
             }
         }
 
-        void client_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+        void client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
             ((WebClient)sender).Dispose();
             // A failed download is reported by the awaited task, in FindCompiler_Shown.
@@ -196,7 +196,7 @@ namespace EMPU
                 if (Uri.TryCreate(e.Link.LinkData.ToString(), UriKind.Absolute, out target)
                     && (target.Scheme == Uri.UriSchemeHttp || target.Scheme == Uri.UriSchemeHttps))
                 {
-                    System.Diagnostics.Process.Start(target.AbsoluteUri);
+                    Process.Start(target.AbsoluteUri);
                 }
             }
         }
