@@ -149,7 +149,7 @@ namespace EMPU {
             // A check starts only when a change is pending, no check is still running, and the
             // record allows spell checking. The ID is copied so the thread keeps working on the
             // record that was current at launch, even if the user switches tabs.
-            if (spellSearch && !alreadySeach && currentRecord.shouldSpellCheck) {
+            if (spellSearch && !alreadySearching && currentRecord.shouldSpellCheck) {
                 //prepare
                 spellSearch = false;
                 //copy the record id (#thread safe)
@@ -175,9 +175,9 @@ namespace EMPU {
                 length = Records[rec].Editor.TextLength;
             }));
             try {
-                // While alreadySeach is true, searchTimer_Tick will not launch a second check.
+                // While alreadySearching is true, searchTimer_Tick will not launch a second check.
                 // Every exit path below, including the catch, sets it back to false.
-                alreadySeach = true;
+                alreadySearching = true;
                 //use regex to find strings
                 Regex reg = new Regex("(\"([^\"" + eol + "])*\")|('([^'" + eol + "])*')");
                 // An empty collection is assigned first so the variable is definitely assigned
@@ -195,7 +195,7 @@ namespace EMPU {
                     // A newer text change has made this scan stale. The flag is reset and the
                     // method returns so the next timer tick can start over.
                     if (spellSearch) {
-                        alreadySeach = false;
+                        alreadySearching = false;
                         return;
                     }
                     if (m.Value.Length > 1) {
@@ -239,11 +239,11 @@ namespace EMPU {
                 // equals the text length.
                 if (clearEnd != length && clearStart != length)
                     this.Invoke(new Action(() => Records[rec].Editor.GetRange(clearStart, length).ClearIndicator(1)));
-                alreadySeach = false;
+                alreadySearching = false;
             }
             catch {
                 try {
-                    alreadySeach = false;
+                    alreadySearching = false;
                 }
                 catch {
                 }

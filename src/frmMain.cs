@@ -355,7 +355,7 @@ namespace EMPU
         /// Volatile flags shared across threads; each read and write is seen immediately, but
         /// checking and then setting one is not atomic.
         /// </summary>
-        private volatile bool spellSearch = false, alreadySeach = false;
+        private volatile bool spellSearch = false, alreadySearching = false;
         #endregion
 
         /// <summary>
