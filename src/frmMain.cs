@@ -261,10 +261,10 @@ namespace EMPU
             // The bundled word list next to the assembly is copied to the roaming config only
             // once. The roaming copy is always the one read, and if the bundled file is missing,
             // wordsList is left unassigned.
-            string wordsErEx = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "config", "words.txt");
-            if (File.Exists(wordsErEx)) {
+            string bundledWords = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "config", "words.txt");
+            if (File.Exists(bundledWords)) {
                 if (!File.Exists(wordsLoc)) {
-                    File.Copy(wordsErEx, wordsLoc);
+                    File.Copy(bundledWords, wordsLoc);
                 }
                 wordsList = File.ReadAllLines(wordsLoc).ToList<string>();
             }
