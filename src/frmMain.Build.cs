@@ -347,15 +347,15 @@ namespace EMPU
 
 			if (!string.IsNullOrWhiteSpace(wind.project) && treeProject.Nodes["project"] != null)
 			{
-				XmlDocument mixEelem = new XmlDocument();
+				XmlDocument mergedProject = new XmlDocument();
 				List<string> files = new List<string>();
 
 				string projectPath = Path.GetDirectoryName(ProMan.Location);
 				string combinedPath = "";
 
-				mixEelem.Load(wind.project);
+				mergedProject.Load(wind.project);
 
-				foreach (XmlNode node in mixEelem.DocumentElement["Files"].ChildNodes)
+				foreach (XmlNode node in mergedProject.DocumentElement["Files"].ChildNodes)
 				{
 					files.Add(node.Attributes["Location"].Value);
 				}
