@@ -497,7 +497,7 @@ namespace EMPU
 				compilerProcess.StartInfo.CreateNoWindow = true;
 
 				bool foundProcess = false;
-				bool thirdPass = false;
+				bool appendExe = false;
 				string process = "";
 				string lookFor = "";
 
@@ -523,7 +523,7 @@ namespace EMPU
 					else if (File.Exists(process + ".exe"))
 					{
 						foundProcess = true;
-						thirdPass = true;
+						appendExe = true;
 					}
 					else
 					{
@@ -575,7 +575,7 @@ namespace EMPU
 
 				try
 				{	
-					compilerProcess.StartInfo.FileName = thirdPass ? process + ".exe" : process;
+					compilerProcess.StartInfo.FileName = appendExe ? process + ".exe" : process;
 					compilerProcess.StartInfo.Arguments = command.Substring((lookFor + process + lookFor).Length);
 					compilerProcess.Start();
 					Task<string> outputText = compilerProcess.StandardOutput.ReadToEndAsync();
@@ -727,7 +727,7 @@ namespace EMPU
 				compilerProcess.StartInfo.CreateNoWindow = true;
 
 				bool foundProcess = false;
-				bool thirdPass = false;
+				bool appendExe = false;
 				string process = "";
 				string lookFor = "";
 
@@ -753,7 +753,7 @@ namespace EMPU
 					else if (File.Exists(process + ".exe"))
 					{
 						foundProcess = true;
-						thirdPass = true;
+						appendExe = true;
 					}
 					else
 					{
@@ -805,7 +805,7 @@ namespace EMPU
 
 				try
 				{	
-					compilerProcess.StartInfo.FileName = thirdPass ? process + ".exe" : process;
+					compilerProcess.StartInfo.FileName = appendExe ? process + ".exe" : process;
 					compilerProcess.StartInfo.Arguments = command.Substring((lookFor + process + lookFor).Length);
 					compilerProcess.Start();
 					Task<string> outputText = compilerProcess.StandardOutput.ReadToEndAsync();
