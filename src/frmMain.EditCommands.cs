@@ -561,7 +561,7 @@ namespace EMPU
                         int startPos = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.Start).StartPosition;
                         int endPos = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.End).EndPosition;
 
-                        int lenght = (endPos - startPos - currentRecord.Editor.Lexing.StreamCommentPrefix.Trim().Length - currentRecord.Editor.Lexing.StreamCommentSufix.Trim().Length);
+                        int length = (endPos - startPos - currentRecord.Editor.Lexing.StreamCommentPrefix.Trim().Length - currentRecord.Editor.Lexing.StreamCommentSufix.Trim().Length);
 
                         currentRecord.Editor.Selection.Start = startPos;
                         currentRecord.Editor.Selection.End = endPos;
@@ -574,7 +574,7 @@ namespace EMPU
                         currentRecord.Editor.Selection.Text = currentRecord.Editor.Selection.Text.Replace(currentRecord.Editor.Lexing.StreamCommentSufix.Trim(), "");
 
                         currentRecord.Editor.Selection.Start = startPos;
-                        currentRecord.Editor.Selection.Length = lenght;
+                        currentRecord.Editor.Selection.Length = length;
                     }
                     else
                     {
@@ -694,7 +694,7 @@ namespace EMPU
                     int startPos = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.Start).StartPosition;
                     int endPos = currentRecord.Editor.Lines.FromPosition(currentRecord.Editor.Selection.End).EndPosition;
 
-                    int lenght = (endPos - startPos - currentRecord.Editor.Lexing.StreamCommentPrefix.Trim().Length - currentRecord.Editor.Lexing.StreamCommentSufix.Trim().Length);
+                    int length = (endPos - startPos - currentRecord.Editor.Lexing.StreamCommentPrefix.Trim().Length - currentRecord.Editor.Lexing.StreamCommentSufix.Trim().Length);
 
                     currentRecord.Editor.Selection.Start = startPos;
                     currentRecord.Editor.Selection.End = endPos;
@@ -704,7 +704,7 @@ namespace EMPU
                     currentRecord.Editor.Selection.Text = currentRecord.Editor.Selection.Text.Replace(currentRecord.Editor.Lexing.StreamCommentSufix.Trim(), "");
 
                     currentRecord.Editor.Selection.Start = startPos;
-                    currentRecord.Editor.Selection.Length = lenght;
+                    currentRecord.Editor.Selection.Length = length;
                 }
             }
         }
