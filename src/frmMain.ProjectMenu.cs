@@ -575,7 +575,7 @@ namespace EMPU
 
             // Only the file name is shown on the node; for example, C:\src\main.c appears as
             // main.c.
-            string isFile = Path.GetFileName(file);
+            string fileName = Path.GetFileName(file);
 
             // File must be set first, because the language in the next step is chosen from its
             // extension.
@@ -611,7 +611,7 @@ namespace EMPU
 
             // The language-name image keys set below replace the numeric image indexes passed
             // here, so the node's icon follows the record's language.
-            TreeNode node = new TreeNode(isFile, 1, 1);
+            TreeNode node = new TreeNode(fileName, 1, 1);
             node.Tag = doc.ID;
             node.ImageKey = doc.Language.Name;
             node.SelectedImageKey = doc.Language.Name;
