@@ -652,8 +652,8 @@ namespace EMPU
             // Language names are compared in lower case, so ALGOL or Cobol also match. For these
             // two, the stream-comment prefix and suffix from the editor's lexing settings are
             // passed to findComments.
-            String linesLang = doc.Language.Name.ToLower();
-            if (linesLang == "algol" || linesLang == "cobol")
+            String langName = doc.Language.Name.ToLower();
+            if (langName == "algol" || langName == "cobol")
             {
                 findComments(doc.Editor.Lexing.StreamCommentPrefix, doc.Editor.Lexing.StreamCommentSufix, doc);
             }
