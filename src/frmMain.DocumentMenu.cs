@@ -273,7 +273,7 @@ namespace EMPU
                 {
                     // These delegates are declared inside the loop, so each is null on every pass.
                     // Each lambda therefore captures the info of the current language.
-                    System.Action addProg = null, addScript = null, addM = null, addMisc = null;
+                    System.Action addProg = null, addScript = null, addMarkup = null, addMisc = null;
                     ToolStripMenuItem tsi;
 
                     LanguageInfo info = new LanguageInfo();
@@ -323,9 +323,9 @@ namespace EMPU
                             Invoke(addScript);
                             break;
                         case "Markup":
-                            if (addM == null)
+                            if (addMarkup == null)
                             {
-                                addM = () =>
+                                addMarkup = () =>
                                 {
                                      tsi = new ToolStripMenuItem();
                                      tsi.Text = info.Name;
@@ -334,7 +334,7 @@ namespace EMPU
                                      markupToolStripMenuItem.DropDownItems[info.Name].Click += new EventHandler(language_Click);
                                  };
                             }
-                            Invoke(addM);
+                            Invoke(addMarkup);
                             break;
                         case "Miscellaneous":
                             if (addMisc == null)
