@@ -607,7 +607,7 @@ namespace EMPU
             //Apply settings from settings page
             doc.ApplyEditorSettings();
 
-            ((System.Windows.Forms.Control)doc.Editor).ContextMenuStrip = contextMenuEditor;
+            doc.Editor.ContextMenuStrip = contextMenuEditor;
 
             // The language-name image keys set below replace the numeric image indexes passed
             // here, so the node's icon follows the record's language.
