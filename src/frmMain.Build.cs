@@ -660,7 +660,7 @@ namespace EMPU
 							UpdateCompileWindow("Build finished successfully", SuccessColor);
 							if (Properties.Settings.Default.CompFinishBeep)
 							{
-								System.Media.SystemSounds.Asterisk.Play();
+								SystemSounds.Asterisk.Play();
 							}
 							isCompiling = false;
 						}));
@@ -675,7 +675,7 @@ namespace EMPU
 							}
 							if (Properties.Settings.Default.CompErrBeep)
 							{
-								System.Media.SystemSounds.Exclamation.Play();
+								SystemSounds.Exclamation.Play();
 							}
 							isCompiling = false;
 						}));
@@ -890,7 +890,7 @@ namespace EMPU
 							UpdateCompileWindow("Compilation finished successfully", Color.Green);
 							if (Properties.Settings.Default.CompFinishBeep)
 							{
-								System.Media.SystemSounds.Asterisk.Play();
+								SystemSounds.Asterisk.Play();
 							}
 							isCompiling = false;
 						}));
@@ -905,7 +905,7 @@ namespace EMPU
 							}
 							if (Properties.Settings.Default.CompErrBeep)
 							{
-								System.Media.SystemSounds.Exclamation.Play();
+								SystemSounds.Exclamation.Play();
 							}
 							isCompiling = false;
 						}));

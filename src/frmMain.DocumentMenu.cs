@@ -273,7 +273,7 @@ namespace EMPU
                 {
                     // These delegates are declared inside the loop, so each is null on every pass.
                     // Each lambda therefore captures the info of the current language.
-                    System.Action addProg = null, addScript = null, addMarkup = null, addMisc = null;
+                    Action addProg = null, addScript = null, addMarkup = null, addMisc = null;
                     ToolStripMenuItem tsi;
 
                     LanguageInfo info = new LanguageInfo();
@@ -471,7 +471,7 @@ namespace EMPU
             // The false argument means no byte order mark. This instance shares UTF-8's code page
             // but is a different object from Encoding.UTF8, which is how the menu later tells the
             // two options apart.
-            UTF8Encoding UTF8WithoutBOM = new System.Text.UTF8Encoding(false);
+            UTF8Encoding UTF8WithoutBOM = new UTF8Encoding(false);
             this.currentRecord.Encoding = UTF8WithoutBOM;
             this.currentRecord.Editor.NativeInterface.SetCodePage(UTF8WithoutBOM.CodePage);
             lblEncode.Text = "Encoding: " + this.currentRecord.Encoding.EncodingName;
@@ -709,8 +709,8 @@ namespace EMPU
 
             // An encoding with UTF-8's code page that is not the Encoding.UTF8 instance is taken
             // to be UTF-8 without a byte order mark.
-            if(encoding.CodePage == System.Text.UTF8Encoding.UTF8.CodePage
-                && encoding != System.Text.UTF8Encoding.UTF8)
+            if(encoding.CodePage == UTF8Encoding.UTF8.CodePage
+                && encoding != UTF8Encoding.UTF8)
             {
                 this.uTF8WithoutBOMToolStripMenuItem.Checked = true;
             }
@@ -1008,7 +1008,7 @@ namespace EMPU
         /// compile, build and execute commands are also copied onto every other record whose
         /// language has the same name.
         /// </summary>
-        private void cmd_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+        private void cmd_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (((Commands)(sender)).Saved)
             {
@@ -1046,7 +1046,7 @@ namespace EMPU
             {
                 string argument = "/select, \"" + r.File + "\"";
 
-                System.Diagnostics.Process.Start("explorer.exe", argument);
+                Process.Start("explorer.exe", argument);
             }
             else
             {

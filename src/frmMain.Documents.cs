@@ -202,28 +202,28 @@ namespace EMPU
             switch (Properties.Settings.Default.DefaultEncoding)
             {
                 case 0:
-                    DefaultEncoding = System.Text.Encoding.ASCII;
+                    DefaultEncoding = Encoding.ASCII;
                     break;
                 case 1:
-                    DefaultEncoding = System.Text.Encoding.GetEncoding(1252);
+                    DefaultEncoding = Encoding.GetEncoding(1252);
                     break;
                 case 2:
-                    DefaultEncoding = System.Text.Encoding.UTF7;
+                    DefaultEncoding = Encoding.UTF7;
                     break;
                 case 3:
-                    DefaultEncoding = System.Text.Encoding.UTF8;
+                    DefaultEncoding = Encoding.UTF8;
                     break;
                 case 4:
                     DefaultEncoding = new UTF8Encoding(false);
                     break;
                 case 5:
-                    DefaultEncoding = System.Text.Encoding.BigEndianUnicode;
+                    DefaultEncoding = Encoding.BigEndianUnicode;
                     break;
                 case 6:
-                    DefaultEncoding = System.Text.Encoding.Unicode;
+                    DefaultEncoding = Encoding.Unicode;
                     break;
                 case 7:
-                    DefaultEncoding = System.Text.Encoding.UTF32;
+                    DefaultEncoding = Encoding.UTF32;
                     break;
                 default:
                     break;
@@ -233,28 +233,28 @@ namespace EMPU
             switch (Properties.Settings.Default.NewDocEnc)
             {
                 case 0:
-                    DefaultNewEncoding = System.Text.Encoding.ASCII;
+                    DefaultNewEncoding = Encoding.ASCII;
                     break;
                 case 1:
-                    DefaultNewEncoding = System.Text.Encoding.GetEncoding(1252);
+                    DefaultNewEncoding = Encoding.GetEncoding(1252);
                     break;
                 case 2:
-                    DefaultNewEncoding = System.Text.Encoding.UTF7;
+                    DefaultNewEncoding = Encoding.UTF7;
                     break;
                 case 3:
-                    DefaultNewEncoding = System.Text.Encoding.UTF8;
+                    DefaultNewEncoding = Encoding.UTF8;
                     break;
                 case 4:
                     DefaultNewEncoding = new UTF8Encoding(false);
                     break;
                 case 5:
-                    DefaultNewEncoding = System.Text.Encoding.BigEndianUnicode;
+                    DefaultNewEncoding = Encoding.BigEndianUnicode;
                     break;
                 case 6:
-                    DefaultNewEncoding = System.Text.Encoding.Unicode;
+                    DefaultNewEncoding = Encoding.Unicode;
                     break;
                 case 7:
-                    DefaultNewEncoding = System.Text.Encoding.UTF32;
+                    DefaultNewEncoding = Encoding.UTF32;
                     break;
                 default:
                     break;
@@ -549,7 +549,7 @@ namespace EMPU
                     rec.Editor.ContextMenuStrip = contextMenuEditor;
                     // The file is decoded with the editor's Encoding property and read only after
                     // the encoding and editor settings are in place.
-                    txt.Text = System.IO.File.ReadAllText(file, txt.Encoding);
+                    txt.Text = File.ReadAllText(file, txt.Encoding);
                     // The loaded text becomes the saved baseline, and emptying the undo buffer
                     // stops an undo from going back to the blank document.
                     rec.PreviousState = rec.CalculateHash();
@@ -614,7 +614,7 @@ namespace EMPU
                 txt.Height = Tabs.ContentHeight;
                 txt.Width = Tabs.Width;
 
-                string node = System.IO.Path.GetFileName(file);
+                string node = Path.GetFileName(file);
 
                 rec.File = file;
                 rec.setLangFromExt();
@@ -625,7 +625,7 @@ namespace EMPU
                 rec.ApplyEditorSettings();
 
                 rec.Editor.ContextMenuStrip = this.contextMenuEditor;
-                txt.Text = System.IO.File.ReadAllText(file, txt.Encoding);
+                txt.Text = File.ReadAllText(file, txt.Encoding);
                 rec.PreviousState = rec.CalculateHash();
                 rec.Editor.UndoRedo.EmptyUndoBuffer();
 

@@ -389,13 +389,13 @@ namespace EMPU {
                     string caption = "Save File";
                     DialogResult dialogResult = MessageBox.Show(title, caption, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 
-                    if (dialogResult == System.Windows.Forms.DialogResult.Yes) {
+                    if (dialogResult == DialogResult.Yes) {
                         //they said yes
                         if (r.Save()) {
                             success = true;
                         }
                     }
-                    else if (dialogResult == System.Windows.Forms.DialogResult.No) {
+                    else if (dialogResult == DialogResult.No) {
                         success = true;
                     }
                 }

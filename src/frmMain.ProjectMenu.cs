@@ -1065,7 +1065,7 @@ namespace EMPU
                         // flags them as project records.
                         foreach (string file in ProMan.Files)
                         {
-                            if (System.IO.File.Exists(file))
+                            if (File.Exists(file))
                             {
                                 OpenDragDoc(file, treeProject.Nodes["project"]);
                             }
@@ -1224,8 +1224,8 @@ namespace EMPU
         /// </summary>
         private void recentItem_Click(object sender, EventArgs e)
         {
-            string file = ((System.Windows.Forms.ToolStripMenuItem)sender).Text;
-            if (System.IO.File.Exists(file))
+            string file = ((ToolStripMenuItem)sender).Text;
+            if (File.Exists(file))
             {
                 bool found = false;
                 foreach (Record rec in Records.Values)

@@ -270,7 +270,7 @@ namespace EMPU {
         private void dateToolStripMenuItem_Click(object sender, EventArgs e) {
             // The format string comes from the DateTimeFormat setting, and the result replaces the
             // selection.
-            this.currentRecord.Editor.Selection.Text = DateTime.Now.ToString(EMPU.Properties.Settings.Default.DateTimeFormat);
+            this.currentRecord.Editor.Selection.Text = DateTime.Now.ToString(Properties.Settings.Default.DateTimeFormat);
         }
 
         /// <summary>
@@ -649,7 +649,7 @@ namespace EMPU {
                             // The Tag holds the replacement text, which spellItem_Click writes
                             // over the selection.
                             tsmi1.Tag = word1;
-                            tsmi1.Click += new System.EventHandler(spellItem_Click);
+                            tsmi1.Click += new EventHandler(spellItem_Click);
                             contextMenuEditor.Items.Insert(pos, tsmi1);
                             pos++;
                             // pos counts inserted suggestions, so the loop stops after five.
@@ -674,10 +674,10 @@ namespace EMPU {
 
                     ToolStripMenuItem tsmi2 = new ToolStripMenuItem("Ignore \"" + selection + "\"");
                     tsmi2.Tag = selection;
-                    tsmi2.Click += new System.EventHandler(ignoreItem_Click);
+                    tsmi2.Click += new EventHandler(ignoreItem_Click);
                     ToolStripMenuItem tsmi3 = new ToolStripMenuItem("Add \"" + selection + "\" to Dictionary");
                     tsmi3.Tag = selection;
-                    tsmi3.Click += new System.EventHandler(addItem_Click);
+                    tsmi3.Click += new EventHandler(addItem_Click);
                     contextMenuEditor.Items.Insert(pos, tsmi3);
                     contextMenuEditor.Items.Insert(pos, tsmi2);
                     ToolStripSeparator tssep2 = new ToolStripSeparator();
