@@ -70,7 +70,7 @@ namespace EMPU
         ImageList treeImages = new ImageList();
 
         /// <summary>
-        /// Maps int keys to Record objects; the key's meaning is not set here.
+        /// Maps each record ID to its Record.
         /// </summary>
         private Dictionary<int, Record> Records = new Dictionary<int, Record>();
 
