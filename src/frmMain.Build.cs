@@ -347,15 +347,15 @@ namespace EMPU
 
 			if (!string.IsNullOrWhiteSpace(wind.project) && treeProject.Nodes["project"] != null)
 			{
-				XmlDocument mixEelem = new XmlDocument();
+				XmlDocument mergedProject = new XmlDocument();
 				List<string> files = new List<string>();
 
 				string projectPath = Path.GetDirectoryName(ProMan.Location);
 				string combinedPath = "";
 
-				mixEelem.Load(wind.project);
+				mergedProject.Load(wind.project);
 
-				foreach (XmlNode node in mixEelem.DocumentElement["Files"].ChildNodes)
+				foreach (XmlNode node in mergedProject.DocumentElement["Files"].ChildNodes)
 				{
 					files.Add(node.Attributes["Location"].Value);
 				}
@@ -497,7 +497,7 @@ namespace EMPU
 				compilerProcess.StartInfo.CreateNoWindow = true;
 
 				bool foundProcess = false;
-				bool thirdPass = false;
+				bool appendExe = false;
 				string process = "";
 				string lookFor = "";
 
@@ -523,7 +523,7 @@ namespace EMPU
 					else if (File.Exists(process + ".exe"))
 					{
 						foundProcess = true;
-						thirdPass = true;
+						appendExe = true;
 					}
 					else
 					{
@@ -575,7 +575,7 @@ namespace EMPU
 
 				try
 				{	
-					compilerProcess.StartInfo.FileName = thirdPass ? process + ".exe" : process;
+					compilerProcess.StartInfo.FileName = appendExe ? process + ".exe" : process;
 					compilerProcess.StartInfo.Arguments = command.Substring((lookFor + process + lookFor).Length);
 					compilerProcess.Start();
 					Task<string> outputText = compilerProcess.StandardOutput.ReadToEndAsync();
@@ -660,7 +660,7 @@ namespace EMPU
 							UpdateCompileWindow("Build finished successfully", SuccessColor);
 							if (Properties.Settings.Default.CompFinishBeep)
 							{
-								System.Media.SystemSounds.Asterisk.Play();
+								SystemSounds.Asterisk.Play();
 							}
 							isCompiling = false;
 						}));
@@ -675,7 +675,7 @@ namespace EMPU
 							}
 							if (Properties.Settings.Default.CompErrBeep)
 							{
-								System.Media.SystemSounds.Exclamation.Play();
+								SystemSounds.Exclamation.Play();
 							}
 							isCompiling = false;
 						}));
@@ -727,7 +727,7 @@ namespace EMPU
 				compilerProcess.StartInfo.CreateNoWindow = true;
 
 				bool foundProcess = false;
-				bool thirdPass = false;
+				bool appendExe = false;
 				string process = "";
 				string lookFor = "";
 
@@ -753,7 +753,7 @@ namespace EMPU
 					else if (File.Exists(process + ".exe"))
 					{
 						foundProcess = true;
-						thirdPass = true;
+						appendExe = true;
 					}
 					else
 					{
@@ -805,7 +805,7 @@ namespace EMPU
 
 				try
 				{	
-					compilerProcess.StartInfo.FileName = thirdPass ? process + ".exe" : process;
+					compilerProcess.StartInfo.FileName = appendExe ? process + ".exe" : process;
 					compilerProcess.StartInfo.Arguments = command.Substring((lookFor + process + lookFor).Length);
 					compilerProcess.Start();
 					Task<string> outputText = compilerProcess.StandardOutput.ReadToEndAsync();
@@ -890,7 +890,7 @@ namespace EMPU
 							UpdateCompileWindow("Compilation finished successfully", Color.Green);
 							if (Properties.Settings.Default.CompFinishBeep)
 							{
-								System.Media.SystemSounds.Asterisk.Play();
+								SystemSounds.Asterisk.Play();
 							}
 							isCompiling = false;
 						}));
@@ -905,7 +905,7 @@ namespace EMPU
 							}
 							if (Properties.Settings.Default.CompErrBeep)
 							{
-								System.Media.SystemSounds.Exclamation.Play();
+								SystemSounds.Exclamation.Play();
 							}
 							isCompiling = false;
 						}));

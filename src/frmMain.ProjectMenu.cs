@@ -575,7 +575,7 @@ namespace EMPU
 
             // Only the file name is shown on the node; for example, C:\src\main.c appears as
             // main.c.
-            string isFile = Path.GetFileName(file);
+            string fileName = Path.GetFileName(file);
 
             // File must be set first, because the language in the next step is chosen from its
             // extension.
@@ -607,11 +607,11 @@ namespace EMPU
             //Apply settings from settings page
             doc.ApplyEditorSettings();
 
-            ((System.Windows.Forms.Control)doc.Editor).ContextMenuStrip = contextMenuEditor;
+            doc.Editor.ContextMenuStrip = contextMenuEditor;
 
             // The language-name image keys set below replace the numeric image indexes passed
             // here, so the node's icon follows the record's language.
-            TreeNode node = new TreeNode(isFile, 1, 1);
+            TreeNode node = new TreeNode(fileName, 1, 1);
             node.Tag = doc.ID;
             node.ImageKey = doc.Language.Name;
             node.SelectedImageKey = doc.Language.Name;
@@ -652,8 +652,8 @@ namespace EMPU
             // Language names are compared in lower case, so ALGOL or Cobol also match. For these
             // two, the stream-comment prefix and suffix from the editor's lexing settings are
             // passed to findComments.
-            String linesLang = doc.Language.Name.ToLower();
-            if (linesLang == "algol" || linesLang == "cobol")
+            String langName = doc.Language.Name.ToLower();
+            if (langName == "algol" || langName == "cobol")
             {
                 findComments(doc.Editor.Lexing.StreamCommentPrefix, doc.Editor.Lexing.StreamCommentSufix, doc);
             }
@@ -1065,7 +1065,7 @@ namespace EMPU
                         // flags them as project records.
                         foreach (string file in ProMan.Files)
                         {
-                            if (System.IO.File.Exists(file))
+                            if (File.Exists(file))
                             {
                                 OpenDragDoc(file, treeProject.Nodes["project"]);
                             }
@@ -1224,8 +1224,8 @@ namespace EMPU
         /// </summary>
         private void recentItem_Click(object sender, EventArgs e)
         {
-            string file = ((System.Windows.Forms.ToolStripMenuItem)sender).Text;
-            if (System.IO.File.Exists(file))
+            string file = ((ToolStripMenuItem)sender).Text;
+            if (File.Exists(file))
             {
                 bool found = false;
                 foreach (Record rec in Records.Values)

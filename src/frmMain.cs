@@ -70,7 +70,7 @@ namespace EMPU
         ImageList treeImages = new ImageList();
 
         /// <summary>
-        /// Maps int keys to Record objects; the key's meaning is not set here.
+        /// Maps each record ID to its Record.
         /// </summary>
         private Dictionary<int, Record> Records = new Dictionary<int, Record>();
 
@@ -261,10 +261,10 @@ namespace EMPU
             // The bundled word list next to the assembly is copied to the roaming config only
             // once. The roaming copy is always the one read, and if the bundled file is missing,
             // wordsList is left unassigned.
-            string wordsErEx = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "config", "words.txt");
-            if (File.Exists(wordsErEx)) {
+            string bundledWords = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "config", "words.txt");
+            if (File.Exists(bundledWords)) {
                 if (!File.Exists(wordsLoc)) {
-                    File.Copy(wordsErEx, wordsLoc);
+                    File.Copy(bundledWords, wordsLoc);
                 }
                 wordsList = File.ReadAllLines(wordsLoc).ToList<string>();
             }
@@ -355,7 +355,7 @@ namespace EMPU
         /// Volatile flags shared across threads; each read and write is seen immediately, but
         /// checking and then setting one is not atomic.
         /// </summary>
-        private volatile bool spellSearch = false, alreadySeach = false;
+        private volatile bool spellSearch = false, alreadySearching = false;
         #endregion
 
         /// <summary>
