@@ -13,7 +13,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using ScintillaNET;
-using System.Xml.Serialization;
 using System.Text;
 
 #endregion

@@ -8,9 +8,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using ScintillaNET;
-using BrateRo;
 using System.Drawing;
-using EMPU;
 using EMPU.Properties;
 
 namespace EMPU
