@@ -31,7 +31,7 @@ namespace EMPU {
                 if (res == DialogResult.Yes) {
                     if (rec.Save()) {
                         // If saved, update the status window, set the saved flag flag, and close the tab
-                        UpdateStatusWindow("File " + rec.File + " saved successfully." + newLine, SuccessColor);
+                        UpdateStatusWindow("File " + rec.File + " saved successfully." + nl, SuccessColor);
                         close = true;
                     } else {
                         // Otherwise, ask if they would like to close without saving
@@ -52,7 +52,7 @@ namespace EMPU {
             } else {
                 // The selected item is the project file
                 // Ask if they want to remove the file from the project
-                string msg = "Remove file " + rec.ToolButton.Text + " from project?" + newLine +
+                string msg = "Remove file " + rec.ToolButton.Text + " from project?" + nl +
                     "Note, this will delete the file from the project directory.";
                 string cap = "Remove File";
                 var res = MessageBox.Show(msg, cap, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -100,7 +100,7 @@ namespace EMPU {
                         }
                     }
                 }
-                UpdateStatusWindow("File " + rec.File + " removed." + newLine);
+                UpdateStatusWindow("File " + rec.File + " removed." + nl);
             } // Closing statements
         }
 
@@ -225,7 +225,7 @@ namespace EMPU {
         /// <param name="e">Event handler.</param>
         private void clearRecentToolStripMenuItem_Click(object sender, EventArgs e) {
             ClearRecentFilesList();
-            UpdateStatusWindow("Recent document list cleared." + newLine, SuccessColor);
+            UpdateStatusWindow("Recent document list cleared." + nl, SuccessColor);
         }
 
         /// <summary>
@@ -350,7 +350,7 @@ namespace EMPU {
                 bool newer = Version.TryParse(vers[0].Trim(), out latest) && Version.TryParse(Application.ProductVersion, out current)
                     ? latest > current : vers[0].CompareTo(Application.ProductVersion) > 0;
                 if (newer) {
-                    DialogResult dlgres = MessageBox.Show("A new version of EMPU (" + vers[0] + ") is available." + newLine +
+                    DialogResult dlgres = MessageBox.Show("A new version of EMPU (" + vers[0] + ") is available." + nl +
                         "Would you like to visit the website to download it?", "EMPU Update", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                     if (dlgres == DialogResult.Yes) Process.Start("http://updates.example/software/empu/");
                 } else MessageBox.Show("You are using the latest version of EMPU", "EMPU Update", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -675,7 +675,7 @@ namespace EMPU {
                         if (string.IsNullOrWhiteSpace(r.File) || !r.Saved) r.Save();
                         if (!string.IsNullOrWhiteSpace(r.Language.Build)) Build(r);
                         else
-                            UpdateStatusWindow("File " + Path.GetFileName(r.File) + " has no build command." + newLine, ErrorColor);
+                            UpdateStatusWindow("File " + Path.GetFileName(r.File) + " has no build command." + nl, ErrorColor);
                     }
                 }
             }

@@ -253,7 +253,7 @@ namespace EMPU
                 int width = TextRenderer.MeasureText(txtContent.Lines.Count.ToString(), txtContent.Font).Width + ((txtContent.Zoom + 1) * 5);
                 txtContent.Margins[0].Width = width;
             }
-            UpdateStatusWindow("File " + file + " opened." + newLine);
+            UpdateStatusWindow("File " + file + " opened." + nl);
             throwTextChanged = true;
             currentRecord.Editor.UndoRedo.EmptyUndoBuffer();
         }
@@ -265,14 +265,14 @@ namespace EMPU
             Record r = Records[(int)item.OwnerItem.Tag];
             if (r.Save())
             {
-                UpdateStatusWindow("File " + r.File + " saved successfully." + newLine, SuccessColor);
+                UpdateStatusWindow("File " + r.File + " saved successfully." + nl, SuccessColor);
                 DisplayStats(currentRecord);
             }
             else
             {
                 if (r.ErrorMessage != "Save Canceled")
                 {
-                    UpdateStatusWindow("Error Saving " + r.File + " : " + r.ErrorMessage + newLine, ErrorColor);
+                    UpdateStatusWindow("Error Saving " + r.File + " : " + r.ErrorMessage + nl, ErrorColor);
                 }
             }
         }
@@ -736,7 +736,7 @@ namespace EMPU
             }
             else
             {
-                UpdateStatusWindow("The specified file does not exist." + newLine, ErrorColor);
+                UpdateStatusWindow("The specified file does not exist." + nl, ErrorColor);
             }
         }
         void Close_Click(object sender, EventArgs e)

@@ -65,7 +65,7 @@ namespace EMPU
                             }
                         }
                         else
-                            UpdateStatusWindow("The primary project file has no execute command." + newLine, ErrorColor);
+                            UpdateStatusWindow("The primary project file has no execute command." + nl, ErrorColor);
                     }
                 }
             }
@@ -86,7 +86,7 @@ namespace EMPU
                         if (!string.IsNullOrWhiteSpace(r.Language.Compile))
                             Compile(r);
                         else
-                            UpdateStatusWindow("File " + Path.GetFileName(r.File) + " has no compile command." + newLine, ErrorColor);
+                            UpdateStatusWindow("File " + Path.GetFileName(r.File) + " has no compile command." + nl, ErrorColor);
                     }
                 }
             }
@@ -139,7 +139,7 @@ namespace EMPU
 
                     this.treeProject.Nodes["project"].Nodes.Clear();
                     this.treeProject.Nodes["project"].Remove();
-                    UpdateStatusWindow("Project " + ProMan.Name + " closed." + newLine, SuccessColor);
+                    UpdateStatusWindow("Project " + ProMan.Name + " closed." + nl, SuccessColor);
                     this.ProMan = null;
                 }
             }
@@ -307,7 +307,7 @@ namespace EMPU
                             this.setSelected(r.ToolButton);
                         }
                         else
-                            UpdateStatusWindow("Line out of range." + newLine, ErrorColor);
+                            UpdateStatusWindow("Line out of range." + nl, ErrorColor);
                         break;
                     }
                 }
@@ -346,7 +346,7 @@ namespace EMPU
                 StringBuilder builder = new StringBuilder();
                 foreach (ListViewItem item in this.listCompile.Items)
                 {
-                    builder.Append(item.Text + newLine);
+                    builder.Append(item.Text + nl);
                 }
                 if (!string.IsNullOrWhiteSpace(builder.ToString()))
                     Clipboard.SetText(builder.ToString());
@@ -734,7 +734,7 @@ namespace EMPU
             }
             catch
             {
-                UpdateStatusWindow("An error occurred when attempting to open the terminal." + newLine + "Please ensure the terminal path is valid and try again.", ErrorColor);
+                UpdateStatusWindow("An error occurred when attempting to open the terminal." + nl + "Please ensure the terminal path is valid and try again.", ErrorColor);
             }
         }
 

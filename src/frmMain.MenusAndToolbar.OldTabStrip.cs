@@ -100,7 +100,7 @@ namespace EMPU
             }
             else
             {
-                UpdateStatusWindow("Line out of range." + newLine, ErrorColor);
+                UpdateStatusWindow("Line out of range." + nl, ErrorColor);
             }
         }
     }
@@ -156,7 +156,7 @@ namespace EMPU
                 rec.UpdateFileName(e.Label);
 
                 DisplayStats(rec);
-                UpdateStatusWindow("File " + e.Node.Text + " renamed to " + e.Label + newLine, SuccessColor);
+                UpdateStatusWindow("File " + e.Node.Text + " renamed to " + e.Label + nl, SuccessColor);
             }
             else
             {
@@ -188,7 +188,7 @@ namespace EMPU
         {
             if (currentRecord.Save())
             {
-                UpdateStatusWindow("File " + currentRecord.File + " saved successfully." + newLine, SuccessColor);
+                UpdateStatusWindow("File " + currentRecord.File + " saved successfully." + nl, SuccessColor);
                 AddToRecent(currentRecord.File);
                 DisplayStats(currentRecord);
             }
@@ -196,7 +196,7 @@ namespace EMPU
             {
                 if (currentRecord.ErrorMessage != "Save Canceled")
                 {
-                    UpdateStatusWindow("Error Saving " + currentRecord.File + " : " + currentRecord.ErrorMessage + newLine, ErrorColor);
+                    UpdateStatusWindow("Error Saving " + currentRecord.File + " : " + currentRecord.ErrorMessage + nl, ErrorColor);
                 }
             }
         }
@@ -206,14 +206,14 @@ namespace EMPU
     {
         if (currentRecord.SaveAs())
         {
-            UpdateStatusWindow("File " + currentRecord.File + " saved successfully." + newLine, SuccessColor);
+            UpdateStatusWindow("File " + currentRecord.File + " saved successfully." + nl, SuccessColor);
             DisplayStats(currentRecord);
         }
         else
         {
             if (currentRecord.ErrorMessage != "Save Canceled")
             {
-                UpdateStatusWindow("Error Saving " + currentRecord.File + " : " + currentRecord.ErrorMessage + newLine, ErrorColor);
+                UpdateStatusWindow("Error Saving " + currentRecord.File + " : " + currentRecord.ErrorMessage + nl, ErrorColor);
             }
         }
     }
@@ -547,17 +547,17 @@ namespace EMPU
 
         if (currentRecord.Editor.Selection.Length == 0)
         {
-            range += "Whole Document" + newLine;
-            lines += currentRecord.Editor.Lines.Count + newLine;
-            words += Regex.Matches(currentRecord.Editor.Text, @"[\w]+").Count + newLine;
-            chars += currentRecord.Editor.Text.Length + newLine;
+            range += "Whole Document" + nl;
+            lines += currentRecord.Editor.Lines.Count + nl;
+            words += Regex.Matches(currentRecord.Editor.Text, @"[\w]+").Count + nl;
+            chars += currentRecord.Editor.Text.Length + nl;
         }
         else
         {
-            range += "Selection(" + currentRecord.Editor.Selection.Start + ", " + currentRecord.Editor.Selection.End + ")" + newLine;
-            lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + newLine;
-            words += Regex.Matches(currentRecord.Editor.Selection.Text, @"[\w]+").Count + newLine;
-            chars += currentRecord.Editor.Selection.Text.Length + newLine;
+            range += "Selection(" + currentRecord.Editor.Selection.Start + ", " + currentRecord.Editor.Selection.End + ")" + nl;
+            lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + nl;
+            words += Regex.Matches(currentRecord.Editor.Selection.Text, @"[\w]+").Count + nl;
+            chars += currentRecord.Editor.Selection.Text.Length + nl;
         }
 
         MessageBox.Show(range + lines + words + chars, "Word Count", MessageBoxButtons.OK);
@@ -652,7 +652,7 @@ namespace EMPU
             {
                 this.Invoke((MethodInvoker)delegate
                 {
-                    UpdateStatusWindow(ex.Message + newLine, ErrorColor);
+                    UpdateStatusWindow(ex.Message + nl, ErrorColor);
                     Log.Write(ex.Message);
                 });
             }
@@ -908,14 +908,14 @@ namespace EMPU
                 {
                     if (rec.Save())
                     {
-                        UpdateStatusWindow("File " + rec.File + " saved successfully." + newLine, SuccessColor);
+                        UpdateStatusWindow("File " + rec.File + " saved successfully." + nl, SuccessColor);
                         DisplayStats(currentRecord);
                     }
                     else
                     {
                         if (rec.ErrorMessage != "Save Canceled")
                         {
-                            UpdateStatusWindow("Error Saving " + rec.File + " : " + rec.ErrorMessage + newLine, ErrorColor);
+                            UpdateStatusWindow("Error Saving " + rec.File + " : " + rec.ErrorMessage + nl, ErrorColor);
                         }
                     }
                 }
@@ -963,12 +963,12 @@ namespace EMPU
                 }
                 else
                 {
-                    UpdateStatusWindow("File " + Path.GetFileName(currentRecord.File) + " has no compile command." + newLine, ErrorColor);
+                    UpdateStatusWindow("File " + Path.GetFileName(currentRecord.File) + " has no compile command." + nl, ErrorColor);
                 }
             }
             else
             {
-                UpdateCompileWindow("Compilation already in progress." + newLine, ErrorColor);
+                UpdateCompileWindow("Compilation already in progress." + nl, ErrorColor);
             }
         }
     }

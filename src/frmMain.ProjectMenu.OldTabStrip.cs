@@ -34,7 +34,7 @@ namespace EMPU
                 }
                 else
                 {
-                    UpdateStatusWindow("File " + Path.GetFileName(currentRecord.File) + " has no build command." + newLine, ErrorColor);
+                    UpdateStatusWindow("File " + Path.GetFileName(currentRecord.File) + " has no build command." + nl, ErrorColor);
                 }
             }
             else
@@ -74,7 +74,7 @@ namespace EMPU
             }
             else
             {
-                UpdateStatusWindow("The current file has no execute command." + newLine, ErrorColor);
+                UpdateStatusWindow("The current file has no execute command." + nl, ErrorColor);
             }
         }
 
@@ -98,17 +98,17 @@ namespace EMPU
             string chars = "Characters: \t";
             if (currentRecord.Editor.Selection.Length == 0)
             {
-                range += "Whole Document" + newLine;
-                lines += currentRecord.Editor.Lines.Count + newLine;
-                words += Regex.Matches(currentRecord.Editor.Text, "[\\w]+").Count + newLine;
-                chars += currentRecord.Editor.Text.Length + newLine;
+                range += "Whole Document" + nl;
+                lines += currentRecord.Editor.Lines.Count + nl;
+                words += Regex.Matches(currentRecord.Editor.Text, "[\\w]+").Count + nl;
+                chars += currentRecord.Editor.Text.Length + nl;
             }
             else
             {
-                range += "Selection(" + currentRecord.Editor.Selection.Start + ", " + currentRecord.Editor.Selection.End + ")" + newLine;
-                lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + newLine;
-                words += Regex.Matches(currentRecord.Editor.Selection.Text, "[\\w]+").Count + newLine;
-                chars += currentRecord.Editor.Selection.Text.Length + newLine;
+                range += "Selection(" + currentRecord.Editor.Selection.Start + ", " + currentRecord.Editor.Selection.End + ")" + nl;
+                lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + nl;
+                words += Regex.Matches(currentRecord.Editor.Selection.Text, "[\\w]+").Count + nl;
+                chars += currentRecord.Editor.Selection.Text.Length + nl;
             }
             MessageBox.Show(range + lines + words + chars, "Word Count", MessageBoxButtons.OK);
         }
@@ -148,7 +148,7 @@ namespace EMPU
             }
             else
             {
-                UpdateStatusWindow("The specified file does not exist." + newLine, ErrorColor);
+                UpdateStatusWindow("The specified file does not exist." + nl, ErrorColor);
             }
         }
 
@@ -161,7 +161,7 @@ namespace EMPU
             }
             else
             {
-                UpdateStatusWindow("The specified file does not exist." + newLine, ErrorColor);
+                UpdateStatusWindow("The specified file does not exist." + nl, ErrorColor);
             }
         }
 
@@ -217,7 +217,7 @@ namespace EMPU
                     string old_name = Path.GetFileName(r.File);
                     if (old_name != new_name)
                     {
-                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                     }
                     r.File = new_file;
                     r.ToolButton.Text = new_name;
@@ -244,7 +244,7 @@ namespace EMPU
                     string old_name = Path.GetFileName(r.File);
                     if (old_name != new_name)
                     {
-                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                     }
                     r.File = new_file;
                     r.ToolButton.Text = new_name;
@@ -274,7 +274,7 @@ namespace EMPU
                     string old_name = Path.GetFileName(r.File);
                     if (old_name != new_name)
                     {
-                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                     }
                     r.File = new_file;
                     r.ToolButton.Text = new_name;
@@ -310,7 +310,7 @@ namespace EMPU
                         string old_name = Path.GetFileName(r.File);
                         if (old_name != new_name)
                         {
-                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                         }
                         r.File = new_file;
                         r.ToolButton.Text = new_name;
@@ -335,7 +335,7 @@ namespace EMPU
                         string old_name = Path.GetFileName(r.File);
                         if (old_name != new_name)
                         {
-                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                         }
                         r.File = new_file;
                         r.ToolButton.Text = new_name;
@@ -360,7 +360,7 @@ namespace EMPU
                         string old_name = Path.GetFileName(r.File);
                         if (old_name != new_name)
                         {
-                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                         }
                         r.File = new_file;
                         r.ToolButton.Text = new_name;
@@ -485,7 +485,7 @@ namespace EMPU
                 doc.Margins[0].Width = margWidth;
             }
 
-            UpdateStatusWindow("File " + file + " added." + newLine);
+            UpdateStatusWindow("File " + file + " added." + nl);
             parent.Expand();
             r.Editor.UndoRedo.EmptyUndoBuffer();
             if (treeProject.Nodes["project"] != null && parent == treeProject.Nodes["project"]) { r.IsProjectRecord = true; }
@@ -516,7 +516,7 @@ namespace EMPU
             }
             catch (ArgumentException ex)
             {
-                UpdateStatusWindow(ex.Message + newLine, ErrorColor);
+                UpdateStatusWindow(ex.Message + nl, ErrorColor);
                 return;
             }
             Match match = r.Match(Text, currentRecord.Editor.CurrentPos);
@@ -676,7 +676,7 @@ namespace EMPU
                     ProMan = new ProjectManager();
                     if (ProMan.OpenProject(getDoc.FileName))
                     {
-                        UpdateStatusWindow("Project " + ProMan.Name + " opened." + newLine, SuccessColor);
+                        UpdateStatusWindow("Project " + ProMan.Name + " opened." + nl, SuccessColor);
                         TreeNode project = new TreeNode("Project Files (" + ProMan.Name + ")", 0, 0);
                         project.Name = "project";
                         treeProject.Nodes.Add(project);
@@ -704,7 +704,7 @@ namespace EMPU
             if (ProMan.SavedInProperties)
             {
                 ProMan.SavedInProperties = false;
-                UpdateStatusWindow("Details of project " + ProMan.Name + " saved successfully." + newLine, SuccessColor);
+                UpdateStatusWindow("Details of project " + ProMan.Name + " saved successfully." + nl, SuccessColor);
             }
         }
 
@@ -744,16 +744,16 @@ namespace EMPU
                 }
                 if (ProMan.SaveProject())
                 {
-                    UpdateStatusWindow("Project " + ProMan.Name + " saved successfully." + newLine, SuccessColor);
+                    UpdateStatusWindow("Project " + ProMan.Name + " saved successfully." + nl, SuccessColor);
                 }
                 else
                 {
-                    UpdateStatusWindow("An error occurred  when saving project " + ProMan.Name + "." + newLine, ErrorColor);
+                    UpdateStatusWindow("An error occurred  when saving project " + ProMan.Name + "." + nl, ErrorColor);
                 }
             }
             else
             {
-                UpdateStatusWindow("No active project." + newLine, ErrorColor);
+                UpdateStatusWindow("No active project." + nl, ErrorColor);
             }
         }
 
@@ -793,7 +793,7 @@ namespace EMPU
             }
             else 
             {
-                UpdateStatusWindow("File " + Path.GetFileName(file) + " no longer exists at the specified location." + newLine, ErrorColor);
+                UpdateStatusWindow("File " + Path.GetFileName(file) + " no longer exists at the specified location." + nl, ErrorColor);
             }
         }
 
