@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml;
 using ScintillaNET;
 using System.Drawing;
-using EMPU.Properties;
 
 namespace EMPU
 {
@@ -309,7 +308,7 @@ namespace EMPU
             {
                 currentRecord.Editor.Clipboard.Copy();
             }
-            else if (Settings.Default.LineCopy)
+            else if (Properties.Settings.Default.LineCopy)
             {
                 var lineExtents = currentRecord.Editor.Lines.Current.Range;
                 lineExtents.Start += lineExtents.Text.Length - lineExtents.Text.TrimStart().Length;
@@ -348,7 +347,7 @@ namespace EMPU
     }
     private void projectWindowToolStripMenuItem_Click(object sender, EventArgs e)
     {
-        if (Settings.Default.SwapMainLayout)
+        if (Properties.Settings.Default.SwapMainLayout)
         {
             splitContainerVert.Panel1Collapsed = !splitContainerVert.Panel1Collapsed;
         }
@@ -357,14 +356,14 @@ namespace EMPU
             splitContainerVert.Panel2Collapsed = !splitContainerVert.Panel2Collapsed;
         }
         
-        Settings.Default.ShowDocMan = !Settings.Default.ShowDocMan;
+        Properties.Settings.Default.ShowDocMan = !Properties.Settings.Default.ShowDocMan;
     }
 
     private void showMessageWindowToolStripMenuItem_Click(object sender, EventArgs e)
     {
         //toggle hide/unhide message window
         splitContainerMain.Panel2Collapsed = !splitContainerMain.Panel2Collapsed;
-        Settings.Default.ShowMsgWin = !Settings.Default.ShowMsgWin;
+        Properties.Settings.Default.ShowMsgWin = !Properties.Settings.Default.ShowMsgWin;
     }
 
     private void documentToolStripMenuItem1_Click(object sender, EventArgs e)

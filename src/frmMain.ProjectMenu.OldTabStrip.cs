@@ -8,7 +8,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using System.Text;
-using EMPU.Properties;
 
 namespace EMPU
 {
@@ -479,7 +478,7 @@ namespace EMPU
 
             Records.Add(r.ID, r);
 
-            if (Settings.Default.LineNumbers)
+            if (Properties.Settings.Default.LineNumbers)
             {
                 int margWidth = TextRenderer.MeasureText(doc.Lines.Count.ToString(), doc.Font).Width + (doc.Zoom + 1) * 5;
                 doc.Margins[0].Width = margWidth;
@@ -630,7 +629,7 @@ namespace EMPU
             if (ok)
             {
                 OpenFileDialog getDoc = new OpenFileDialog();
-                getDoc.InitialDirectory = Settings.Default.ProjectPath;
+                getDoc.InitialDirectory = Properties.Settings.Default.ProjectPath;
                 getDoc.Title = "Open Project";
                 getDoc.Filter = "EMPU Project|*.empu";
                 if (getDoc.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -734,7 +733,7 @@ namespace EMPU
         {
             if (ProMan != null && treeProject.Nodes["project"] != null)
             {
-                if (Settings.Default.SaveAllProFiles)
+                if (Properties.Settings.Default.SaveAllProFiles)
                 {
                     foreach (TreeNode n in treeProject.Nodes["project"].Nodes)
                     {
