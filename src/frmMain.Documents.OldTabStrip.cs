@@ -529,11 +529,11 @@ namespace EMPU
         {
             if (throwTextChanged)
             {
-                ScintillaNET.Scintilla zB = (ScintillaNET.Scintilla)sender;
+                ScintillaNET.Scintilla editor = (ScintillaNET.Scintilla)sender;
                 if (Properties.Settings.Default.LineNumbers)
                 {
-                    int width = TextRenderer.MeasureText(zB.Lines.Count.ToString(), zB.Font).Width + ((zB.Zoom + 1) * 5);
-                    zB.Margins[0].Width = width;
+                    int width = TextRenderer.MeasureText(editor.Lines.Count.ToString(), editor.Font).Width + ((editor.Zoom + 1) * 5);
+                    editor.Margins[0].Width = width;
                 }
                 if (currentRecord.Editor.Text != currentRecord.PreviousState && currentRecord.ToolButton.Text[currentRecord.ToolButton.Text.Length - 1] != '*')
                 {
@@ -635,9 +635,9 @@ namespace EMPU
         {
             if (Properties.Settings.Default.LineNumbers)
             {
-                ScintillaNET.Scintilla zB = (ScintillaNET.Scintilla)sender;
-                int width = TextRenderer.MeasureText(zB.Lines.Count.ToString(), zB.Font).Width + ((zB.Zoom + 1) * 5);
-                zB.Margins[0].Width = width;
+                ScintillaNET.Scintilla editor = (ScintillaNET.Scintilla)sender;
+                int width = TextRenderer.MeasureText(editor.Lines.Count.ToString(), editor.Font).Width + ((editor.Zoom + 1) * 5);
+                editor.Margins[0].Width = width;
             }
         }
 
