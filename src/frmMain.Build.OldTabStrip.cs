@@ -273,18 +273,18 @@ namespace EMPU {
                                         // Figure out the character encoding
                                         FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
                                         if (fs.CanSeek) {
-                                            byte[] colbuffer = new byte[4];
-                                            fs.Read(colbuffer, 0, 4);
-                                            if (colbuffer[0] == 0xEF && colbuffer[1] == 0xBB && colbuffer[2] == 0xBF) {
+                                            byte[] bom = new byte[4];
+                                            fs.Read(bom, 0, 4);
+                                            if (bom[0] == 0xEF && bom[1] == 0xBB && bom[2] == 0xBF) {
                                                 rec.Encoding = Encoding.UTF8; // UTF8
                                                 rec.Editor.Encoding = Encoding.UTF8;
-                                            } else if (colbuffer[0] == 0xFF && colbuffer[1] == 0xFE) {
+                                            } else if (bom[0] == 0xFF && bom[1] == 0xFE) {
                                                 rec.Encoding = Encoding.Unicode; // UCS-2, LE byte order
                                                 rec.Editor.Encoding = Encoding.Unicode;
-                                            } else if (colbuffer[0] == 0xFE && colbuffer[1] == 0xFF) {
+                                            } else if (bom[0] == 0xFE && bom[1] == 0xFF) {
                                                 rec.Encoding = Encoding.BigEndianUnicode; // UCS-2, BE byte order
                                                 rec.Editor.Encoding = Encoding.UTF8; // ScintillaNET doesn't support big endian encodings
-                                            } else if (colbuffer[0] == 0x00 && colbuffer[1] == 0x00 && colbuffer[2] == 0xFE && colbuffer[3] == 0xFF) {
+                                            } else if (bom[0] == 0x00 && bom[1] == 0x00 && bom[2] == 0xFE && bom[3] == 0xFF) {
                                                 rec.Encoding = new UTF32Encoding(true, true); // UTF-32, BE byte order
                                                 rec.Editor.Encoding = Encoding.Unicode;
                                             } else {
