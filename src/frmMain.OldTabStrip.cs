@@ -317,10 +317,10 @@ namespace EMPU
 
                         foreach (string s in ProMan.Files)
                         {
-                            Record HelpRcrd = OpenDragDoc(s, treeProject.Nodes["project"]);
-                            if (PrevProFiles.Count > 0 && PrevProFiles.Contains(HelpRcrd.File))
+                            Record rec = OpenDragDoc(s, treeProject.Nodes["project"]);
+                            if (PrevProFiles.Count > 0 && PrevProFiles.Contains(rec.File))
                             {
-                                OpenRecord(HelpRcrd.Node);
+                                OpenRecord(rec.Node);
                             }
                         }
                     }
