@@ -507,7 +507,7 @@ namespace EMPU
 
         private void toolSearch_Click(object sender, EventArgs e)
         {
-            string Text = currentRecord.Editor.Text;
+            string text = currentRecord.Editor.Text;
             Regex r;
             try
             {
@@ -518,7 +518,7 @@ namespace EMPU
                 UpdateStatusWindow(ex.Message + nl, ErrorColor);
                 return;
             }
-            Match match = r.Match(Text, currentRecord.Editor.CurrentPos);
+            Match match = r.Match(text, currentRecord.Editor.CurrentPos);
             if (match.Success)
             {
                 currentRecord.Editor.Selection.Start = match.Index;
