@@ -150,19 +150,19 @@ namespace EMPU {
                     case 0:
                         foreach (ToolStripItem i in toolStrip.Items)
                             if (i.GetType() == typeof(ToolStripButton))
-                                i.Size = new System.Drawing.Size(20, 20);
+                                i.Size = new Size(20, 20);
                         toolStrip.Refresh();
                         break;
                     case 1:
                         foreach (ToolStripItem i in toolStrip.Items)
                             if (i.GetType() == typeof(ToolStripButton))
-                                i.Size = new System.Drawing.Size(24, 24);
+                                i.Size = new Size(24, 24);
                         toolStrip.Refresh();
                         break;
                     case 2:
                         foreach (ToolStripItem i in toolStrip.Items)
                             if (i.GetType() == typeof(ToolStripButton))
-                                i.Size = new System.Drawing.Size(28, 28);
+                                i.Size = new Size(28, 28);
                         toolStrip.Refresh();
                         break;
                 }
@@ -175,11 +175,11 @@ namespace EMPU {
                         panelMain.Location = toolStripTabs.Location;
                     toolStripTabs.Visible = false;
                 }
-                if (layoutSwitched != EMPU.Properties.Settings.Default.SwapMainLayout) SwitchLayout();
-                if (EMPU.Properties.Settings.Default.SwapMainLayout) {
-                    splitContainerVert.Panel1Collapsed = !EMPU.Properties.Settings.Default.ShowDocMan;
+                if (layoutSwitched != Properties.Settings.Default.SwapMainLayout) SwitchLayout();
+                if (Properties.Settings.Default.SwapMainLayout) {
+                    splitContainerVert.Panel1Collapsed = !Properties.Settings.Default.ShowDocMan;
                 } else {
-                    splitContainerVert.Panel2Collapsed = !EMPU.Properties.Settings.Default.ShowDocMan;
+                    splitContainerVert.Panel2Collapsed = !Properties.Settings.Default.ShowDocMan;
                 }
 
                 splitContainerMain.Panel2Collapsed = !Properties.Settings.Default.ShowMsgWin;
@@ -328,9 +328,9 @@ namespace EMPU {
         /// <param name="sender">Object passed the event.</param>
         /// <param name="e">Event handler.</param>
         private void viewToolStripMenuItem_DropDownOpening(object sender, EventArgs e) {
-            switchLayoutToolStripMenuItem.Checked = EMPU.Properties.Settings.Default.SwapMainLayout;
-            messageWindowToolStripMenuItem.Checked = EMPU.Properties.Settings.Default.ShowMsgWin;
-            projectWindowToolStripMenuItem.Checked = EMPU.Properties.Settings.Default.ShowDocMan;
+            switchLayoutToolStripMenuItem.Checked = Properties.Settings.Default.SwapMainLayout;
+            messageWindowToolStripMenuItem.Checked = Properties.Settings.Default.ShowMsgWin;
+            projectWindowToolStripMenuItem.Checked = Properties.Settings.Default.ShowDocMan;
         }
 
         /// <summary>
@@ -432,7 +432,7 @@ namespace EMPU {
                 try {
                     info.FileName = dotexe ? cmdnoargs + ".exe" : cmdnoargs;
                     info.Arguments = cmd.Replace(quote + cmdnoargs + quote, "");
-                    if (EMPU.Properties.Settings.Default.AutoSwitchMsgWin)
+                    if (Properties.Settings.Default.AutoSwitchMsgWin)
                         BeginInvoke(new Action(() => { tabControlStat.SelectedTab = tabControlStat.TabPages[1]; }));
                     Process p2 = Process.Start(info);
                     Task<string> outText = p2.StandardOutput.ReadToEndAsync();
@@ -485,7 +485,7 @@ namespace EMPU {
                     if (errors.Count == 0) {
                         BeginInvoke(new Action(() => {
                             UpdateCompileWindow("Build finished successfully", SuccessColor);
-                            if (EMPU.Properties.Settings.Default.CompFinishBeep)
+                            if (Properties.Settings.Default.CompFinishBeep)
                                 SystemSounds.Asterisk.Play();
                             isCompiling = false;
                         }));
@@ -493,7 +493,7 @@ namespace EMPU {
                         BeginInvoke(new Action(() => {
                             foreach (KeyValuePair<int, string> err in errors)
                                 UpdateCompileWindow(err.Value, ErrorColor, err.Key, rec);
-                            if (EMPU.Properties.Settings.Default.CompErrBeep)
+                            if (Properties.Settings.Default.CompErrBeep)
                                 SystemSounds.Exclamation.Play();
                             isCompiling = false;
                         }));
@@ -577,7 +577,7 @@ namespace EMPU {
                 try {
                     info.FileName = dotexe ? cmdnoargs + ".exe" : cmdnoargs;
                     info.Arguments = cmd.Replace(quote + cmdnoargs + quote, "");
-                    if (EMPU.Properties.Settings.Default.AutoSwitchMsgWin)
+                    if (Properties.Settings.Default.AutoSwitchMsgWin)
                         BeginInvoke(new Action(() => { tabControlStat.SelectedTab = tabControlStat.TabPages[1]; }));
                     Process p2 = Process.Start(info);
                     Task<string> outText = p2.StandardOutput.ReadToEndAsync();
@@ -631,7 +631,7 @@ namespace EMPU {
                     if (errors.Count == 0) {
                         BeginInvoke(new Action(() => {
                             UpdateCompileWindow("Compilation finished successfully", Color.Green);
-                            if (EMPU.Properties.Settings.Default.CompFinishBeep)
+                            if (Properties.Settings.Default.CompFinishBeep)
                                 SystemSounds.Asterisk.Play();
                             isCompiling = false;
                         }));
@@ -639,7 +639,7 @@ namespace EMPU {
                         BeginInvoke(new Action(() => {
                             foreach (KeyValuePair<int, string> err in errors)
                                 UpdateCompileWindow(err.Value, ErrorColor, err.Key, rec);
-                            if (EMPU.Properties.Settings.Default.CompErrBeep)
+                            if (Properties.Settings.Default.CompErrBeep)
                                 SystemSounds.Exclamation.Play();
                             isCompiling = false;
                         }));

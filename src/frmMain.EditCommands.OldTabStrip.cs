@@ -726,11 +726,11 @@ namespace EMPU
         {
             try
             {
-                System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo();
+                ProcessStartInfo start = new ProcessStartInfo();
                 start.FileName = Properties.Settings.Default.Terminal;
                 if (File.Exists(currentRecord.File))
-                    start.WorkingDirectory = System.IO.Path.GetDirectoryName(currentRecord.File);
-                System.Diagnostics.Process.Start(start);
+                    start.WorkingDirectory = Path.GetDirectoryName(currentRecord.File);
+                Process.Start(start);
             }
             catch
             {

@@ -15,7 +15,7 @@ namespace EMPU
     partial class frmMain
     {
     #region Event Handlers
-    private void toolStripTabs_ItemClicked(System.Object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e)
+    private void toolStripTabs_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
     {
         setSelected((ToolStripSplitButton)e.ClickedItem);
     }
@@ -90,7 +90,7 @@ namespace EMPU
         //goto lineNum
         if (toolJumpTxt.Text != "")
         {
-            int lineNum = System.Convert.ToInt32(toolJumpTxt.Text);
+            int lineNum = Convert.ToInt32(toolJumpTxt.Text);
 
             if (lineNum < (currentRecord.Editor.Lines.Count + 1) && lineNum != 0)
             {

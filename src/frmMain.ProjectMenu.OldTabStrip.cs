@@ -143,7 +143,7 @@ namespace EMPU
             if (File.Exists(r.File))
             {
                 string argument = "/select, \"" + r.File + "\"";
-                System.Diagnostics.Process.Start("explorer.exe", argument);
+                Process.Start("explorer.exe", argument);
             }
             else
             {
@@ -190,7 +190,7 @@ namespace EMPU
 
         private void treeProject_ItemDrag(object sender, ItemDragEventArgs e)
         {
-            treeProject.DoDragDrop(e.Item, System.Windows.Forms.DragDropEffects.Move);
+            treeProject.DoDragDrop(e.Item, DragDropEffects.Move);
         }
 
         private void treeProject_DragDrop(object sender, DragEventArgs e)
@@ -455,7 +455,7 @@ namespace EMPU
             ToolStripSplitButton newBtn = new ToolStripSplitButton(file_name);
             newBtn.Tag = r.ID;
             newBtn.DropDownItems.Add("&Save");
-            newBtn.DropDownItems[0].Image = global::EMPU.Properties.Resources.save_16;
+            newBtn.DropDownItems[0].Image = Properties.Resources.save_16;
             newBtn.DropDownItems[0].Click += new EventHandler(Save_Click);
             newBtn.DropDownItems.Add("&Close");
             newBtn.DropDownItems[1].Click += new EventHandler(Close_Click);
@@ -565,7 +565,7 @@ namespace EMPU
                 else
                 {
                     DialogResult saveDia = MessageBox.Show("Would you like to save your current project?", "Open New Project", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                    if (saveDia == System.Windows.Forms.DialogResult.Yes)
+                    if (saveDia == DialogResult.Yes)
                     {
                         ProMan.SaveProject();
                         treeProject.Nodes["project"].Nodes.Clear();
@@ -580,7 +580,7 @@ namespace EMPU
                             ProMan.Create = false;
                         }
                     }
-                    else if (saveDia == System.Windows.Forms.DialogResult.No)
+                    else if (saveDia == DialogResult.No)
                     {
                         treeProject.Nodes["project"].Nodes.Clear();
                         treeProject.Nodes["project"].Remove();
@@ -615,12 +615,12 @@ namespace EMPU
                 else
                 {
                     DialogResult saveDia = MessageBox.Show("Would you like to save your current project?", "Open New Project", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                    if (saveDia == System.Windows.Forms.DialogResult.Yes)
+                    if (saveDia == DialogResult.Yes)
                     {
                         ProMan.SaveProject();
                         ok = true;
                     }
-                    else if (saveDia == System.Windows.Forms.DialogResult.No)
+                    else if (saveDia == DialogResult.No)
                     {
                         ok = true;
                     }
@@ -632,7 +632,7 @@ namespace EMPU
                 getDoc.InitialDirectory = Properties.Settings.Default.ProjectPath;
                 getDoc.Title = "Open Project";
                 getDoc.Filter = "EMPU Project|*.empu";
-                if (getDoc.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                if (getDoc.ShowDialog() == DialogResult.OK)
                 {
                     //Close open project if any
                     if (treeProject.Nodes["project"] != null)
@@ -643,7 +643,7 @@ namespace EMPU
                             if (!r.Saved)
                             {
                                 DialogResult saveDia = MessageBox.Show("Save file " + Path.GetFileName(r.File) + "?", "Save File", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (saveDia == System.Windows.Forms.DialogResult.Yes)
+                                if (saveDia == DialogResult.Yes)
                                 {
                                     r.Save();
                                 }
