@@ -527,14 +527,12 @@ namespace EMPU
 
     private void copyHTMLToClipboardToolStripMenuItem_Click(object sender, EventArgs e)
     {
-        string html;
         StringBuilder htmlBuilder = new StringBuilder();
         using (StringWriter writer = new StringWriter(htmlBuilder))
         {
             ExportToHTML(currentRecord.Editor, writer, "Untitled", false);
         }
-        html = htmlBuilder.ToString();       
-        Clipboard.SetText(html);
+        Clipboard.SetText(htmlBuilder.ToString());
     }
 
     private void wordCountToolStripMenuItem_Click(object sender, EventArgs e)
