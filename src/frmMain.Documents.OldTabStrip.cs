@@ -644,10 +644,10 @@ namespace EMPU
         // == Toolbar Button Events == //
         void CloseAll_Click(object sender, EventArgs e)
         {
-            bool unsaved;
+            bool success;
             foreach (Record r in Records.Values)
             {
-                unsaved = false;
+                success = false;
                 if (!r.Saved)
                 {
                     string text = "Save file " + r.ToolButton.Text + "?";
@@ -657,19 +657,19 @@ namespace EMPU
                     {
                         if (r.Save())
                         {
-                            unsaved = true;
+                            success = true;
                         }
                     }
                     else if (dialogResult == DialogResult.No)
                     {
-                        unsaved = true;
+                        success = true;
                     }
                 }
                 else
                 {
-                    unsaved = true;
+                    success = true;
                 }
-                if (unsaved)
+                if (success)
                 {
                     r.Open = false;
                     this.toolStripTabs.Items.Remove(r.ToolButton);
@@ -681,12 +681,12 @@ namespace EMPU
         {
             ToolStripSplitButton keep = (ToolStripSplitButton)((ToolStripMenuItem)sender).OwnerItem;
 
-            bool unsaved;
+            bool success;
             foreach (Record r in Records.Values)
             {
                 if (r.ToolButton != keep)
                 {
-                    unsaved = false;
+                    success = false;
                     if (!r.Saved)
                     {
                         string text = "Save file " + r.ToolButton.Text + "?";
@@ -696,19 +696,19 @@ namespace EMPU
                         {
                             if (r.Save())
                             {
-                                unsaved = true;
+                                success = true;
                             }
                         }
                         else if (dialogResult == DialogResult.No)
                         {
-                            unsaved = true;
+                            success = true;
                         }
                     }
                     else
                     {
-                        unsaved = true;
+                        success = true;
                     }
-                    if (unsaved)
+                    if (success)
                     {
                         r.Open = false;
                         this.toolStripTabs.Items.Remove(r.ToolButton);
@@ -745,7 +745,7 @@ namespace EMPU
             ToolStripSplitButton button = (ToolStripSplitButton)item.OwnerItem;
             int tabIndex = this.toolStripTabs.Items.IndexOf(button);
             Record r = Records[(int)button.Tag];
-            bool unsaved = true;
+            bool success = true;
 
             if (!r.Saved)
             {
@@ -756,16 +756,16 @@ namespace EMPU
                 {
                     if (!r.Save())
                     {
-                        unsaved = false;
+                        success = false;
                     }
                 }
                 else if (dialogResult == DialogResult.Cancel)
                 {
-                    unsaved = false;
+                    success = false;
                 }
             }
 
-            if (unsaved)
+            if (success)
             {
                 r.Open = false;
                 panelMain.Controls.Remove(r.Editor);
