@@ -31,7 +31,7 @@ namespace EMPU {
                 if (res == DialogResult.Yes) {
                     if (rec.Save()) {
                         // If saved, update the status window, set the saved flag flag, and close the tab
-                        UpdateStatusWindow("File " + rec.File + " saved successfully." + newLine, SuccessColor);
+                        UpdateStatusWindow("File " + rec.File + " saved successfully." + nl, SuccessColor);
                         close = true;
                     } else {
                         // Otherwise, ask if they would like to close without saving
@@ -52,7 +52,7 @@ namespace EMPU {
             } else {
                 // The selected item is the project file
                 // Ask if they want to remove the file from the project
-                string msg = "Remove file " + rec.ToolButton.Text + " from project?" + newLine +
+                string msg = "Remove file " + rec.ToolButton.Text + " from project?" + nl +
                     "Note, this will delete the file from the project directory.";
                 string cap = "Remove File";
                 var res = MessageBox.Show(msg, cap, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -100,7 +100,7 @@ namespace EMPU {
                         }
                     }
                 }
-                UpdateStatusWindow("File " + rec.File + " removed." + newLine);
+                UpdateStatusWindow("File " + rec.File + " removed." + nl);
             } // Closing statements
         }
 
@@ -150,19 +150,19 @@ namespace EMPU {
                     case 0:
                         foreach (ToolStripItem i in toolStrip.Items)
                             if (i.GetType() == typeof(ToolStripButton))
-                                i.Size = new System.Drawing.Size(20, 20);
+                                i.Size = new Size(20, 20);
                         toolStrip.Refresh();
                         break;
                     case 1:
                         foreach (ToolStripItem i in toolStrip.Items)
                             if (i.GetType() == typeof(ToolStripButton))
-                                i.Size = new System.Drawing.Size(24, 24);
+                                i.Size = new Size(24, 24);
                         toolStrip.Refresh();
                         break;
                     case 2:
                         foreach (ToolStripItem i in toolStrip.Items)
                             if (i.GetType() == typeof(ToolStripButton))
-                                i.Size = new System.Drawing.Size(28, 28);
+                                i.Size = new Size(28, 28);
                         toolStrip.Refresh();
                         break;
                 }
@@ -175,11 +175,11 @@ namespace EMPU {
                         panelMain.Location = toolStripTabs.Location;
                     toolStripTabs.Visible = false;
                 }
-                if (layoutSwitched != EMPU.Properties.Settings.Default.SwapMainLayout) SwitchLayout();
-                if (EMPU.Properties.Settings.Default.SwapMainLayout) {
-                    splitContainerVert.Panel1Collapsed = !EMPU.Properties.Settings.Default.ShowDocMan;
+                if (layoutSwitched != Properties.Settings.Default.SwapMainLayout) SwitchLayout();
+                if (Properties.Settings.Default.SwapMainLayout) {
+                    splitContainerVert.Panel1Collapsed = !Properties.Settings.Default.ShowDocMan;
                 } else {
-                    splitContainerVert.Panel2Collapsed = !EMPU.Properties.Settings.Default.ShowDocMan;
+                    splitContainerVert.Panel2Collapsed = !Properties.Settings.Default.ShowDocMan;
                 }
 
                 splitContainerMain.Panel2Collapsed = !Properties.Settings.Default.ShowMsgWin;
@@ -225,7 +225,7 @@ namespace EMPU {
         /// <param name="e">Event handler.</param>
         private void clearRecentToolStripMenuItem_Click(object sender, EventArgs e) {
             ClearRecentFilesList();
-            UpdateStatusWindow("Recent document list cleared." + newLine, SuccessColor);
+            UpdateStatusWindow("Recent document list cleared." + nl, SuccessColor);
         }
 
         /// <summary>
@@ -273,18 +273,18 @@ namespace EMPU {
                                         // Figure out the character encoding
                                         FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
                                         if (fs.CanSeek) {
-                                            byte[] colbuffer = new byte[4];
-                                            fs.Read(colbuffer, 0, 4);
-                                            if (colbuffer[0] == 0xEF && colbuffer[1] == 0xBB && colbuffer[2] == 0xBF) {
+                                            byte[] bom = new byte[4];
+                                            fs.Read(bom, 0, 4);
+                                            if (bom[0] == 0xEF && bom[1] == 0xBB && bom[2] == 0xBF) {
                                                 rec.Encoding = Encoding.UTF8; // UTF8
                                                 rec.Editor.Encoding = Encoding.UTF8;
-                                            } else if (colbuffer[0] == 0xFF && colbuffer[1] == 0xFE) {
+                                            } else if (bom[0] == 0xFF && bom[1] == 0xFE) {
                                                 rec.Encoding = Encoding.Unicode; // UCS-2, LE byte order
                                                 rec.Editor.Encoding = Encoding.Unicode;
-                                            } else if (colbuffer[0] == 0xFE && colbuffer[1] == 0xFF) {
+                                            } else if (bom[0] == 0xFE && bom[1] == 0xFF) {
                                                 rec.Encoding = Encoding.BigEndianUnicode; // UCS-2, BE byte order
                                                 rec.Editor.Encoding = Encoding.UTF8; // ScintillaNET doesn't support big endian encodings
-                                            } else if (colbuffer[0] == 0x00 && colbuffer[1] == 0x00 && colbuffer[2] == 0xFE && colbuffer[3] == 0xFF) {
+                                            } else if (bom[0] == 0x00 && bom[1] == 0x00 && bom[2] == 0xFE && bom[3] == 0xFF) {
                                                 rec.Encoding = new UTF32Encoding(true, true); // UTF-32, BE byte order
                                                 rec.Editor.Encoding = Encoding.Unicode;
                                             } else {
@@ -328,9 +328,9 @@ namespace EMPU {
         /// <param name="sender">Object passed the event.</param>
         /// <param name="e">Event handler.</param>
         private void viewToolStripMenuItem_DropDownOpening(object sender, EventArgs e) {
-            switchLayoutToolStripMenuItem.Checked = EMPU.Properties.Settings.Default.SwapMainLayout;
-            messageWindowToolStripMenuItem.Checked = EMPU.Properties.Settings.Default.ShowMsgWin;
-            projectWindowToolStripMenuItem.Checked = EMPU.Properties.Settings.Default.ShowDocMan;
+            switchLayoutToolStripMenuItem.Checked = Properties.Settings.Default.SwapMainLayout;
+            messageWindowToolStripMenuItem.Checked = Properties.Settings.Default.ShowMsgWin;
+            projectWindowToolStripMenuItem.Checked = Properties.Settings.Default.ShowDocMan;
         }
 
         /// <summary>
@@ -350,7 +350,7 @@ namespace EMPU {
                 bool newer = Version.TryParse(vers[0].Trim(), out latest) && Version.TryParse(Application.ProductVersion, out current)
                     ? latest > current : vers[0].CompareTo(Application.ProductVersion) > 0;
                 if (newer) {
-                    DialogResult dlgres = MessageBox.Show("A new version of EMPU (" + vers[0] + ") is available." + newLine +
+                    DialogResult dlgres = MessageBox.Show("A new version of EMPU (" + vers[0] + ") is available." + nl +
                         "Would you like to visit the website to download it?", "EMPU Update", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                     if (dlgres == DialogResult.Yes) Process.Start("http://updates.example/software/empu/");
                 } else MessageBox.Show("You are using the latest version of EMPU", "EMPU Update", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -432,7 +432,7 @@ namespace EMPU {
                 try {
                     info.FileName = dotexe ? cmdnoargs + ".exe" : cmdnoargs;
                     info.Arguments = cmd.Replace(quote + cmdnoargs + quote, "");
-                    if (EMPU.Properties.Settings.Default.AutoSwitchMsgWin)
+                    if (Properties.Settings.Default.AutoSwitchMsgWin)
                         BeginInvoke(new Action(() => { tabControlStat.SelectedTab = tabControlStat.TabPages[1]; }));
                     Process p2 = Process.Start(info);
                     Task<string> outText = p2.StandardOutput.ReadToEndAsync();
@@ -485,7 +485,7 @@ namespace EMPU {
                     if (errors.Count == 0) {
                         BeginInvoke(new Action(() => {
                             UpdateCompileWindow("Build finished successfully", SuccessColor);
-                            if (EMPU.Properties.Settings.Default.CompFinishBeep)
+                            if (Properties.Settings.Default.CompFinishBeep)
                                 SystemSounds.Asterisk.Play();
                             isCompiling = false;
                         }));
@@ -493,7 +493,7 @@ namespace EMPU {
                         BeginInvoke(new Action(() => {
                             foreach (KeyValuePair<int, string> err in errors)
                                 UpdateCompileWindow(err.Value, ErrorColor, err.Key, rec);
-                            if (EMPU.Properties.Settings.Default.CompErrBeep)
+                            if (Properties.Settings.Default.CompErrBeep)
                                 SystemSounds.Exclamation.Play();
                             isCompiling = false;
                         }));
@@ -577,7 +577,7 @@ namespace EMPU {
                 try {
                     info.FileName = dotexe ? cmdnoargs + ".exe" : cmdnoargs;
                     info.Arguments = cmd.Replace(quote + cmdnoargs + quote, "");
-                    if (EMPU.Properties.Settings.Default.AutoSwitchMsgWin)
+                    if (Properties.Settings.Default.AutoSwitchMsgWin)
                         BeginInvoke(new Action(() => { tabControlStat.SelectedTab = tabControlStat.TabPages[1]; }));
                     Process p2 = Process.Start(info);
                     Task<string> outText = p2.StandardOutput.ReadToEndAsync();
@@ -631,7 +631,7 @@ namespace EMPU {
                     if (errors.Count == 0) {
                         BeginInvoke(new Action(() => {
                             UpdateCompileWindow("Compilation finished successfully", Color.Green);
-                            if (EMPU.Properties.Settings.Default.CompFinishBeep)
+                            if (Properties.Settings.Default.CompFinishBeep)
                                 SystemSounds.Asterisk.Play();
                             isCompiling = false;
                         }));
@@ -639,7 +639,7 @@ namespace EMPU {
                         BeginInvoke(new Action(() => {
                             foreach (KeyValuePair<int, string> err in errors)
                                 UpdateCompileWindow(err.Value, ErrorColor, err.Key, rec);
-                            if (EMPU.Properties.Settings.Default.CompErrBeep)
+                            if (Properties.Settings.Default.CompErrBeep)
                                 SystemSounds.Exclamation.Play();
                             isCompiling = false;
                         }));
@@ -675,7 +675,7 @@ namespace EMPU {
                         if (string.IsNullOrWhiteSpace(r.File) || !r.Saved) r.Save();
                         if (!string.IsNullOrWhiteSpace(r.Language.Build)) Build(r);
                         else
-                            UpdateStatusWindow("File " + Path.GetFileName(r.File) + " has no build command." + newLine, ErrorColor);
+                            UpdateStatusWindow("File " + Path.GetFileName(r.File) + " has no build command." + nl, ErrorColor);
                     }
                 }
             }

@@ -253,7 +253,7 @@ namespace EMPU
                 int width = TextRenderer.MeasureText(txtContent.Lines.Count.ToString(), txtContent.Font).Width + ((txtContent.Zoom + 1) * 5);
                 txtContent.Margins[0].Width = width;
             }
-            UpdateStatusWindow("File " + file + " opened." + newLine);
+            UpdateStatusWindow("File " + file + " opened." + nl);
             throwTextChanged = true;
             currentRecord.Editor.UndoRedo.EmptyUndoBuffer();
         }
@@ -265,14 +265,14 @@ namespace EMPU
             Record r = Records[(int)item.OwnerItem.Tag];
             if (r.Save())
             {
-                UpdateStatusWindow("File " + r.File + " saved successfully." + newLine, SuccessColor);
+                UpdateStatusWindow("File " + r.File + " saved successfully." + nl, SuccessColor);
                 DisplayStats(currentRecord);
             }
             else
             {
                 if (r.ErrorMessage != "Save Canceled")
                 {
-                    UpdateStatusWindow("Error Saving " + r.File + " : " + r.ErrorMessage + newLine, ErrorColor);
+                    UpdateStatusWindow("Error Saving " + r.File + " : " + r.ErrorMessage + nl, ErrorColor);
                 }
             }
         }
@@ -529,11 +529,11 @@ namespace EMPU
         {
             if (throwTextChanged)
             {
-                ScintillaNET.Scintilla zB = (ScintillaNET.Scintilla)sender;
+                ScintillaNET.Scintilla editor = (ScintillaNET.Scintilla)sender;
                 if (Properties.Settings.Default.LineNumbers)
                 {
-                    int width = TextRenderer.MeasureText(zB.Lines.Count.ToString(), zB.Font).Width + ((zB.Zoom + 1) * 5);
-                    zB.Margins[0].Width = width;
+                    int width = TextRenderer.MeasureText(editor.Lines.Count.ToString(), editor.Font).Width + ((editor.Zoom + 1) * 5);
+                    editor.Margins[0].Width = width;
                 }
                 if (currentRecord.Editor.Text != currentRecord.PreviousState && currentRecord.ToolButton.Text[currentRecord.ToolButton.Text.Length - 1] != '*')
                 {
@@ -635,19 +635,19 @@ namespace EMPU
         {
             if (Properties.Settings.Default.LineNumbers)
             {
-                ScintillaNET.Scintilla zB = (ScintillaNET.Scintilla)sender;
-                int width = TextRenderer.MeasureText(zB.Lines.Count.ToString(), zB.Font).Width + ((zB.Zoom + 1) * 5);
-                zB.Margins[0].Width = width;
+                ScintillaNET.Scintilla editor = (ScintillaNET.Scintilla)sender;
+                int width = TextRenderer.MeasureText(editor.Lines.Count.ToString(), editor.Font).Width + ((editor.Zoom + 1) * 5);
+                editor.Margins[0].Width = width;
             }
         }
 
         // == Toolbar Button Events == //
         void CloseAll_Click(object sender, EventArgs e)
         {
-            bool unsaved;
+            bool success;
             foreach (Record r in Records.Values)
             {
-                unsaved = false;
+                success = false;
                 if (!r.Saved)
                 {
                     string text = "Save file " + r.ToolButton.Text + "?";
@@ -657,19 +657,19 @@ namespace EMPU
                     {
                         if (r.Save())
                         {
-                            unsaved = true;
+                            success = true;
                         }
                     }
                     else if (dialogResult == DialogResult.No)
                     {
-                        unsaved = true;
+                        success = true;
                     }
                 }
                 else
                 {
-                    unsaved = true;
+                    success = true;
                 }
-                if (unsaved)
+                if (success)
                 {
                     r.Open = false;
                     this.toolStripTabs.Items.Remove(r.ToolButton);
@@ -681,12 +681,12 @@ namespace EMPU
         {
             ToolStripSplitButton keep = (ToolStripSplitButton)((ToolStripMenuItem)sender).OwnerItem;
 
-            bool unsaved;
+            bool success;
             foreach (Record r in Records.Values)
             {
                 if (r.ToolButton != keep)
                 {
-                    unsaved = false;
+                    success = false;
                     if (!r.Saved)
                     {
                         string text = "Save file " + r.ToolButton.Text + "?";
@@ -696,19 +696,19 @@ namespace EMPU
                         {
                             if (r.Save())
                             {
-                                unsaved = true;
+                                success = true;
                             }
                         }
                         else if (dialogResult == DialogResult.No)
                         {
-                            unsaved = true;
+                            success = true;
                         }
                     }
                     else
                     {
-                        unsaved = true;
+                        success = true;
                     }
-                    if (unsaved)
+                    if (success)
                     {
                         r.Open = false;
                         this.toolStripTabs.Items.Remove(r.ToolButton);
@@ -736,7 +736,7 @@ namespace EMPU
             }
             else
             {
-                UpdateStatusWindow("The specified file does not exist." + newLine, ErrorColor);
+                UpdateStatusWindow("The specified file does not exist." + nl, ErrorColor);
             }
         }
         void Close_Click(object sender, EventArgs e)
@@ -745,7 +745,7 @@ namespace EMPU
             ToolStripSplitButton button = (ToolStripSplitButton)item.OwnerItem;
             int tabIndex = this.toolStripTabs.Items.IndexOf(button);
             Record r = Records[(int)button.Tag];
-            bool unsaved = true;
+            bool success = true;
 
             if (!r.Saved)
             {
@@ -756,16 +756,16 @@ namespace EMPU
                 {
                     if (!r.Save())
                     {
-                        unsaved = false;
+                        success = false;
                     }
                 }
                 else if (dialogResult == DialogResult.Cancel)
                 {
-                    unsaved = false;
+                    success = false;
                 }
             }
 
-            if (unsaved)
+            if (success)
             {
                 r.Open = false;
                 panelMain.Controls.Remove(r.Editor);

@@ -8,17 +8,14 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using ScintillaNET;
-using BrateRo;
 using System.Drawing;
-using EMPU;
-using EMPU.Properties;
 
 namespace EMPU
 {
     partial class frmMain
     {
     #region Event Handlers
-    private void toolStripTabs_ItemClicked(System.Object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e)
+    private void toolStripTabs_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
     {
         setSelected((ToolStripSplitButton)e.ClickedItem);
     }
@@ -93,7 +90,7 @@ namespace EMPU
         //goto lineNum
         if (toolJumpTxt.Text != "")
         {
-            int lineNum = System.Convert.ToInt32(toolJumpTxt.Text);
+            int lineNum = Convert.ToInt32(toolJumpTxt.Text);
 
             if (lineNum < (currentRecord.Editor.Lines.Count + 1) && lineNum != 0)
             {
@@ -102,7 +99,7 @@ namespace EMPU
             }
             else
             {
-                UpdateStatusWindow("Line out of range." + newLine, ErrorColor);
+                UpdateStatusWindow("Line out of range." + nl, ErrorColor);
             }
         }
     }
@@ -158,7 +155,7 @@ namespace EMPU
                 rec.UpdateFileName(e.Label);
 
                 DisplayStats(rec);
-                UpdateStatusWindow("File " + e.Node.Text + " renamed to " + e.Label + newLine, SuccessColor);
+                UpdateStatusWindow("File " + e.Node.Text + " renamed to " + e.Label + nl, SuccessColor);
             }
             else
             {
@@ -190,7 +187,7 @@ namespace EMPU
         {
             if (currentRecord.Save())
             {
-                UpdateStatusWindow("File " + currentRecord.File + " saved successfully." + newLine, SuccessColor);
+                UpdateStatusWindow("File " + currentRecord.File + " saved successfully." + nl, SuccessColor);
                 AddToRecent(currentRecord.File);
                 DisplayStats(currentRecord);
             }
@@ -198,7 +195,7 @@ namespace EMPU
             {
                 if (currentRecord.ErrorMessage != "Save Canceled")
                 {
-                    UpdateStatusWindow("Error Saving " + currentRecord.File + " : " + currentRecord.ErrorMessage + newLine, ErrorColor);
+                    UpdateStatusWindow("Error Saving " + currentRecord.File + " : " + currentRecord.ErrorMessage + nl, ErrorColor);
                 }
             }
         }
@@ -208,14 +205,14 @@ namespace EMPU
     {
         if (currentRecord.SaveAs())
         {
-            UpdateStatusWindow("File " + currentRecord.File + " saved successfully." + newLine, SuccessColor);
+            UpdateStatusWindow("File " + currentRecord.File + " saved successfully." + nl, SuccessColor);
             DisplayStats(currentRecord);
         }
         else
         {
             if (currentRecord.ErrorMessage != "Save Canceled")
             {
-                UpdateStatusWindow("Error Saving " + currentRecord.File + " : " + currentRecord.ErrorMessage + newLine, ErrorColor);
+                UpdateStatusWindow("Error Saving " + currentRecord.File + " : " + currentRecord.ErrorMessage + nl, ErrorColor);
             }
         }
     }
@@ -311,7 +308,7 @@ namespace EMPU
             {
                 currentRecord.Editor.Clipboard.Copy();
             }
-            else if (Settings.Default.LineCopy)
+            else if (Properties.Settings.Default.LineCopy)
             {
                 var lineExtents = currentRecord.Editor.Lines.Current.Range;
                 lineExtents.Start += lineExtents.Text.Length - lineExtents.Text.TrimStart().Length;
@@ -350,7 +347,7 @@ namespace EMPU
     }
     private void projectWindowToolStripMenuItem_Click(object sender, EventArgs e)
     {
-        if (Settings.Default.SwapMainLayout)
+        if (Properties.Settings.Default.SwapMainLayout)
         {
             splitContainerVert.Panel1Collapsed = !splitContainerVert.Panel1Collapsed;
         }
@@ -359,14 +356,14 @@ namespace EMPU
             splitContainerVert.Panel2Collapsed = !splitContainerVert.Panel2Collapsed;
         }
         
-        Settings.Default.ShowDocMan = !Settings.Default.ShowDocMan;
+        Properties.Settings.Default.ShowDocMan = !Properties.Settings.Default.ShowDocMan;
     }
 
     private void showMessageWindowToolStripMenuItem_Click(object sender, EventArgs e)
     {
         //toggle hide/unhide message window
         splitContainerMain.Panel2Collapsed = !splitContainerMain.Panel2Collapsed;
-        Settings.Default.ShowMsgWin = !Settings.Default.ShowMsgWin;
+        Properties.Settings.Default.ShowMsgWin = !Properties.Settings.Default.ShowMsgWin;
     }
 
     private void documentToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -530,14 +527,12 @@ namespace EMPU
 
     private void copyHTMLToClipboardToolStripMenuItem_Click(object sender, EventArgs e)
     {
-        string html;
         StringBuilder htmlBuilder = new StringBuilder();
         using (StringWriter writer = new StringWriter(htmlBuilder))
         {
             ExportToHTML(currentRecord.Editor, writer, "Untitled", false);
         }
-        html = htmlBuilder.ToString();       
-        Clipboard.SetText(html);
+        Clipboard.SetText(htmlBuilder.ToString());
     }
 
     private void wordCountToolStripMenuItem_Click(object sender, EventArgs e)
@@ -549,17 +544,17 @@ namespace EMPU
 
         if (currentRecord.Editor.Selection.Length == 0)
         {
-            range += "Whole Document" + newLine;
-            lines += currentRecord.Editor.Lines.Count + newLine;
-            words += Regex.Matches(currentRecord.Editor.Text, @"[\w]+").Count + newLine;
-            chars += currentRecord.Editor.Text.Length + newLine;
+            range += "Whole Document" + nl;
+            lines += currentRecord.Editor.Lines.Count + nl;
+            words += Regex.Matches(currentRecord.Editor.Text, @"[\w]+").Count + nl;
+            chars += currentRecord.Editor.Text.Length + nl;
         }
         else
         {
-            range += "Selection(" + currentRecord.Editor.Selection.Start + ", " + currentRecord.Editor.Selection.End + ")" + newLine;
-            lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + newLine;
-            words += Regex.Matches(currentRecord.Editor.Selection.Text, @"[\w]+").Count + newLine;
-            chars += currentRecord.Editor.Selection.Text.Length + newLine;
+            range += "Selection(" + currentRecord.Editor.Selection.Start + ", " + currentRecord.Editor.Selection.End + ")" + nl;
+            lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + nl;
+            words += Regex.Matches(currentRecord.Editor.Selection.Text, @"[\w]+").Count + nl;
+            chars += currentRecord.Editor.Selection.Text.Length + nl;
         }
 
         MessageBox.Show(range + lines + words + chars, "Word Count", MessageBoxButtons.OK);
@@ -654,7 +649,7 @@ namespace EMPU
             {
                 this.Invoke((MethodInvoker)delegate
                 {
-                    UpdateStatusWindow(ex.Message + newLine, ErrorColor);
+                    UpdateStatusWindow(ex.Message + nl, ErrorColor);
                     Log.Write(ex.Message);
                 });
             }
@@ -910,14 +905,14 @@ namespace EMPU
                 {
                     if (rec.Save())
                     {
-                        UpdateStatusWindow("File " + rec.File + " saved successfully." + newLine, SuccessColor);
+                        UpdateStatusWindow("File " + rec.File + " saved successfully." + nl, SuccessColor);
                         DisplayStats(currentRecord);
                     }
                     else
                     {
                         if (rec.ErrorMessage != "Save Canceled")
                         {
-                            UpdateStatusWindow("Error Saving " + rec.File + " : " + rec.ErrorMessage + newLine, ErrorColor);
+                            UpdateStatusWindow("Error Saving " + rec.File + " : " + rec.ErrorMessage + nl, ErrorColor);
                         }
                     }
                 }
@@ -965,12 +960,12 @@ namespace EMPU
                 }
                 else
                 {
-                    UpdateStatusWindow("File " + Path.GetFileName(currentRecord.File) + " has no compile command." + newLine, ErrorColor);
+                    UpdateStatusWindow("File " + Path.GetFileName(currentRecord.File) + " has no compile command." + nl, ErrorColor);
                 }
             }
             else
             {
-                UpdateCompileWindow("Compilation already in progress." + newLine, ErrorColor);
+                UpdateCompileWindow("Compilation already in progress." + nl, ErrorColor);
             }
         }
     }

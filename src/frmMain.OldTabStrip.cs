@@ -317,10 +317,10 @@ namespace EMPU
 
                         foreach (string s in ProMan.Files)
                         {
-                            Record HelpRcrd = OpenDragDoc(s, treeProject.Nodes["project"]);
-                            if (PrevProFiles.Count > 0 && PrevProFiles.Contains(HelpRcrd.File))
+                            Record rec = OpenDragDoc(s, treeProject.Nodes["project"]);
+                            if (PrevProFiles.Count > 0 && PrevProFiles.Contains(rec.File))
                             {
-                                OpenRecord(HelpRcrd.Node);
+                                OpenRecord(rec.Node);
                             }
                         }
                     }
@@ -591,7 +591,7 @@ namespace EMPU
         public static bool ShowFileProperties(string Filename)
         {
             SHELLEXECUTEINFO info = new SHELLEXECUTEINFO();
-            info.cbSize = System.Runtime.InteropServices.Marshal.SizeOf(info);
+            info.cbSize = Marshal.SizeOf(info);
             info.lpVerb = "properties";
             info.lpFile = Filename;
             info.nShow = SW_SHOW;

@@ -8,7 +8,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using System.Text;
-using EMPU.Properties;
 
 namespace EMPU
 {
@@ -34,7 +33,7 @@ namespace EMPU
                 }
                 else
                 {
-                    UpdateStatusWindow("File " + Path.GetFileName(currentRecord.File) + " has no build command." + newLine, ErrorColor);
+                    UpdateStatusWindow("File " + Path.GetFileName(currentRecord.File) + " has no build command." + nl, ErrorColor);
                 }
             }
             else
@@ -74,7 +73,7 @@ namespace EMPU
             }
             else
             {
-                UpdateStatusWindow("The current file has no execute command." + newLine, ErrorColor);
+                UpdateStatusWindow("The current file has no execute command." + nl, ErrorColor);
             }
         }
 
@@ -98,17 +97,17 @@ namespace EMPU
             string chars = "Characters: \t";
             if (currentRecord.Editor.Selection.Length == 0)
             {
-                range += "Whole Document" + newLine;
-                lines += currentRecord.Editor.Lines.Count + newLine;
-                words += Regex.Matches(currentRecord.Editor.Text, "[\\w]+").Count + newLine;
-                chars += currentRecord.Editor.Text.Length + newLine;
+                range += "Whole Document" + nl;
+                lines += currentRecord.Editor.Lines.Count + nl;
+                words += Regex.Matches(currentRecord.Editor.Text, "[\\w]+").Count + nl;
+                chars += currentRecord.Editor.Text.Length + nl;
             }
             else
             {
-                range += "Selection(" + currentRecord.Editor.Selection.Start + ", " + currentRecord.Editor.Selection.End + ")" + newLine;
-                lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + newLine;
-                words += Regex.Matches(currentRecord.Editor.Selection.Text, "[\\w]+").Count + newLine;
-                chars += currentRecord.Editor.Selection.Text.Length + newLine;
+                range += "Selection(" + currentRecord.Editor.Selection.Start + ", " + currentRecord.Editor.Selection.End + ")" + nl;
+                lines += (1 + (currentRecord.Editor.Selection.Range.EndingLine.Number - currentRecord.Editor.Selection.Range.StartingLine.Number)) + nl;
+                words += Regex.Matches(currentRecord.Editor.Selection.Text, "[\\w]+").Count + nl;
+                chars += currentRecord.Editor.Selection.Text.Length + nl;
             }
             MessageBox.Show(range + lines + words + chars, "Word Count", MessageBoxButtons.OK);
         }
@@ -144,11 +143,11 @@ namespace EMPU
             if (File.Exists(r.File))
             {
                 string argument = "/select, \"" + r.File + "\"";
-                System.Diagnostics.Process.Start("explorer.exe", argument);
+                Process.Start("explorer.exe", argument);
             }
             else
             {
-                UpdateStatusWindow("The specified file does not exist." + newLine, ErrorColor);
+                UpdateStatusWindow("The specified file does not exist." + nl, ErrorColor);
             }
         }
 
@@ -161,7 +160,7 @@ namespace EMPU
             }
             else
             {
-                UpdateStatusWindow("The specified file does not exist." + newLine, ErrorColor);
+                UpdateStatusWindow("The specified file does not exist." + nl, ErrorColor);
             }
         }
 
@@ -191,7 +190,7 @@ namespace EMPU
 
         private void treeProject_ItemDrag(object sender, ItemDragEventArgs e)
         {
-            treeProject.DoDragDrop(e.Item, System.Windows.Forms.DragDropEffects.Move);
+            treeProject.DoDragDrop(e.Item, DragDropEffects.Move);
         }
 
         private void treeProject_DragDrop(object sender, DragEventArgs e)
@@ -217,7 +216,7 @@ namespace EMPU
                     string old_name = Path.GetFileName(r.File);
                     if (old_name != new_name)
                     {
-                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                     }
                     r.File = new_file;
                     r.ToolButton.Text = new_name;
@@ -244,7 +243,7 @@ namespace EMPU
                     string old_name = Path.GetFileName(r.File);
                     if (old_name != new_name)
                     {
-                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                     }
                     r.File = new_file;
                     r.ToolButton.Text = new_name;
@@ -274,7 +273,7 @@ namespace EMPU
                     string old_name = Path.GetFileName(r.File);
                     if (old_name != new_name)
                     {
-                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                        UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                     }
                     r.File = new_file;
                     r.ToolButton.Text = new_name;
@@ -310,7 +309,7 @@ namespace EMPU
                         string old_name = Path.GetFileName(r.File);
                         if (old_name != new_name)
                         {
-                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                         }
                         r.File = new_file;
                         r.ToolButton.Text = new_name;
@@ -335,7 +334,7 @@ namespace EMPU
                         string old_name = Path.GetFileName(r.File);
                         if (old_name != new_name)
                         {
-                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                         }
                         r.File = new_file;
                         r.ToolButton.Text = new_name;
@@ -360,7 +359,7 @@ namespace EMPU
                         string old_name = Path.GetFileName(r.File);
                         if (old_name != new_name)
                         {
-                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + newLine, SuccessColor);
+                            UpdateStatusWindow("File " + old_name + " renamed to " + new_name + " to prevent conflict." + nl, SuccessColor);
                         }
                         r.File = new_file;
                         r.ToolButton.Text = new_name;
@@ -456,7 +455,7 @@ namespace EMPU
             ToolStripSplitButton newBtn = new ToolStripSplitButton(file_name);
             newBtn.Tag = r.ID;
             newBtn.DropDownItems.Add("&Save");
-            newBtn.DropDownItems[0].Image = global::EMPU.Properties.Resources.save_16;
+            newBtn.DropDownItems[0].Image = Properties.Resources.save_16;
             newBtn.DropDownItems[0].Click += new EventHandler(Save_Click);
             newBtn.DropDownItems.Add("&Close");
             newBtn.DropDownItems[1].Click += new EventHandler(Close_Click);
@@ -479,13 +478,13 @@ namespace EMPU
 
             Records.Add(r.ID, r);
 
-            if (Settings.Default.LineNumbers)
+            if (Properties.Settings.Default.LineNumbers)
             {
                 int margWidth = TextRenderer.MeasureText(doc.Lines.Count.ToString(), doc.Font).Width + (doc.Zoom + 1) * 5;
                 doc.Margins[0].Width = margWidth;
             }
 
-            UpdateStatusWindow("File " + file + " added." + newLine);
+            UpdateStatusWindow("File " + file + " added." + nl);
             parent.Expand();
             r.Editor.UndoRedo.EmptyUndoBuffer();
             if (treeProject.Nodes["project"] != null && parent == treeProject.Nodes["project"]) { r.IsProjectRecord = true; }
@@ -508,7 +507,7 @@ namespace EMPU
 
         private void toolSearch_Click(object sender, EventArgs e)
         {
-            string Text = currentRecord.Editor.Text;
+            string text = currentRecord.Editor.Text;
             Regex r;
             try
             {
@@ -516,10 +515,10 @@ namespace EMPU
             }
             catch (ArgumentException ex)
             {
-                UpdateStatusWindow(ex.Message + newLine, ErrorColor);
+                UpdateStatusWindow(ex.Message + nl, ErrorColor);
                 return;
             }
-            Match match = r.Match(Text, currentRecord.Editor.CurrentPos);
+            Match match = r.Match(text, currentRecord.Editor.CurrentPos);
             if (match.Success)
             {
                 currentRecord.Editor.Selection.Start = match.Index;
@@ -566,7 +565,7 @@ namespace EMPU
                 else
                 {
                     DialogResult saveDia = MessageBox.Show("Would you like to save your current project?", "Open New Project", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                    if (saveDia == System.Windows.Forms.DialogResult.Yes)
+                    if (saveDia == DialogResult.Yes)
                     {
                         ProMan.SaveProject();
                         treeProject.Nodes["project"].Nodes.Clear();
@@ -581,7 +580,7 @@ namespace EMPU
                             ProMan.Create = false;
                         }
                     }
-                    else if (saveDia == System.Windows.Forms.DialogResult.No)
+                    else if (saveDia == DialogResult.No)
                     {
                         treeProject.Nodes["project"].Nodes.Clear();
                         treeProject.Nodes["project"].Remove();
@@ -616,12 +615,12 @@ namespace EMPU
                 else
                 {
                     DialogResult saveDia = MessageBox.Show("Would you like to save your current project?", "Open New Project", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                    if (saveDia == System.Windows.Forms.DialogResult.Yes)
+                    if (saveDia == DialogResult.Yes)
                     {
                         ProMan.SaveProject();
                         ok = true;
                     }
-                    else if (saveDia == System.Windows.Forms.DialogResult.No)
+                    else if (saveDia == DialogResult.No)
                     {
                         ok = true;
                     }
@@ -630,10 +629,10 @@ namespace EMPU
             if (ok)
             {
                 OpenFileDialog getDoc = new OpenFileDialog();
-                getDoc.InitialDirectory = Settings.Default.ProjectPath;
+                getDoc.InitialDirectory = Properties.Settings.Default.ProjectPath;
                 getDoc.Title = "Open Project";
                 getDoc.Filter = "EMPU Project|*.empu";
-                if (getDoc.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                if (getDoc.ShowDialog() == DialogResult.OK)
                 {
                     //Close open project if any
                     if (treeProject.Nodes["project"] != null)
@@ -644,7 +643,7 @@ namespace EMPU
                             if (!r.Saved)
                             {
                                 DialogResult saveDia = MessageBox.Show("Save file " + Path.GetFileName(r.File) + "?", "Save File", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (saveDia == System.Windows.Forms.DialogResult.Yes)
+                                if (saveDia == DialogResult.Yes)
                                 {
                                     r.Save();
                                 }
@@ -676,7 +675,7 @@ namespace EMPU
                     ProMan = new ProjectManager();
                     if (ProMan.OpenProject(getDoc.FileName))
                     {
-                        UpdateStatusWindow("Project " + ProMan.Name + " opened." + newLine, SuccessColor);
+                        UpdateStatusWindow("Project " + ProMan.Name + " opened." + nl, SuccessColor);
                         TreeNode project = new TreeNode("Project Files (" + ProMan.Name + ")", 0, 0);
                         project.Name = "project";
                         treeProject.Nodes.Add(project);
@@ -704,7 +703,7 @@ namespace EMPU
             if (ProMan.SavedInProperties)
             {
                 ProMan.SavedInProperties = false;
-                UpdateStatusWindow("Details of project " + ProMan.Name + " saved successfully." + newLine, SuccessColor);
+                UpdateStatusWindow("Details of project " + ProMan.Name + " saved successfully." + nl, SuccessColor);
             }
         }
 
@@ -734,7 +733,7 @@ namespace EMPU
         {
             if (ProMan != null && treeProject.Nodes["project"] != null)
             {
-                if (Settings.Default.SaveAllProFiles)
+                if (Properties.Settings.Default.SaveAllProFiles)
                 {
                     foreach (TreeNode n in treeProject.Nodes["project"].Nodes)
                     {
@@ -744,16 +743,16 @@ namespace EMPU
                 }
                 if (ProMan.SaveProject())
                 {
-                    UpdateStatusWindow("Project " + ProMan.Name + " saved successfully." + newLine, SuccessColor);
+                    UpdateStatusWindow("Project " + ProMan.Name + " saved successfully." + nl, SuccessColor);
                 }
                 else
                 {
-                    UpdateStatusWindow("An error occurred  when saving project " + ProMan.Name + "." + newLine, ErrorColor);
+                    UpdateStatusWindow("An error occurred  when saving project " + ProMan.Name + "." + nl, ErrorColor);
                 }
             }
             else
             {
-                UpdateStatusWindow("No active project." + newLine, ErrorColor);
+                UpdateStatusWindow("No active project." + nl, ErrorColor);
             }
         }
 
@@ -793,7 +792,7 @@ namespace EMPU
             }
             else 
             {
-                UpdateStatusWindow("File " + Path.GetFileName(file) + " no longer exists at the specified location." + newLine, ErrorColor);
+                UpdateStatusWindow("File " + Path.GetFileName(file) + " no longer exists at the specified location." + nl, ErrorColor);
             }
         }
 
