@@ -171,15 +171,15 @@ namespace EMPU
             using (Graphics dpiGraphics = CreateGraphics()) x = (DPI)((int)dpiGraphics.DpiX);
             // Maps the horizontal DPI to one of three modes; a reading such as 168 falls to
             // Normal.
-            switch ((int)x)
+            switch (x)
             {
-                case (int)DPI.Normal:
+                case DPI.Normal:
                     dpiMode = DPI.Normal;
                     break;
-                case (int)DPI.Medium:
+                case DPI.Medium:
                     dpiMode = DPI.Medium;
                     break;
-                case (int)DPI.Large:
+                case DPI.Large:
                     dpiMode = DPI.Large;
                     break;
                 default:
