@@ -249,6 +249,7 @@ namespace EMPU
             frm.ProMan = this;
             frm.FormClosing += new FormClosingEventHandler(create_FormClosing);
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>

@@ -339,6 +339,7 @@ namespace EMPU
 			MergeProject wind = new MergeProject();
 			wind.FormClosing += new FormClosingEventHandler(merge_FormClosing);
 			wind.ShowDialog();
+			wind.Dispose();
 		}
 
 		private void merge_FormClosing(object sender, FormClosingEventArgs e)
@@ -473,6 +474,7 @@ namespace EMPU
 			ProjectBuildSettings wind = new ProjectBuildSettings();
 			wind.ProMan = ProMan;
 			wind.ShowDialog();
+			wind.Dispose();
 		}
 
 		private void Build(Record rec)

@@ -111,6 +111,7 @@ namespace EMPU {
             // ShowDialog blocks this form until the compiler search window is closed.
             FindCompiler fc = new FindCompiler();
             fc.ShowDialog();
+            fc.Dispose();
         }
 
         /// <summary>
