@@ -145,7 +145,7 @@ namespace EMPU {
             // Selecting everything and calling Copy puts the coloured text on the clipboard as
             // rich text, so it pastes with its colours.
             RichTextBox rtb = ExportToRTF(currentRecord);
-            rtb.SelectAll();
+            rtb.Select(0, rtb.TextLength);
             rtb.Copy();
         }
 

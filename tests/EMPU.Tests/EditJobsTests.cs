@@ -439,6 +439,11 @@ namespace EMPU.Tests
                 Ui.OnDialog(f => SaveAs(f, rtf), () => Click(form.exportToRTFToolStripMenuItem));
                 Click(form.copyHTMLToClipboardToolStripMenuItem);
                 Assert.Contains(">int</span>", Clipboard.GetText());
+                // Under Mono, SelectAll selects nothing in a text that ends with a line break.
+                ed.AppendText("\n");
+                Click(form.copyRTFToClipboardToolStripMenuItem);
+                Assert.Equal(text, Clipboard.GetText().TrimEnd('\n'));
+                Assert.Contains("int", (string)Clipboard.GetData(DataFormats.Rtf));
                 using (RichTextBox box = new RichTextBox())
                 {
                     box.LoadFile(rtf);
