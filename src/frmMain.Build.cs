@@ -439,6 +439,8 @@ namespace EMPU
 					Stream stream = wclient.OpenRead("http://updates.example/applications/empu/version_information");
 					StreamReader reader = new StreamReader(stream);
 					string version = reader.ReadToEnd();
+					reader.Dispose();
+					wclient.Dispose();
 					Version latest, current;
 					if (Version.TryParse(version.Trim(), out latest) && Version.TryParse(Application.ProductVersion, out current) ? latest > current : version.CompareTo(Application.ProductVersion) > 0)
 					{
